@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace Orange.UpdateConfiguration
 {
-    public class ConfigController
+    public partial class ConfigController
     {
         #region Metodi Pubblici
 

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace Orange.UpdateConfiguration
 {
-    public class ConfigController
+    public partial class ConfigController
     {
 
         public void UpdateConfigurationFiles_1_0_9_2_to_1_0_9_4()

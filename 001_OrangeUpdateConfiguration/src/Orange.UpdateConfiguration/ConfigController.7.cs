@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Schema;
 using System.Xml.XPath;
-using Orange.Library.CrossConfig;
 
 namespace Orange.UpdateConfiguration
 {

@@ -16,7 +16,7 @@ namespace Orange.UpdateConfiguration
     // by reading through the file with a stream reader, doing it this
     // way means that this can be completely automated and carried out
     // very simply from within your .NET installer code.
-    public class ConfigController
+    public partial class ConfigController
     {
         public void UpdateConfigurationFiles_1_0_4_1_to_1_0_4_2()
         {

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace Orange.UpdateConfiguration
 {
-    public class ConfigController
+    public partial class ConfigController
     {
 
         public void UpdateConfigurationFiles_1_2_0_19_to_1_2_0_20()

@@ -1,4 +1,3 @@
-using Orange.Library.Configurator;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -22,6 +21,11 @@ namespace Orange.UpdateConfiguration
         public string OrangeConnectionString { get; private set; }
 
         public KeyValueConfigurationCollection OrangeAppSettings { get; private set; }        
+
+        private enum storeStyleEnum
+        {
+            AMACRAI
+        }
 
         private string getStoreStyle()
         {

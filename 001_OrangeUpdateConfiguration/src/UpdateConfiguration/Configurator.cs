@@ -1,5 +1,4 @@
 using Microsoft.SqlServer.Server;
-using Orange.Library;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;

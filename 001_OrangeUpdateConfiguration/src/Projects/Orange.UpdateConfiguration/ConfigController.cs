@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace Orange.UpdateConfiguration
 {
-    public class ConfigController
+    public partial class ConfigController
     {
         /// <summary>
         /// Update Files from 1.2.0.20 to 1.2.0.22

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Orange.UpdateConfiguration
 {
-  public class ConfigController
+  public partial class ConfigController
   {
 
     public void UpdateConfigurationFiles_1_1_0_7_to_1_2_0_1()

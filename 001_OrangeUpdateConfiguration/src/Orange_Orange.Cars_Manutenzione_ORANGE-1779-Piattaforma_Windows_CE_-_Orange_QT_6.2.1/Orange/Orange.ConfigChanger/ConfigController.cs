@@ -1,4 +1,3 @@
-using Orange.ToolBox.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,3 @@
-using Orange.BLL;
 using System;
 using System.Collections.Generic;
 using System.Linq;

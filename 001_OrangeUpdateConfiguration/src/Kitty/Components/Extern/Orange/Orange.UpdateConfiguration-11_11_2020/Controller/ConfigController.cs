@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace Orange.UpdateConfiguration
 {
-    public class ConfigController
+    public partial class ConfigController
     {
         public void UpdateConfigurationFiles_1_2_0_20_to_1_2_0_21()
         {
