@@ -9,14 +9,11 @@ namespace Orange.Tests
     {
         public static readonly string BuildDir = AppDomain.CurrentDomain.BaseDirectory;
 
-        public ClientFolder(params string[] programs)
+        public ClientFolder(params string[] builtFiles)
         {
             this.Dir = Path.Combine(Path.GetTempPath(), "orange-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(this.Dir);
-            foreach (var program in programs)
-            {
-                this.CopyProgram(program, this.Dir);
-            }
+            this.CopyBuilt(this.Dir, builtFiles);
         }
 
         public string Dir { get; private set; }
@@ -26,11 +23,11 @@ namespace Orange.Tests
             get { return Path.Combine(this.Dir, relativePath.Replace('\\', '/')); }
         }
 
-        public void CopyProgram(string program, string toDir)
+        public void CopyBuilt(string toDir, params string[] builtFiles)
         {
-            foreach (var file in Directory.GetFiles(BuildDir, program + "*"))
+            foreach (var file in builtFiles)
             {
-                File.Copy(file, Path.Combine(toDir, Path.GetFileName(file)), true);
+                File.Copy(Path.Combine(BuildDir, file), Path.Combine(toDir, file), true);
             }
         }
 

@@ -7,9 +7,11 @@ namespace Orange.Tests
     {
         private const string Tool = "Orange.UpdateConfiguration.exe";
 
+        private static readonly string[] ToolFiles = { Tool, Tool + ".config" };
+
         private static ClientFolder NewClient()
         {
-            var client = new ClientFolder(Tool);
+            var client = new ClientFolder(ToolFiles);
             client.CopyTree(Path.Combine(ClientFolder.BuildDir, "Fixture"), client.Dir);
             return client;
         }
@@ -39,7 +41,7 @@ namespace Orange.Tests
         [InlineData("1.2.0.2 1.2.0.3", "Errore durante il caricamento della configurazione di Orange.exe")]
         public void Wrong_call_prints_its_message_logs_it_and_exits_minus_one(string arguments, string message)
         {
-            using (var client = new ClientFolder(Tool))
+            using (var client = new ClientFolder(ToolFiles))
             {
                 if (!message.Contains("Orange.exe"))
                 {
