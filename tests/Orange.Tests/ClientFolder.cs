@@ -50,13 +50,13 @@ namespace Orange.Tests
             return File.Exists(this[relativePath]) ? File.ReadAllText(this[relativePath]) : "";
         }
 
-        public Process Start(string program, string arguments)
+        public Process Start(string program, string arguments, bool redirectOutput = false)
         {
             var info = new ProcessStartInfo("mono", "\"" + this[program] + "\" " + arguments)
             {
                 WorkingDirectory = this.Dir,
                 UseShellExecute = false,
-                RedirectStandardOutput = true,
+                RedirectStandardOutput = redirectOutput,
             };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             return Process.Start(info);
@@ -64,15 +64,47 @@ namespace Orange.Tests
 
         public int Run(string program, string arguments, out string output)
         {
-            using (var process = this.Start(program, arguments))
+            using (var process = this.Start(program, arguments, true))
             {
+                // read to the end: no grandchild is started here that could keep the pipe open
                 output = process.StandardOutput.ReadToEnd();
-                if (!process.WaitForExit(120000))
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        public int Run(string program)
+        {
+            using (var process = this.Start(program, ""))
+            {
+                if (!process.WaitForExit(180000))
                 {
                     process.Kill();
                 }
 
                 return process.ExitCode;
+            }
+        }
+
+        // Ends the processes started from a program of this folder (found by their command line), by their own id
+        public void EndStarted(string program)
+        {
+            foreach (var dir in Directory.GetDirectories("/proc"))
+            {
+                int id;
+                if (int.TryParse(Path.GetFileName(dir), out id) && id != Process.GetCurrentProcess().Id)
+                {
+                    try
+                    {
+                        if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains(this[program]))
+                        {
+                            Process.GetProcessById(id).Kill();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
             }
         }
 

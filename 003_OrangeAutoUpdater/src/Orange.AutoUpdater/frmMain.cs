@@ -823,7 +823,7 @@ namespace Orange.AutoUpdater
             //riavvio Orange, anche se nello script della NSIS serve
             try
             {
-                Process.Start(PathRoot + "\\" + OrangeEXE);
+                Process.Start(Path.Combine(PathRoot, OrangeEXE));
             }
             catch (Exception ex)
             {
@@ -853,7 +853,7 @@ namespace Orange.AutoUpdater
         /// <param name="to"></param>
         private void UpdateClientConfiguration(string from, string to)
         {
-            var pathUpdateConfg = PathRoot + "\\" + "Orange.UpdateConfiguration.exe"; //aggiorna la chiave di registro
+            var pathUpdateConfg = Path.Combine(PathRoot, "Orange.UpdateConfiguration.exe"); //aggiorna la chiave di registro
 
             LogInfo("UpdateClientConfiguration (" + pathUpdateConfg + ", " + from + ", " + to + ")");
 

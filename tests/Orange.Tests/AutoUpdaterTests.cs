@@ -1,0 +1,100 @@
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using Xunit;
+
+namespace Orange.Tests
+{
+    public class AutoUpdaterTests
+    {
+        private const string Updater = "Orange.AutoUpdater.exe";
+
+        private const string Log = "Orange.AutoUpdater.exe.log";
+
+        private const string Package = "_update\\1.2.0.2_1.2.0.3";
+
+        // A client folder at 1.2.0.2 (its config points UpdateDir, DispatchDir, BackupDir to .\_update, .\_dispatch, .\_backup)
+        private static ClientFolder NewClient()
+        {
+            var client = new ClientFolder(Updater, Updater + ".config", "Newtonsoft.Json.dll", "ICSharpCode.SharpZipLib.dll",
+                "System.Resources.Extensions.dll", "System.Memory.dll", "System.Buffers.dll", "System.Numerics.Vectors.dll",
+                "System.Runtime.CompilerServices.Unsafe.dll", "System.Threading.Tasks.Extensions.dll",
+                "Orange.exe", "Orange.exe.config", "log4net.dll", "Orange.UpdateConfiguration.exe", "Orange.UpdateConfiguration.exe.config");
+            File.Copy(Path.Combine(ClientFolder.BuildDir, "Fixture", "engineConfiguration.config"), client["engineConfiguration.config"]);
+            File.WriteAllText(client["readme.txt"], "old");
+            return client;
+        }
+
+        private static void AddUpdate(ClientFolder client, string boxUrl, string key, bool withClientZip)
+        {
+            Directory.CreateDirectory(client[Package]);
+            File.WriteAllText(client["_update\\updateinfo.xml"], "{\"OrangeBoxUrl\":\"" + boxUrl + "\",\"ClintKey\":\"" + key +
+                "\",\"StoreCode\":\"1000\",\"WorkstationCode\":\"001\",\"Updates\":{\"1\":{\"From\":\"1.2.0.2\",\"To\":\"1.2.0.3\"}}}");
+            if (withClientZip)
+            {
+                var content = client["package"];
+                Directory.CreateDirectory(content);
+                File.WriteAllText(Path.Combine(content, "readme.txt"), "new");
+                client.CopyBuilt(content, "Orange.UpdateConfiguration.exe", "Orange.UpdateConfiguration.exe.config");
+                ZipFile.CreateFromDirectory(content, client[Package + "\\Client.zip"]);
+                Directory.Delete(content, true);
+            }
+        }
+
+        [Fact]
+        public void Update_installs_the_package_runs_the_tool_writes_the_version_and_restarts_Orange()
+        {
+            using (var client = NewClient())
+            {
+                var engineConfiguration = client.Read("engineConfiguration.config");
+                AddUpdate(client, "http://localhost:1/", "KEY", true);
+                try
+                {
+                    Assert.Equal(0, client.Run(Updater));
+
+                    Assert.Equal("new", client.Read("readme.txt"));
+                    var version = FileVersionInfo.GetVersionInfo(client["Orange.exe"]).FileVersion;
+                    Assert.Equal("old", client.Read("_backup\\" + version + "\\readme.txt"));
+                    Assert.NotEqual(engineConfiguration, client.Read("engineConfiguration.config"));
+                    Assert.Equal(version, client.Read("OrangeClient.version.dll").Trim());
+                    Assert.False(File.Exists(client["_update\\updateinfo.xml"]));
+                    Assert.False(Directory.Exists(client[Package]));
+                    Assert.Contains("Aggiornamento completato.", client.Read(Log));
+                    Assert.True(OrangeStartTests.WaitFor(() => client.Read("Orange.log").Contains("Orange POS System Starting"), 30));
+                }
+                finally
+                {
+                    client.EndStarted("Orange.exe");
+                }
+            }
+        }
+
+        [Fact]
+        public void Without_update_or_with_a_broken_package_nothing_changes()
+        {
+            using (var client = NewClient())
+            {
+                Assert.Equal(0, client.Run(Updater));
+
+                Assert.Contains("Nessun aggiornamento da installare.", client.Read(Log));
+                Assert.False(Directory.Exists(client["_backup"]));
+                Assert.False(File.Exists(client["OrangeClient.version.dll"]));
+            }
+
+            using (var client = NewClient())
+            {
+                var engineConfiguration = client.Read("engineConfiguration.config");
+                AddUpdate(client, "http://localhost:1/", "KEY", false);
+
+                Assert.Equal(0, client.Run(Updater));
+
+                Assert.Contains(" - ERROR - ", client.Read(Log));
+                Assert.Contains("Errore durante l'aggiornamento.", client.Read(Log));
+                Assert.True(File.Exists(client["_update\\updateinfo.xml"]));
+                Assert.Equal("old", client.Read("readme.txt"));
+                Assert.Equal(engineConfiguration, client.Read("engineConfiguration.config"));
+                Assert.False(File.Exists(client["OrangeClient.version.dll"]));
+            }
+        }
+    }
+}
