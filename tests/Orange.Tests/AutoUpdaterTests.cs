@@ -1,6 +1,8 @@
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
 using Xunit;
 
 namespace Orange.Tests
@@ -25,6 +27,20 @@ namespace Orange.Tests
             return client;
         }
 
+        // Starts the OrangeBox stand-in in the client folder, on a free localhost port; returns its url
+        private static Process StartBox(ClientFolder client, string key, out string url)
+        {
+            client.CopyBuilt(client.Dir, "OrangeBox.exe", "OrangeBox.exe.config");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            url = "http://localhost:" + port + "/";
+            var box = client.Start("OrangeBox.exe", url + " " + key);
+            Assert.True(OrangeStartTests.WaitFor(() => { try { using (new TcpClient("localhost", port)) { return true; } } catch (SocketException) { return false; } }, 20));
+            return box;
+        }
+
         private static void AddUpdate(ClientFolder client, string boxUrl, string key, bool withClientZip)
         {
             Directory.CreateDirectory(client[Package]);
@@ -47,10 +63,18 @@ namespace Orange.Tests
             using (var client = NewClient())
             {
                 var engineConfiguration = client.Read("engineConfiguration.config");
-                AddUpdate(client, "http://localhost:1/", "KEY", true);
+                string url;
+                var box = StartBox(client, "KEY", out url);
+                AddUpdate(client, url, "KEY", true);
                 try
                 {
                     Assert.Equal(0, client.Run(Updater));
+
+                    var messages = client.Read("OrangeBox.messages.log");
+                    Assert.Contains("INSTALL_UPDATE {", messages);
+                    Assert.Contains("INSTALL_UPDATE_END {", messages);
+                    Assert.Contains("Installazione finita", messages);
+                    Assert.False(Directory.Exists(client["_dispatch"]));
 
                     Assert.Equal("new", client.Read("readme.txt"));
                     var version = FileVersionInfo.GetVersionInfo(client["Orange.exe"]).FileVersion;
@@ -65,6 +89,7 @@ namespace Orange.Tests
                 finally
                 {
                     client.EndStarted("Orange.exe");
+                    box.Kill();
                 }
             }
         }
@@ -84,9 +109,16 @@ namespace Orange.Tests
             using (var client = NewClient())
             {
                 var engineConfiguration = client.Read("engineConfiguration.config");
-                AddUpdate(client, "http://localhost:1/", "KEY", false);
+                string url;
+                using (var box = StartBox(client, "KEY", out url))
+                {
+                    AddUpdate(client, url, "OTHER", false);
+                    Assert.Equal(0, client.Run(Updater));
+                    box.Kill();
+                }
 
-                Assert.Equal(0, client.Run(Updater));
+                Assert.NotEmpty(Directory.GetFiles(client["_dispatch"], "OBX_*.json"));
+                Assert.Contains("ClientKey non riconosciuta: OTHER", client.Read(Log));
 
                 Assert.Contains(" - ERROR - ", client.Read(Log));
                 Assert.Contains("Errore durante l'aggiornamento.", client.Read(Log));
