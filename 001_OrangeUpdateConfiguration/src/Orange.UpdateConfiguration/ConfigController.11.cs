@@ -394,7 +394,7 @@ namespace Orange.UpdateConfiguration
                 {
                     Console.WriteLine("");
                     Console.WriteLine(" [+] Aggiorno " + configFile);
-                    BackUpConfiguration(actualDirectory, "1.2.0.8", configFile);
+                    BackUpConfiguration(actualDirectory, "1.2.0.9", configFile);
                     //----------------------------------------------------------------------------------------------------//
                     XDocument document = XDocument.Load(actualDirectory + configFile);
                     XElement xml = XElement.Parse(document.ToString());

@@ -85,7 +85,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write("  |- verify action PaymentMap ...");
                         if (test1.Count() == 0)
                         {
-                            target.Elements().ElementAt(1).Add(newElement);
+                            actYmap1.ElementAt(0).Add(newElement);
                             Log.WriteLog("verify action PaymentMap - OK");
                             Console.Write(" DONE" + Environment.NewLine);
                             hasChanged = true;
@@ -118,7 +118,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write("  |- verify action PaymentMap ...");
                         if (test2.Count() == 0)
                         {
-                            target.Elements().ElementAt(1).Add(newElement);
+                            actYmap2.ElementAt(0).Add(newElement);
                             Log.WriteLog("verify action PaymentMap - OK");
                             Console.Write(" DONE" + Environment.NewLine);
                             hasChanged = true;
@@ -169,7 +169,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write("  |- verify action PaymentMap AMoneyBPE...");
                         if (test3.Count() == 0)
                         {
-                            target.Elements().ElementAt(1).Add(newElement);
+                            ymap3.ElementAt(0).Add(newElement);
                             Log.WriteLog("verify action PaymentMap AMoneyBPE- OK");
                             Console.Write(" DONE" + Environment.NewLine);
                             hasChanged = true;
