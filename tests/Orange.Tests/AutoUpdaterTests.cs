@@ -37,7 +37,7 @@ namespace Orange.Tests
             probe.Stop();
             url = "http://localhost:" + port + "/";
             var box = client.Start("OrangeBox.exe", url + " " + key);
-            Assert.True(OrangeStartTests.WaitFor(() => { try { using (new TcpClient("localhost", port)) { return true; } } catch (SocketException) { return false; } }, 20));
+            Assert.True(ClientFolder.WaitFor(() => { try { using (new TcpClient("localhost", port)) { return true; } } catch (SocketException) { return false; } }, 20));
             return box;
         }
 
@@ -84,7 +84,7 @@ namespace Orange.Tests
                     Assert.False(File.Exists(client["_update\\updateinfo.xml"]));
                     Assert.False(Directory.Exists(client[Package]));
                     Assert.Contains("Aggiornamento completato.", client.Read(Log));
-                    Assert.True(OrangeStartTests.WaitFor(() => client.Read("Orange.log").Contains("Orange POS System Starting"), 30));
+                    Assert.True(ClientFolder.WaitFor(() => client.Read("Orange.log").Contains("Orange POS System Starting"), 30));
                 }
                 finally
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 
 namespace Orange.Tests
 {
@@ -106,6 +107,16 @@ namespace Orange.Tests
                     }
                 }
             }
+        }
+
+        public static bool WaitFor(Func<bool> condition, int seconds)
+        {
+            for (var i = 0; i < seconds * 4 && !condition(); i++)
+            {
+                Thread.Sleep(250);
+            }
+
+            return condition();
         }
 
         public void Dispose()

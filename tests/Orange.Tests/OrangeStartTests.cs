@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,16 +19,6 @@ namespace Orange.Tests
             }
         }
 
-        internal static bool WaitFor(System.Func<bool> condition, int seconds)
-        {
-            for (var i = 0; i < seconds * 4 && !condition(); i++)
-            {
-                Thread.Sleep(250);
-            }
-
-            return condition();
-        }
-
         [Fact]
         public void Orange_starts_logs_its_arguments_and_shows_its_main_window()
         {
@@ -39,14 +28,14 @@ namespace Orange.Tests
             {
                 try
                 {
-                    Assert.True(WaitFor(() => client.Read("Orange.log").Contains("exception star remoting"), 30), client.Read("Orange.log"));
+                    Assert.True(ClientFolder.WaitFor(() => client.Read("Orange.log").Contains("exception star remoting"), 30), client.Read("Orange.log"));
                     var log = client.Read("Orange.log");
                     Assert.Contains("Orange POS System Starting.....", log);
                     Assert.Contains("Command Argoment: /cmd:commands.txt", log);
                     Assert.Contains("Command Argoment: /DBInit", log);
                     Assert.Contains("Splash BackGround Image not found in: Splash.png", log);
 
-                    Assert.True(WaitFor(() => Windows().Contains("\"Orange 1.0.0\""), 10));
+                    Assert.True(ClientFolder.WaitFor(() => Windows().Contains("\"Orange 1.0.0\""), 10));
                     Assert.False(orange.HasExited);
                 }
                 finally
