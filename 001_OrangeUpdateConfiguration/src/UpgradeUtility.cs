@@ -39,7 +39,7 @@ namespace Orange.UpdateConfiguration
                                            , new XAttribute("name", "ServerAddress"), new XAttribute("value", "#{ServerAddress}"));
 
                     var query1 = from obj in parsedElement.Elements()
-                                 where ((string)obj.Attribute("name")).Equals("ApplicationController")
+                                 where (string)obj.Attribute("name") == "ApplicationController"
                                  select obj;
 
                     Console.Write("  |- Add property ServerAddress ...");
@@ -47,12 +47,12 @@ namespace Orange.UpdateConfiguration
                     {
 
                         var query2 = from obj in query1.ElementAt(0).Elements()
-                                     where ((string)obj.Attribute("name")).Equals("ServerAddress")
+                                     where (string)obj.Attribute("name") == "ServerAddress"
                                      select obj;
                         if (query2.Count() == 0)
                         {
                             var query3 = from obj in query1.ElementAt(0).Elements()
-                                         where ((string)obj.Attribute("name")).Equals("Devices")
+                                         where (string)obj.Attribute("name") == "Devices"
                                          select obj;
                             if (query3.Count() == 1)
                             {
@@ -115,7 +115,7 @@ namespace Orange.UpdateConfiguration
                     XElement element = XElement.Parse(inner);
 
                     var query1 = from obj in parsedElement.Elements().ElementAt(1).Elements()
-                                where ((string)obj.Attribute("name")).Equals("Document_Close")
+                                where (string)obj.Attribute("name") == "Document_Close"
                                 select obj;
 
                     Console.Write("  |- Update Document_Close Action ...");
@@ -171,7 +171,7 @@ namespace Orange.UpdateConfiguration
                     XElement add_key = new XElement("add", new XAttribute("key", "BufDocSess"), new XAttribute("value", "10"));
 
                     var query1 = from obj in parsedElement.Elements()
-                                 where ((string)obj.Attribute("key")).Equals("BufDocSess")
+                                 where (string)obj.Attribute("key") == "BufDocSess"
                                  select obj;
 
                     Console.Write("  |- Add key BufDocSess ...");
@@ -223,8 +223,8 @@ namespace Orange.UpdateConfiguration
                     XElement add = new XElement("validation-pattern", new XCData(@"^(.*(\[img\]))?.*(\[msg\])$"));
 
                     var query1 = from obj in parsedElement.Elements().ElementAt(2).Elements()
-                                where ((string)obj.Attribute("name")).Equals("msg") &
-                                ((string)obj.Attribute("action-name")).Equals("Message_Displayed")
+                                where (string)obj.Attribute("name") == "msg" &
+                                (string)obj.Attribute("action-name") == "Message_Displayed"
                                 select obj;
 
                     Console.Write("  |- Update Message_Displayed validation-pattern ...");
@@ -286,8 +286,8 @@ namespace Orange.UpdateConfiguration
                     XElement add = new XElement("validation-pattern", new XCData(@"^((\w{17,}(\[ticketmeal\]|\[enter\]))|(\[connectd\]\w{14,}\[enter\]))$"));
 
                     var query1 = from obj in parsedElement.Elements().ElementAt(2).Elements()
-                                 where ((string)obj.Attribute("name")).Equals("ticketmeal, enter") &
-                                 ((string)obj.Attribute("action-name")).Equals("TicketMeal")
+                                 where (string)obj.Attribute("name") == "ticketmeal, enter" &
+                                 (string)obj.Attribute("action-name") == "TicketMeal"
                                  select obj;
 
                     Console.Write("  |- Update TicketMeal validation-pattern ...");
@@ -331,14 +331,14 @@ namespace Orange.UpdateConfiguration
                     String value = "40";
 
                     var query1 = from obj in parsedElement.Elements()
-                                 where ((string)obj.Attribute("name")).Equals("DayTurnDrawerController")
+                                 where (string)obj.Attribute("name") == "DayTurnDrawerController"
                                  select obj;
 
                     Console.Write("  |- Update property DeleteAfterDays ...");
                     if (query1.Count() == 1)
                     {
                         var query2 = from obj in query1.ElementAt(0).Elements()
-                                     where ((string)obj.Attribute("name")).Equals("DeleteAfterDays")
+                                     where (string)obj.Attribute("name") == "DeleteAfterDays"
                                      select obj;
 
                         if (query2.Count() == 1)
@@ -398,8 +398,8 @@ namespace Orange.UpdateConfiguration
                     XElement add = new XElement("validation-pattern", new XCData(@"^((\w{17,}(\[ticketmeal\]|\[enter\]))|(\[connectd\]\w{14,}\[enter\]))$"));
 
                     var query1 = from obj in parsedElement.Elements().ElementAt(2).Elements()
-                                 where ((string)obj.Attribute("name")).Equals("ticketmeal, enter") &
-                                 ((string)obj.Attribute("action-name")).Equals("TicketMeal")
+                                 where (string)obj.Attribute("name") == "ticketmeal, enter" &
+                                 (string)obj.Attribute("action-name") == "TicketMeal"
                                  select obj;
 
                     Console.Write("  |- Update TicketMeal validation-pattern ...");
@@ -443,14 +443,14 @@ namespace Orange.UpdateConfiguration
                     String value = "40";
 
                     var query1 = from obj in parsedElement.Elements()
-                                 where ((string)obj.Attribute("name")).Equals("DayTurnDrawerController")
+                                 where (string)obj.Attribute("name") == "DayTurnDrawerController"
                                  select obj;
 
                     Console.Write("  |- Update property DeleteAfterDays ...");
                     if (query1.Count() == 1)
                     {
                         var query2 = from obj in query1.ElementAt(0).Elements()
-                                     where ((string)obj.Attribute("name")).Equals("DeleteAfterDays")
+                                     where (string)obj.Attribute("name") == "DeleteAfterDays"
                                      select obj;
 
                         if (query2.Count() == 1)
@@ -532,8 +532,8 @@ namespace Orange.UpdateConfiguration
                     XElement element = XElement.Parse(inner);
 
                     var query1 = from obj in parsedElement.Elements().ElementAt(2).Elements()
-                                 where ((string)obj.Attribute("name")).Equals("bpe") &
-                                 ((string)obj.Attribute("action-name")).Equals("BuonoPastoElettronico")
+                                 where (string)obj.Attribute("name") == "bpe" &
+                                 (string)obj.Attribute("action-name") == "BuonoPastoElettronico"
                                  select obj;
 
                     Console.Write("  |- Add command [bpe] BuonoPastoElettronico ...");
@@ -559,7 +559,7 @@ namespace Orange.UpdateConfiguration
                     XElement element_action = XElement.Parse(action);
 
                     var query2 = from obj in parsedElement.Elements().ElementAt(1).Elements()
-                                   where ((string)obj.Attribute("name")).Equals("BuonoPastoElettronico")
+                                   where (string)obj.Attribute("name") == "BuonoPastoElettronico"
                                    select obj;
 
                     Console.Write("  |- Add action BuonoPastoElettronico ...");

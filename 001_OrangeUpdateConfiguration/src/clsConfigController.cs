@@ -48,7 +48,7 @@ namespace Orange.UpdateConfiguration
                     xmlDefaultNamespace = xmlConfig.GetDefaultNamespace().NamespaceName;
 
                     XElement newBPEValidationPattern = new XElement("validation-pattern", new XCData(@"^(?:(\d*\[payment\]\[amoney\]\[bpe])|(\d*\[payment\]\[bpe\]))$"));
-                    IEnumerable<XElement> BPE = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("bpe") && ((string)obj.Attribute("action-name")).Equals("BuonoPastoElettronico") && ((string)obj.Attribute("action-parameter")).Equals(""));
+                    IEnumerable<XElement> BPE = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "bpe" && (string)obj.Attribute("action-name") == "BuonoPastoElettronico" && (string)obj.Attribute("action-parameter") == "");
                     Console.Write("  |- Update BuonoPastoElettronico validation-pattern ...");
                     if (BPE.Count() == 1)
                     {
@@ -74,7 +74,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     XElement newValidationPattern = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[opencashcassette\]|[0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|\d*\[payment\]\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[opencover\]\w*|\[cashin\]\w*|\[resetcoins\]\w*)(\[cashcharger\])$"));
-                    IEnumerable<XElement> CashCharger = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger") & ((string)obj.Attribute("action-name")).Equals("CashCharger") & obj.Descendants("state").Count() == 2);
+                    IEnumerable<XElement> CashCharger = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "cashcharger" & (string)obj.Attribute("action-name") == "CashCharger" & obj.Descendants("state").Count() == 2);
                     Console.Write("  |- Update CashCharger validation-pattern ...");
                     if (CashCharger.Count() == 1)
                     {
@@ -103,7 +103,7 @@ namespace Orange.UpdateConfiguration
 
                     // Recalcolo ValidationPattern
                     newValidationPattern = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[opencashcassette\]|[0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|((\d*\[X\])|(\d*\[payment\]))\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[startreplenishment\]\w*|\[endreplenishment\]\w*|\[opencover\]\w*|\[cashin\]\w*|\[resetcoins\]\w*)(\[cashcharger\])$"));
-                    CashCharger = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger") & ((string)obj.Attribute("action-name")).Equals("CashCharger") & obj.Descendants("state").Count() == 3);
+                    CashCharger = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "cashcharger" & (string)obj.Attribute("action-name") == "CashCharger" & obj.Descendants("state").Count() == 3);
                     Console.Write("  |- Update CashCharger validation-pattern ...");
                     if (CashCharger.Count() == 1)
                     {
@@ -131,7 +131,7 @@ namespace Orange.UpdateConfiguration
 
                     // Recalcolo ValidationPattern
                     XElement fiscalClearValidationPattern = new XElement("validation-pattern", new XCData(@"^(\w*\[username\])?(\w*\[password\])?((Ever|Only|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(((EFTPos|UserReport|WorkstationReport|GloryReport|GunneboReport)?\[codereport\])*|(\w*))(\[fiscalclear\])$"));
-                    IEnumerable<XElement> fiscalClear = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("fiscalclear") && ((string)obj.Attribute("action-name")).Equals("Fiscal_Clear") && ((string)obj.Attribute("action-parameter")).Equals(""));
+                    IEnumerable<XElement> fiscalClear = xmlConfig.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "fiscalclear" && (string)obj.Attribute("action-name") == "Fiscal_Clear" && (string)obj.Attribute("action-parameter") == "");
                     Console.Write("  |- Update fiscalclear validation-pattern ...");
                     if (fiscalClear.Count() == 1)
                     {

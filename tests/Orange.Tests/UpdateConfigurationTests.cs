@@ -19,15 +19,19 @@ namespace Orange.Tests
 
         // A row per case of Program.cs's switch: the file that the step changes and one change that it makes
         // (whitespace-insensitive), null where the step only logs; for 1.2.0.26 the failed store-style query is logged.
+        // A second row for a step checks another file that it changes. The fixture's spring files hold elements
+        // without the attribute that a scan looks for (an object declared by id or by parent, a ref in a list).
         [Theory]
         [InlineData("1.0.1.0", "1.0.1.1", null, null)]
         [InlineData("1.0.3.21", "1.0.4.0", @"engineConfiguration.config", @"<name>DeleteSuspendDocumentOnRecover</name>")]
         [InlineData("1.0.4.1", "1.0.4.2", @"services.config", @"<property name=""ConnectionObject"" ref=""DayTurnDrawer"" />")]
         [InlineData("1.0.4.5", "1.0.4.6", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^\w+(\[selfReceipt\])$]]></validation-pattern>")]
         [InlineData("1.0.4.8", "1.0.4.9", @"clientConfiguration.config", @"<add key=""UpdateDate"" value=""true"" />")]
+        [InlineData("1.0.4.8", "1.0.4.9", @"GUI\frmDocument.config", @"<property name=""Text"" value=""Fatt\r\nSctr."" />")]
         [InlineData("1.0.4.8", "1.0.5.0", @"engineConfiguration.config", @"<name>RetryMsg</name>")]
         [InlineData("1.0.4.9", "1.0.5.0", @"engineConfiguration.config", @"<name>RetryMsg</name>")]
         [InlineData("1.0.5.4", "1.0.6.0", @"engine.config", @"<property name=""ADGValidatorMap"">")]
+        [InlineData("1.0.5.4", "1.0.6.0", @"GUI\frmCashDrawerCentral.config", @"<value>[fondo][genericconfirm]</value>")]
         [InlineData("1.0.6.3", "1.0.7.0", @"engineConfiguration.config", @"<navigate ucname=""Document"" viewname=""frmDocumentJournal"" />")]
         [InlineData("1.0.7.1", "1.0.7.2", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^(([A-Z][ \w]{13}))(\[plu\]|\[enter\])$]]></validation-pattern>")]
         [InlineData("1.0.7.2", "1.0.8.0", @"clientConfiguration.config", @"<add key=""IsForeignDepartment"" value=""false"" />")]
@@ -52,7 +56,7 @@ namespace Orange.Tests
         [InlineData("1.0.9.7", "1.1.0.1", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^((\w{17,}(\[ticketmeal\]|\[enter\]))|(\[connectd\]\w{14,}\[enter\]))$]]></validation-pattern>")]
         [InlineData("1.1.0.3", "1.1.0.4", @"engine.config", @"<property name=""ServerAddress"" value=""#{ServerAddress}"" />")]
         [InlineData("1.1.0.4", "1.1.0.5", @"engineConfiguration.config", @"<name>ParkRange</name>")]
-        [InlineData("1.1.0.5", "1.1.0.6", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^(99{1}((6|7|8)(\d{10}|\d{15})|(90|91|92)(\d{9}|\d{14})))|(9780201379617)|(9780201379624)|(9780201379631)(\[plu\]|\[enter\])$]]></validation-pattern>")]
+        [InlineData("1.1.0.5", "1.1.0.6", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^(?:(99{1}((6|7|8)(\d{10}|\d{15})|(90|91|92)(\d{9}|\d{14})))|(9780201379617)|(9780201379624)|(9780201379631))(\[plu\]|\[enter\])$]]></validation-pattern>")]
         [InlineData("1.1.0.6", "1.1.0.7", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^(99{1}((6|7|8)(\d{10}|\d{15})|(90|91|92)(\d{9}|\d{14})))(\[plu\]|\[enter\])$]]></validation-pattern>")]
         [InlineData("1.1.0.7", "1.2.0.1", @"engineConfiguration.config", @"<name>SaveItemAborted</name>")]
         [InlineData("1.2.0.2", "1.2.0.3", @"engineConfiguration.config", @"<validation-pattern><![CDATA[^((Only|Ever|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(\w+\[eftpos\])*(((EFTPos|UserReport|WorkstationReport|(\w*)GloryReport|GloryCharged|GunneboReport|UserSimplyReport|WorkstationSimplyReport)?\[codereport\])*|(\w*))(\[clientreport\])$]]></validation-pattern>")]
@@ -118,6 +122,19 @@ namespace Orange.Tests
         private static string Flat(string text)
         {
             return Regex.Replace(text, @"\s+", " ");
+        }
+
+        [Fact]
+        public void Tool_runs_when_its_configuration_keeps_the_default_trace_listener()
+        {
+            using (var client = NewClient())
+            {
+                File.WriteAllText(client[Tool + ".config"], client.Read(Tool + ".config").Replace("<clear />", ""));
+
+                string output;
+                Assert.Equal(0, client.Run(Tool, "1.0.1.0 1.0.1.1", out output));
+                Assert.Contains("UpdateConfigurationFiles_1_0_1_0_to_1_0_1_1", client.Read("Log\\Orange.UpdateConfiguration.log"));
+            }
         }
 
         [Theory]

@@ -52,7 +52,7 @@ namespace Orange.UpdateConfiguration
                     XElement xElToAdd = XElement.Parse(strAICAction);
 
                     IEnumerable<XElement> elementAction;
-                    elementAction = xEl.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("AIC"));
+                    elementAction = xEl.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "AIC");
 
                     Console.Write("  |- Add action AIC Action ...");
                     if (elementAction.Count() == 0)
@@ -78,7 +78,7 @@ namespace Orange.UpdateConfiguration
                 XElement xElToAdd2 = XElement.Parse(strCancelCardServiceAction);
 
                 IEnumerable<XElement> elementAction2;
-                elementAction2 = xEl.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CancelCardService"));
+                elementAction2 = xEl.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "CancelCardService");
 
                 Console.Write("  |- Add action CancelCardService Action ...");
                 if (elementAction2.Count() == 0)
@@ -86,7 +86,7 @@ namespace Orange.UpdateConfiguration
                     XElement elToReplace=null;
                     foreach (XElement element in xEl.Elements().ElementAt(1).Elements())
                     {
-                        if (((string)element.Attribute("name")).Equals("CardService"))
+                        if ((string)element.Attribute("name") == "CardService")
                         {
                             elToReplace = element;
                             break;
@@ -119,7 +119,7 @@ namespace Orange.UpdateConfiguration
                 XElement xElToAdd3 = XElement.Parse(strRestartAction);
 
                 IEnumerable<XElement> elementAction3;
-                elementAction3 = xEl.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Restart_Device"));
+                elementAction3 = xEl.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Restart_Device");
 
                 Console.Write("  |- Add action Restart_Device Action ...");
                 if (elementAction3.Count() == 0)
@@ -167,7 +167,7 @@ namespace Orange.UpdateConfiguration
                 IEnumerable<XElement> elementCommand;
                 elementCommand
                     = xEl.Elements().ElementAt(2)
-                    .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("aic, enter") && ((string)obj.Attribute("action-name")).Equals("AIC"));
+                    .Elements().Where(obj => (string)obj.Attribute("name") == "aic, enter" && (string)obj.Attribute("action-name") == "AIC");
 
                 Console.Write("  |- Add 'aic' Command ...");
                 if (elementCommand.Count() == 0)
@@ -175,7 +175,7 @@ namespace Orange.UpdateConfiguration
                     XElement elToReplace2=null;
                     foreach (XElement element in xEl.Elements().ElementAt(2).Elements())
                     {
-                        if (((string)element.Attribute("name")).Equals("note, enter") && ((string)element.Attribute("action-name")).Equals("Note"))
+                        if ((string)element.Attribute("name") == "note, enter" && (string)element.Attribute("action-name") == "Note")
                         {
                             elToReplace2 = element;
                             break;
@@ -204,7 +204,7 @@ namespace Orange.UpdateConfiguration
                         new XCData("^(\\[giftcardemvquery\\]|(\\d*\\[giftcardemvservice\\])|\\[giftcardservice\\]|(\\d*\\[price\\])|())(01\\d{14}21\\d{19,}(\\[enter\\]))$"));
 
                 IEnumerable<XElement> elementValidationPattern;
-                elementValidationPattern = xEl.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("enter") & ((string)obj.Attribute("action-name")).Equals("CardService"));
+                elementValidationPattern = xEl.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "enter" & (string)obj.Attribute("action-name") == "CardService");
                 Console.Write("  |- Update CardService validation-pattern ...");
                 if (elementValidationPattern.Count() == 1)
                 {
@@ -251,7 +251,7 @@ namespace Orange.UpdateConfiguration
                 IEnumerable<XElement> elementCommand2;
                 elementCommand2
                     = xEl.Elements().ElementAt(2)
-                    .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("enter") && ((string)obj.Attribute("action-name")).Equals("CancelCardService"));
+                    .Elements().Where(obj => (string)obj.Attribute("name") == "enter" && (string)obj.Attribute("action-name") == "CancelCardService");
 
                 Console.Write("  |- Add 'cancelcardservice' Command ...");
                 if (elementCommand2.Count() == 0)
@@ -259,7 +259,7 @@ namespace Orange.UpdateConfiguration
                     XElement elToReplace=null;
                     foreach (XElement element in xEl.Elements().ElementAt(2).Elements())
                     {
-                        if (((string)element.Attribute("name")).Equals("enter") && ((string)element.Attribute("action-name")).Equals("CardService"))
+                        if ((string)element.Attribute("name") == "enter" && (string)element.Attribute("action-name") == "CardService")
                         {
                             elToReplace = element;
                             break;
@@ -295,7 +295,7 @@ namespace Orange.UpdateConfiguration
                 IEnumerable<XElement> elementCommand3;
                 elementCommand3
                     = xEl.Elements().ElementAt(2)
-                    .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("restartdevice") && ((string)obj.Attribute("action-name")).Equals("Restart_Device"));
+                    .Elements().Where(obj => (string)obj.Attribute("name") == "restartdevice" && (string)obj.Attribute("action-name") == "Restart_Device");
 
                 Console.Write("  |- Add 'restart device' Command ...");
                 if (elementCommand3.Count() == 0)
@@ -337,7 +337,7 @@ namespace Orange.UpdateConfiguration
                 IEnumerable<XElement> elementCommand4;
                 elementCommand4
                     = xEl.Elements().ElementAt(2)
-                    .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("genericconfirm") & ((string)obj.Attribute("action-name")).Equals("GenericConfirm"));
+                    .Elements().Where(obj => (string)obj.Attribute("name") == "genericconfirm" & (string)obj.Attribute("action-name") == "GenericConfirm");
 
                 Console.Write("  |- Add command [genericconfirm] x PaymentCode ...");
                 
@@ -356,7 +356,7 @@ namespace Orange.UpdateConfiguration
 
                     foreach (XElement element in xEl.Elements().ElementAt(2).Elements())
                     {
-                        if (((string)element.Attribute("name")).Equals("payment") && ((string)element.Attribute("action-name")).Equals("Payment_Code"))
+                        if ((string)element.Attribute("name") == "payment" && (string)element.Attribute("action-name") == "Payment_Code")
                         {
                             elToAddBefore = element;
                             break;
@@ -410,13 +410,13 @@ namespace Orange.UpdateConfiguration
                             new XAttribute("value", "false"));
 
                     IEnumerable<XElement> elementItemService;
-                    elementItemService = xEl.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ItemService"));
+                    elementItemService = xEl.Elements().Where(obj => (string)obj.Attribute("name") == "ItemService");
 
                     Console.Write("  |- Add entry FarmacodeTranslate ...");
                     if (elementItemService.Count() == 1)
                     {
                         IEnumerable<XElement> elementProperty;
-                        elementProperty = elementItemService.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FarmacodeTranslate"));
+                        elementProperty = elementItemService.Elements().Where(obj => (string)obj.Attribute("name") == "FarmacodeTranslate");
 
                         if (elementProperty.Count() == 0)
                         {
@@ -483,7 +483,7 @@ namespace Orange.UpdateConfiguration
                     XElement xElToAdd = XElement.Parse(strPipe);
 
                     IEnumerable<XElement> elementAction;
-                    elementAction = xEl.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Pipe"));
+                    elementAction = xEl.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Pipe");
 
                     Console.Write("  |- Add action Pipe ...");
                     if (elementAction.Count() == 0)

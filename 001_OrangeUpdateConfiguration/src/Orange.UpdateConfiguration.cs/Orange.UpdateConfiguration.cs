@@ -79,7 +79,7 @@ namespace Orange.UpdateConfiguration
                         );
 
                     var SelfReciptCodeRegex = from obj in XMLfileDocument.Elements()
-                                              where ((string)obj.Attribute("key")).Equals("SelfReciptCodeRegex")
+                                              where (string)obj.Attribute("key") == "SelfReciptCodeRegex"
                                               select obj;
 
                     Console.Write("  |- Add/Modify key SelfReciptCodeRegex ...");
@@ -91,7 +91,7 @@ namespace Orange.UpdateConfiguration
                         foreach (var obj in XMLfileDocument.Elements())
                         {
 
-                            if (((string)obj.Attribute("key")).Equals("ScaleReciptCodeRegex"))
+                            if ((string)obj.Attribute("key") == "ScaleReciptCodeRegex")
                             {
                                 key_ScaleReciptCodeRegex = obj;
                                 break;
@@ -152,7 +152,7 @@ namespace Orange.UpdateConfiguration
                         );
 
                     var keyTicketMealService = from obj in XMLfileDocument.Elements()
-                                               where ((string)obj.Attribute("key")).Equals("TicketMealServiceType")
+                                               where (string)obj.Attribute("key") == "TicketMealServiceType"
                                                select obj;
 
                     Console.Write("  |- Control key TicketMealServiceType ...");
@@ -192,7 +192,7 @@ namespace Orange.UpdateConfiguration
                     // PER IL BUONOPASTO VIENE UTILIZZATO IL WORKSTATION CODE E LO STORECODE DA CLIENT-LEVEL - MODALITA' OFFLINE
                     // CARICO NELLA VARIABILE STORECODE LO STORECODE DA SETTINGS
                     var StoreCodeKey = from obj in XMLfileDocument.Elements()
-                                       where ((string)obj.Attribute("key")).Equals("StoreCode")
+                                       where (string)obj.Attribute("key") == "StoreCode"
                                        select obj;
 
                     //si presuppone che essendo un dizionario (chiave-valore) ci sia un solo item quindi accede alla proprieta value
@@ -219,7 +219,7 @@ namespace Orange.UpdateConfiguration
 
                     // CARICO NELLA VARIABILE WORKSTATIONCODE  DA SETTINGS
                     var WorkstationCodeKey = from obj in XMLfileDocument.Elements()
-                                             where ((string)obj.Attribute("key")).Equals("WorkstationCode")
+                                             where (string)obj.Attribute("key") == "WorkstationCode"
                                              select obj;
 
                     //si presuppone che essendo un dizionario (chiave-valore) ci sia un solo item quindi accede alla proprieta value
@@ -287,7 +287,7 @@ namespace Orange.UpdateConfiguration
                         );
 
                     var documentController = from obj in XMLfileDocument.Elements()
-                                            where ((string)obj.Attribute("name")).Equals("DocumentController")
+                                            where (string)obj.Attribute("name") == "DocumentController"
                                             select obj;
 
                     Console.Write("  |- Add object TM BuonoChiaro ...");
@@ -297,13 +297,13 @@ namespace Orange.UpdateConfiguration
 
                         {
                             var objEmitterMap = from obj in documentController.ElementAt(0).Elements()
-                                                where ((string)obj.Attribute("name")).Equals("RequesterMap")
+                                                where (string)obj.Attribute("name") == "RequesterMap"
                                                 select obj;
 
                             if (objEmitterMap.Count() == 1)
                             {
                                 var objBuonoChiaroStandardEmitter = from obj in objEmitterMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                    where ((string)obj.Attribute("key")).Equals("BuonoChiaro")
+                                                                    where (string)obj.Attribute("key") == "BuonoChiaro"
                                                                     select obj;
 
                                 if (objBuonoChiaroStandardEmitter.Count() == 0)
@@ -356,7 +356,7 @@ namespace Orange.UpdateConfiguration
 
 
                     var documentControllerList = from obj in XMLfileDocument.Elements()
-                                                 where ((string)obj.Attribute("name")).Equals("DocumentController")
+                                                 where (string)obj.Attribute("name") == "DocumentController"
                                                  select obj;
 
                     Console.Write("  |- Add property TicketMealValidatorMap ...");
@@ -365,7 +365,7 @@ namespace Orange.UpdateConfiguration
                     {
 
                         var listTicketMealValidatorMap = from obj in documentControllerList.ElementAt(0).Elements()
-                                                         where ((string)obj.Attribute("name")).Equals("TicketMealValidatorMap")
+                                                         where (string)obj.Attribute("name") == "TicketMealValidatorMap"
                                                          select obj;
                         if (listTicketMealValidatorMap.Count() == 0)
                         {
@@ -381,7 +381,7 @@ namespace Orange.UpdateConfiguration
                         {
 
                             var objBuonoChiaroListStandard = from obj in listTicketMealValidatorMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where ((string)obj.Attribute("key")).Equals("BuonoChiaro")
+                                                             where (string)obj.Attribute("key") == "BuonoChiaro"
                                                              select obj;
 
                             if (objBuonoChiaroListStandard.Count() == 0)
@@ -486,7 +486,7 @@ namespace Orange.UpdateConfiguration
 
 
                     var rootBuonoChiaro = from obj in XMLfileDocument.Elements()
-                                          where ((string)obj.Attribute("name")).Equals("TM.BuonoChiaro")
+                                          where (string)obj.Attribute("name") == "TM.BuonoChiaro"
                                           select obj;
 
                     Console.Write("  |- Add object TM.BuonoChiaro ...");
@@ -529,7 +529,7 @@ namespace Orange.UpdateConfiguration
 
 
                             var objEmitterMap = from obj in documentController.ElementAt(0).Elements()
-                                                where ((string)obj.Attribute("name")).Equals("RequesterMap")
+                                                where (string)obj.Attribute("name") == "RequesterMap"
                                                 select obj;
 
                             if (objEmitterMap.Count() == 1)
@@ -537,7 +537,7 @@ namespace Orange.UpdateConfiguration
 
 
                                 var objSelfReceiptStandardEmitter = from obj in objEmitterMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                    where ((string)obj.Attribute("key")).Equals("SelfReceipt")
+                                                                    where (string)obj.Attribute("key") == "SelfReceipt"
                                                                     select obj;
 
                                 if (objSelfReceiptStandardEmitter.Count() == 0)
@@ -585,7 +585,7 @@ namespace Orange.UpdateConfiguration
 
 
                     var rootSelfReceipt = from obj in XMLfileDocument.Elements()
-                                          where ((string)obj.Attribute("name")).Equals("SelfReceipt")
+                                          where (string)obj.Attribute("name") == "SelfReceipt"
                                           select obj;
 
                     Console.Write("  |- Add object SelfReceipt ...");
@@ -596,7 +596,7 @@ namespace Orange.UpdateConfiguration
                         foreach (var obj in XMLfileDocument.Elements())
                         {
 
-                            if (((string)obj.Attribute("name")).Equals("SelfReceipt"))
+                            if ((string)obj.Attribute("name") == "SelfReceipt")
                             {
                                 objTMSelfReceipt_ = obj;
                                 break;
@@ -681,7 +681,7 @@ namespace Orange.UpdateConfiguration
 
 
                     var rootWSScaleReceiptDAO = from obj in XMLfileDocument.Elements()
-                                                where ((string)obj.Attribute("name")).Equals("WSScaleReceiptDAO")
+                                                where (string)obj.Attribute("name") == "WSScaleReceiptDAO"
                                                 select obj;
 
                     Console.Write("  |- Add object WSScaleReceiptDAO ...");
@@ -692,7 +692,7 @@ namespace Orange.UpdateConfiguration
                         foreach (var obj in XMLfileDocument.Elements())
                         {
 
-                            if (((string)obj.Attribute("name")).Equals("WSScaleReceiptDAO"))
+                            if ((string)obj.Attribute("name") == "WSScaleReceiptDAO")
                             {
                                 objWSScaleReceiptStandard = obj;
                                 break;
@@ -741,7 +741,7 @@ namespace Orange.UpdateConfiguration
 
 
                     var ScaleReceiptConnectionRoot = from obj in XMLfileDocument.Elements()
-                                                     where ((string)obj.Attribute("name")).Equals("ScaleReceiptConnection")
+                                                     where (string)obj.Attribute("name") == "ScaleReceiptConnection"
                                                      select obj;
 
                     Console.Write("  |- Add object ScaleReceiptConnection ...");
@@ -752,7 +752,7 @@ namespace Orange.UpdateConfiguration
                         foreach (var obj in XMLfileDocument.Elements())
                         {
 
-                            if (((string)obj.Attribute("name")).Equals("ScaleReceiptConnection"))
+                            if ((string)obj.Attribute("name") == "ScaleReceiptConnection")
                             {
                                 objScaleReceiptConnectionStandard = obj;
                                 break;

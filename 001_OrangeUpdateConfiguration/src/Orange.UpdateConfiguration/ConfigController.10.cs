@@ -49,7 +49,7 @@ namespace Orange.UpdateConfiguration
                                new XAttribute("value", ""));
 
                     // Query the entry tags in the document:
-                    IEnumerable<XElement> entryElements = xTicket.Elements().Where(obj => ((String)obj.Attribute("key")).Equals("TicketMealServiceType"));
+                    IEnumerable<XElement> entryElements = xTicket.Elements().Where(obj => (String)obj.Attribute("key") == "TicketMealServiceType");
                     Console.Write("  |- Add key TicketMealServiceType ...");
                     if (entryElements.Count() == 0)
                     {
@@ -70,7 +70,7 @@ namespace Orange.UpdateConfiguration
                                new XAttribute("value", "60"));
 
                     // Query the entry tags in the document:
-                    IEnumerable<XElement> matchingElements2 = xTicket.Elements().Where(obj => ((String)obj.Attribute("key")).Equals("BufDocSess"));
+                    IEnumerable<XElement> matchingElements2 = xTicket.Elements().Where(obj => (String)obj.Attribute("key") == "BufDocSess");
                     Console.Write("  |- Add key BufDocSess ...");
                     if (matchingElements2.Count() == 0)
                     {
@@ -146,16 +146,16 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query the entry tags in the document:
-                    IEnumerable<XElement> entryElements = xDevice.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("FiscalPrinterDevice"));
+                    IEnumerable<XElement> entryElements = xDevice.Elements().Where(obj => (String)obj.Attribute("name") == "FiscalPrinterDevice");
                     Console.Write("  |- Add entry FiscalTotals on FiscalPrinterDevice ...");
                     IList<XElement> matchingList = entryElements as IList<XElement> ?? entryElements.ToList();
                     if (matchingList.Count() == 1)
                     {
-                        IEnumerable<XElement> entryElements1 = matchingList.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));
+                        IEnumerable<XElement> entryElements1 = matchingList.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DocumentTypeTemplateMap");
                         IList<XElement> matchingList1 = entryElements1 as IList<XElement> ?? entryElements1.ToList();
                         if (matchingList1.Count() == 1)
                         {
-                            IEnumerable<XElement> matchingElements1 = matchingList1.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("DeliverySaleOrder"));
+                            IEnumerable<XElement> matchingElements1 = matchingList1.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "DeliverySaleOrder");
 
                             // Check is NotExist key DeliverySaleOrder in entry element, the case add entry
                             if (!matchingElements1.Any())
@@ -227,7 +227,7 @@ namespace Orange.UpdateConfiguration
 
                     XElement xElementActionDelivery = XElement.Parse(xmlEntryActionDelivery);
 
-                    IEnumerable<XElement> matchingActionDeliveryElement = xEngineConfiguration.Elements().ElementAt(1).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("Delivery"));
+                    IEnumerable<XElement> matchingActionDeliveryElement = xEngineConfiguration.Elements().ElementAt(1).Elements().Where(obj => (String)obj.Attribute("name") == "Delivery");
 
                     Console.Write("  |- Add action Delivery Action ...");
 
@@ -272,7 +272,7 @@ namespace Orange.UpdateConfiguration
                     XElement xElementCommandEnter = XElement.Parse(xmlEntryCommandDelivery);
 
                     // Query Commands tags of interest in the document:
-                    IEnumerable<XElement> commandsDeliveryElement = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => ((String)obj.Attribute("action-name")).Equals("Delivery"));
+                    IEnumerable<XElement> commandsDeliveryElement = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => (String)obj.Attribute("action-name") == "Delivery");
 
                     Console.Write("  |- Add 'Delivery' Command ...");
 
@@ -307,7 +307,7 @@ namespace Orange.UpdateConfiguration
 
                     XElement xElementActionTicketMeal = XElement.Parse(xmlEntryActionTicketMeal);
 
-                    IEnumerable<XElement> matchingActionTicketMealElement = xEngineConfiguration.Elements().ElementAt(1).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("TicketMeal"));
+                    IEnumerable<XElement> matchingActionTicketMealElement = xEngineConfiguration.Elements().ElementAt(1).Elements().Where(obj => (String)obj.Attribute("name") == "TicketMeal");
 
                     Console.Write("  |- verify action TicketMeal ...");
 
@@ -366,7 +366,7 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query Commands tags of interest in the document:
-                    IEnumerable<XElement> commandsSSNToBeSelled1Element = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("ticketmeal_emv, enter") && ((String)obj.Attribute("action-name")).Equals("TicketMeal"));
+                    IEnumerable<XElement> commandsSSNToBeSelled1Element = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => (String)obj.Attribute("name") == "ticketmeal_emv, enter" && (String)obj.Attribute("action-name") == "TicketMeal");
 
 
 
@@ -379,7 +379,7 @@ namespace Orange.UpdateConfiguration
                         XElement lastcommandActionSaleOrder = null;
                         foreach (XElement item in xEngineConfiguration.Elements().ElementAt(2).Elements())
                         {
-                            if (((String)item.Attribute("name")).Equals("ticketmeal, enter") && ((String)item.Attribute("action-name")).Equals("TicketMeal"))
+                            if ((String)item.Attribute("name") == "ticketmeal, enter" && (String)item.Attribute("action-name") == "TicketMeal")
                             {
                                 lastcommandActionSaleOrder = item;
                                 break;
@@ -411,7 +411,7 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query Commands tags of interest in the document:
-                    IEnumerable<XElement> commandsCardServices1Element = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("enter") & ((String)obj.Attribute("action-name")).Equals("CardService"));
+                    IEnumerable<XElement> commandsCardServices1Element = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => (String)obj.Attribute("name") == "enter" & (String)obj.Attribute("action-name") == "CardService");
 
 
                     Console.Write("  |- Update CardService validation-pattern ...");
@@ -447,7 +447,7 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query Commands tags of interest in the document:
-                    IEnumerable<XElement> commandsCardCancelServices1Element = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("enter") & ((String)obj.Attribute("action-name")).Equals("CancelCardService"));
+                    IEnumerable<XElement> commandsCardCancelServices1Element = xEngineConfiguration.Elements().ElementAt(2).Elements().Where(obj => (String)obj.Attribute("name") == "enter" & (String)obj.Attribute("action-name") == "CancelCardService");
 
 
                     Console.Write("  |- Update CancelCardService validation-pattern ...");
@@ -511,16 +511,16 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query the entry tags in the document:
-                    IEnumerable<XElement> entryCounterServiceElements = xEngineConfiguration.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("CounterService"));
+                    IEnumerable<XElement> entryCounterServiceElements = xEngineConfiguration.Elements().Where(obj => (String)obj.Attribute("name") == "CounterService");
                     Console.Write("  |- Add entry DeliverySaleOrder ...");
                     if (entryCounterServiceElements.Count() == 1)
                     {
-                        IEnumerable<XElement> dao_table = entryCounterServiceElements.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DaoTable"));
+                        IEnumerable<XElement> dao_table = entryCounterServiceElements.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DaoTable");
 
                         if (dao_table.Count() == 1)
                         {
                             // I need to verify that it not exist key DeliverySaleOrder
-                            IEnumerable<XElement> matchingElements1 = dao_table.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("DeliverySaleOrder"));
+                            IEnumerable<XElement> matchingElements1 = dao_table.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "DeliverySaleOrder");
 
                             // Check is NotExist key DeliverySaleOrder in entry element, the case add entry
                             if (matchingElements1.Count() == 0)
@@ -554,16 +554,16 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query the entry tags in the document:
-                    IEnumerable<XElement> entryCounterServiceElements2 = xEngineConfiguration.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("CounterService"));
+                    IEnumerable<XElement> entryCounterServiceElements2 = xEngineConfiguration.Elements().Where(obj => (String)obj.Attribute("name") == "CounterService");
                     Console.Write("  |- Add entry AMoneyProgressiveNumber ...");
                     if (entryCounterServiceElements2.Count() == 1)
                     {
-                        IEnumerable<XElement> dao_table = entryCounterServiceElements2.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DaoTable"));
+                        IEnumerable<XElement> dao_table = entryCounterServiceElements2.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DaoTable");
 
                         if (dao_table.Count() == 1)
                         {
                             // I need to verify that it not exist key AMoneyProgressiveNumber
-                            IEnumerable<XElement> matchingElements1 = dao_table.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("AMoneyProgressiveNumber"));
+                            IEnumerable<XElement> matchingElements1 = dao_table.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "AMoneyProgressiveNumber");
 
                             // Check is NotExist key AMoneyProgressiveNumber in entry element, the case add entry
                             if (matchingElements1.Count() == 0)
@@ -597,16 +597,16 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query the entry tags in the document:
-                    IEnumerable<XElement> entryCounterServiceElements3 = xEngineConfiguration.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("CounterService"));
+                    IEnumerable<XElement> entryCounterServiceElements3 = xEngineConfiguration.Elements().Where(obj => (String)obj.Attribute("name") == "CounterService");
                     Console.Write("  |- Add entry AMoneyReceiptNumber ...");
                     if (entryCounterServiceElements3.Count() == 1)
                     {
-                        IEnumerable<XElement> dao_table = entryCounterServiceElements3.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DaoTable"));
+                        IEnumerable<XElement> dao_table = entryCounterServiceElements3.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DaoTable");
 
                         if (dao_table.Count() == 1)
                         {
                             // I need to verify that it not exist key AMoneyReceiptNumber
-                            IEnumerable<XElement> matchingElements1 = dao_table.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("AMoneyReceiptNumber"));
+                            IEnumerable<XElement> matchingElements1 = dao_table.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "AMoneyReceiptNumber");
 
                             // Check is NotExist key AMoneyReceiptNumber in entry element, the case add entry
                             if (matchingElements1.Count() == 0)
@@ -667,18 +667,18 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("value-ref", "#{ReportPrinter}"));//REPORT PRINTER
 
                     // Query the ReportTypePrinterMap in the document:
-                    IEnumerable<XElement> applicationControllerElement = xEngineConfiguration.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("ApplicationController"));
+                    IEnumerable<XElement> applicationControllerElement = xEngineConfiguration.Elements().Where(obj => (String)obj.Attribute("name") == "ApplicationController");
                     Console.Write("  |- Add entry DeliverySaleOrder ...");
                     if (applicationControllerElement.Count() == 1)
                     {
                         // I need to verify that it exist key ReportTypePrinterMap
-                        IEnumerable<XElement> reportTypePrinterMap = applicationControllerElement.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("ReportTypePrinterMap"));
+                        IEnumerable<XElement> reportTypePrinterMap = applicationControllerElement.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "ReportTypePrinterMap");
 
                         if (reportTypePrinterMap.Count() == 1)
                         {
 
                             // I need to verify that it not exist key DeliverySaleOrder
-                            IEnumerable<XElement> matchingElements1 = reportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("DeliverySaleOrder"));
+                            IEnumerable<XElement> matchingElements1 = reportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "DeliverySaleOrder");
 
                             // Check is NotExist key DeliverySaleOrder in entry element, the case add entry
                             if (matchingElements1.Count() == 0)
@@ -715,23 +715,23 @@ namespace Orange.UpdateConfiguration
                                new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.DeliveryEmitter, Orange.Base.Engine"));
 
                     // Query the DocumentController in the document:
-                    IEnumerable<XElement> documentControllerElement = xEngineConfiguration.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DocumentController"));
+                    IEnumerable<XElement> documentControllerElement = xEngineConfiguration.Elements().Where(obj => (String)obj.Attribute("name") == "DocumentController");
 
                     Console.Write("  |- Add object DeliveryEmitter ...");
 
                     if (documentControllerElement.Count() == 1)
                     {
                         // I need to verify that it exist key DocumentTypeEmitterMap
-                        IEnumerable<XElement> documentTypeEmitterMap = documentControllerElement.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DocumentTypeEmitterMap"));
+                        IEnumerable<XElement> documentTypeEmitterMap = documentControllerElement.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DocumentTypeEmitterMap");
 
                         if (documentTypeEmitterMap.Count() == 1)
                         {
                             // I need to verify that it exist key Receipt
-                            IEnumerable<XElement> receipt = documentTypeEmitterMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("Receipt"));
+                            IEnumerable<XElement> receipt = documentTypeEmitterMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "Receipt");
 
                             if (receipt.Count() == 1)
                             {
-                                IEnumerable<XElement> matchingElement = receipt.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DeliveryEmitter"));
+                                IEnumerable<XElement> matchingElement = receipt.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DeliveryEmitter");
 
                                 if (matchingElement.Count() == 0)
                                 {
@@ -795,12 +795,12 @@ namespace Orange.UpdateConfiguration
                     if (documentControllerElement.Count() == 1)
                     {
                         // I need to verify that it exist key DocumentTypeSplitterMap
-                        IEnumerable<XElement> documentTypeSplitterMap = documentControllerElement.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("DocumentTypeSplitterMap"));
+                        IEnumerable<XElement> documentTypeSplitterMap = documentControllerElement.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "DocumentTypeSplitterMap");
 
                         if (documentTypeSplitterMap.Count() == 1)
                         {
                             // I need to verify that it not exist key DeliverySaleOrder
-                            IEnumerable<XElement> matchingElement = documentTypeSplitterMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("DeliverySaleOrder"));
+                            IEnumerable<XElement> matchingElement = documentTypeSplitterMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "DeliverySaleOrder");
 
                             // Check is NotExist key DeliverySaleOrder in entry element, the case add entry
                             if (matchingElement.Count() == 0)
@@ -857,7 +857,7 @@ namespace Orange.UpdateConfiguration
                     if (documentControllerElement.Count() == 1)
                     {
                         // I need to verify that it not exist property BarCodeGenerator
-                        IEnumerable<XElement> matchingElements = documentControllerElement.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("BarCodeGenerator"));
+                        IEnumerable<XElement> matchingElements = documentControllerElement.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "BarCodeGenerator");
 
                         if (matchingElements.Count() == 0)
                         {
@@ -897,18 +897,18 @@ namespace Orange.UpdateConfiguration
 
 
                     // Query the applicationStateElement in the document:
-                    IEnumerable<XElement> applicationStateElement = xEngineConfiguration.Elements().Where(obj => ((String)obj.Attribute("name")).Equals("ApplicationState"));
+                    IEnumerable<XElement> applicationStateElement = xEngineConfiguration.Elements().Where(obj => (String)obj.Attribute("name") == "ApplicationState");
 
                     Console.Write("  |- Add value DeliverySaleOrder ...");
                     if (applicationStateElement.Count() == 1)
                     {
                         // I need to verify that it exist key LocalVariablesDictionary
-                        IEnumerable<XElement> localVariablesDictionaryElement = applicationStateElement.ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("name")).Equals("LocalVariablesDictionary"));
+                        IEnumerable<XElement> localVariablesDictionaryElement = applicationStateElement.ElementAt(0).Elements().Where(obj => (String)obj.Attribute("name") == "LocalVariablesDictionary");
 
                         if (localVariablesDictionaryElement.Count() == 1)
                         {
                             // I need to verify that it exist key StateDocumentHeaderType
-                            IEnumerable<XElement> stateDocumentHeaderTypeElements = localVariablesDictionaryElement.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((String)obj.Attribute("key")).Equals("StateDocumentHeaderType"));
+                            IEnumerable<XElement> stateDocumentHeaderTypeElements = localVariablesDictionaryElement.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (String)obj.Attribute("key") == "StateDocumentHeaderType");
 
                             if (stateDocumentHeaderTypeElements.Count() == 1)
                             {

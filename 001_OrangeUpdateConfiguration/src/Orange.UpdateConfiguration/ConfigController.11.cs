@@ -37,17 +37,17 @@ namespace Orange.UpdateConfiguration
                     XElement addObj = new XElement(ns + "object",
                         new XAttribute("name", "MessageEmitter"),
                         new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.MessageEmitter, Orange.Base.Engine"));
-                    var containObjnotfound = from obj in xml.Elements() where (((string)obj.Attribute("name")).Equals("DocumentController")) select obj;
+                    var containObjnotfound = from obj in xml.Elements() where ((string)obj.Attribute("name") == "DocumentController") select obj;
                     Console.Write(@"  |- Add object MessageEmitter ...");
                     if (containObjnotfound.Count() == 1)
                     {
-                        var xmlDocumentController = from obj in containObjnotfound.ElementAt(0).Elements() where (((string)obj.Attribute("name")).Equals("DocumentTypeEmitterMap")) select obj; ;
+                        var xmlDocumentController = from obj in containObjnotfound.ElementAt(0).Elements() where ((string)obj.Attribute("name") == "DocumentTypeEmitterMap") select obj; ;
                         if (xmlDocumentController.Count() == 1)
                         {
-                            var xmlDocumentHolder = from obj in xmlDocumentController.ElementAt(0).Elements().ElementAt(0).Elements() where (((string)obj.Attribute("key")).Equals("Receipt")) select obj; ;
+                            var xmlDocumentHolder = from obj in xmlDocumentController.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("key") == "Receipt") select obj; ;
                             if (xmlDocumentHolder.Count() == 1)
                             {
-                                var xmlObjMessageEmitter = from obj in xmlDocumentHolder.ElementAt(0).Elements().ElementAt(0).Elements() where (((string)obj.Attribute("name")).Equals("MessageEmitter")) select obj; ;
+                                var xmlObjMessageEmitter = from obj in xmlDocumentHolder.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("name") == "MessageEmitter") select obj; ;
                                 if (xmlObjMessageEmitter.Count() == 0)
                                 {
                                     xmlDocumentHolder.ElementAt(0).Elements().ElementAt(0).Add(addObj);
@@ -88,7 +88,7 @@ namespace Orange.UpdateConfiguration
                     XNamespace ns = xml.GetDefaultNamespace();
                     //--------------------------------------------------------------//
                     XElement validationPattern = new XElement("validation-pattern", new XCData(@"^(((S|E)[ \w]{13}.?|[ \w]{17}))(\[plu\]|\[enter\])$"));
-                    var xmlActionLabel = from obj in xml.Elements().ElementAt(2).Elements() where ((((string)obj.Attribute("name")).Equals("plu, enter")) & (((string)obj.Attribute("action-name")).Equals("Document_Recall"))) select obj;
+                    var xmlActionLabel = from obj in xml.Elements().ElementAt(2).Elements() where (((string)obj.Attribute("name") == "plu, enter") & ((string)obj.Attribute("action-name") == "Document_Recall")) select obj;
                     Console.Write(@"  |- Update Document_Recall validation-pattern ...");
                     if (xmlActionLabel.Count() == 1)
                     {
@@ -108,7 +108,7 @@ namespace Orange.UpdateConfiguration
                     else { Console.Write(" NO documentreport WAS FOUND" + Environment.NewLine); }
                     //--------------------------------------------------------------//
                     validationPattern = new XElement("validation-pattern", new XCData(@"^(([A-Z][ \w]{13}.?))(\[plu\]|\[enter\])$"));
-                    xmlActionLabel = from obj in xml.Elements().ElementAt(2).Elements() where ((((string)obj.Attribute("name")).Equals("plu, enter")) & (((string)obj.Attribute("action-name")).Equals("Document_Search"))) select obj;
+                    xmlActionLabel = from obj in xml.Elements().ElementAt(2).Elements() where (((string)obj.Attribute("name") == "plu, enter") & ((string)obj.Attribute("action-name") == "Document_Search")) select obj;
                     Console.Write(@"  |- Update Document_search validation-pattern ...");
                     if (xmlActionLabel.Count() == 1)
                     {
@@ -169,17 +169,17 @@ namespace Orange.UpdateConfiguration
                     XElement addObj = new XElement(ns + "object",
                         new XAttribute("name", "AICEmitter"),
                         new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.AICEmitter, Orange.Base.Engine"));
-                    var containObjnotfound = from obj in xml.Elements() where (((string)obj.Attribute("name")).Equals("DocumentController")) select obj;
+                    var containObjnotfound = from obj in xml.Elements() where ((string)obj.Attribute("name") == "DocumentController") select obj;
                     Console.Write(@"  |- Add object AICEmitter ...");
                     if (containObjnotfound.Count() == 1)
                     {
-                        var xmlDocumentController = from obj in containObjnotfound.ElementAt(0).Elements() where (((string)obj.Attribute("name")).Equals("DocumentTypeEmitterMap")) select obj; ;
+                        var xmlDocumentController = from obj in containObjnotfound.ElementAt(0).Elements() where ((string)obj.Attribute("name") == "DocumentTypeEmitterMap") select obj; ;
                         if (xmlDocumentController.Count() == 1)
                         {
-                            var xmlDocumentHolder = from obj in xmlDocumentController.ElementAt(0).Elements().ElementAt(0).Elements() where (((string)obj.Attribute("key")).Equals("Receipt")) select obj; ;
+                            var xmlDocumentHolder = from obj in xmlDocumentController.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("key") == "Receipt") select obj; ;
                             if (xmlDocumentHolder.Count() == 1)
                             {
-                                var xmlObjAICEmitter = from obj in xmlDocumentHolder.ElementAt(0).Elements().ElementAt(0).Elements() where (((string)obj.Attribute("name")).Equals("AICEmitter")) select obj; ;
+                                var xmlObjAICEmitter = from obj in xmlDocumentHolder.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("name") == "AICEmitter") select obj; ;
                                 if (xmlObjAICEmitter.Count() == 0)
                                 {
                                     xmlDocumentHolder.ElementAt(0).Elements().ElementAt(0).Add(addObj);
@@ -219,7 +219,7 @@ namespace Orange.UpdateConfiguration
                                <action name=""Customer_AcceptPinCode"" type=""Orange.Base.Engine.Action.CustomerAcceptPinCodeAction, Orange.Base.Engine, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"" roles=""*"" permissions=""*""/>";
                     XElement xmlSection = XElement.Parse(readXml);
 
-                    var xmlActionLabel = from obj in xml.Elements().ElementAt(1).Elements() where (((string)obj.Attribute("name")).Equals("Customer_AcceptPinCode")) select obj;
+                    var xmlActionLabel = from obj in xml.Elements().ElementAt(1).Elements() where ((string)obj.Attribute("name") == "Customer_AcceptPinCode") select obj;
                     Console.Write(@"  |- Add action Customer_AcceptPinCode Action ...");
                     if (xmlActionLabel.Count() == 0)
                     {
@@ -235,7 +235,7 @@ namespace Orange.UpdateConfiguration
                                                                                              "WaitUserName, " +
                                                                                              "WaitTrainerName, " +
                                                                                              "Normal"));
-                    xmlActionLabel = from obj in xml.Elements().ElementAt(2).Elements() where ((((string)obj.Attribute("name")).Equals("clear")) & (((string)obj.Attribute("action-name")).Equals("Generic_AbortChange"))) select obj;
+                    xmlActionLabel = from obj in xml.Elements().ElementAt(2).Elements() where (((string)obj.Attribute("name") == "clear") & ((string)obj.Attribute("action-name") == "Generic_AbortChange")) select obj;
                     Console.Write(@"  |- Update Generic_AbortChange interpreter-state ...");
                     if (xmlActionLabel.Count() == 1)
                     {
@@ -255,7 +255,7 @@ namespace Orange.UpdateConfiguration
 	                        </command>
                         ";
                     xmlSection = XElement.Parse(readXml);
-                    var xmlCommand = from obj in xml.Elements().ElementAt(2).Elements() where ((((string)obj.Attribute("name")).Equals("enter")) && (((string)obj.Attribute("action-name")).Equals("Customer_AcceptPinCode"))) select obj;
+                    var xmlCommand = from obj in xml.Elements().ElementAt(2).Elements() where (((string)obj.Attribute("name") == "enter") && ((string)obj.Attribute("action-name") == "Customer_AcceptPinCode")) select obj;
                     Console.Write(@"  |- Add 'Customer_AcceptPinCode' Command ...");
                     if (xmlCommand.Count() == 0)
                     {
@@ -339,7 +339,7 @@ namespace Orange.UpdateConfiguration
 
                     
 
-                    var xmlActionLabel = from obj in xml.Elements().ElementAt(1).Elements() where (((string)obj.Attribute("name")).Equals("Omega_Scale")) select obj;
+                    var xmlActionLabel = from obj in xml.Elements().ElementAt(1).Elements() where ((string)obj.Attribute("name") == "Omega_Scale") select obj;
                     Console.Write(@"  |- Add action Omega_Scale Action ...");
                     if (xmlActionLabel.Count() == 0)
                     {
@@ -370,7 +370,7 @@ namespace Orange.UpdateConfiguration
                             </command>
                     ";
                     xmlSection = XElement.Parse(readXml);
-                    var xmlCommand = from obj in xml.Elements().ElementAt(2).Elements() where ((((string)obj.Attribute("name")).Equals("plu, enter")) && (((string)obj.Attribute("action-name")).Equals("Omega_Scale"))) select obj;
+                    var xmlCommand = from obj in xml.Elements().ElementAt(2).Elements() where (((string)obj.Attribute("name") == "plu, enter") && ((string)obj.Attribute("action-name") == "Omega_Scale")) select obj;
                     Console.Write(@"  |- Add 'Omega_Scale' Command ...");
                     if (xmlCommand.Count() == 0)
                     {
@@ -403,11 +403,11 @@ namespace Orange.UpdateConfiguration
                     XElement addSection = new XElement(ns + "property",
                         new XAttribute("name", "FarmacodeTranslate"),
                         new XAttribute("value", "false"));
-                    var containsholdersection = from obj in xml.Elements() where (((string)obj.Attribute("name")).Equals("ItemService")) select obj;
+                    var containsholdersection = from obj in xml.Elements() where ((string)obj.Attribute("name") == "ItemService") select obj;
                     Console.Write(@"  |- Add entry FarmacodeTranslate ...");
                     if (containsholdersection.Count() == 1)
                     {
-                        var containssection = from obj in containsholdersection.Elements() where (((string)obj.Attribute("name")).Equals("FarmacodeTranslate")) select obj;
+                        var containssection = from obj in containsholdersection.Elements() where ((string)obj.Attribute("name") == "FarmacodeTranslate") select obj;
                         if (containssection.Count() == 0)
                         {
                             containsholdersection.ElementAt(0).Add(addSection);

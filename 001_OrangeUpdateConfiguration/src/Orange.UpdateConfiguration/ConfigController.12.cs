@@ -74,16 +74,16 @@ namespace Orange.UpdateConfiguration
                     {
                         v_singleNode.Name = nsp + v_singleNode.Name.LocalName;
                     }
-                    var vs = devicesConfig_parsed.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice"));
+                    var vs = devicesConfig_parsed.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "FiscalPrinterDevice");
                     Console.Write("  |- Add entry FiscalTotals on FiscalPrinterDevice ...");
                     if (vs.Count() == 1)
                     {
                         XElement vs_FiscalPrinterDevice = vs.ElementAt(0);
-                        var vs_dict = vs_FiscalPrinterDevice.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));
+                        var vs_dict = vs_FiscalPrinterDevice.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap");
                         if (vs_dict.Count() == 1)
                         {
                             XElement vs_dictEntry = vs_dict.ElementAt(0).Elements().ElementAt(0);
-                            var vs_0Exist = vs_dictEntry.Elements().Where<XElement>(obj => ((string)obj.Attribute("key")).Equals("FiscalTotals"));
+                            var vs_0Exist = vs_dictEntry.Elements().Where<XElement>(obj => (string)obj.Attribute("key") == "FiscalTotals");
                             if (!vs_0Exist.Any())
                             {
                                 vs_dictEntry.Add(l_entryNode);
@@ -125,14 +125,14 @@ namespace Orange.UpdateConfiguration
                     XElement tmpnewNodeSnippet = new XElement(nsp + "entry",
                                                  new XAttribute("key", "FiscalTotals"),
                                                  new XAttribute("value-ref", "#{ReportPrinter}"));
-                    var tmp0 = engineConfig_parsed.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("ApplicationController"));
+                    var tmp0 = engineConfig_parsed.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "ApplicationController");
                     Console.Write("  |- Add entry FiscalTotals ...");
                     if (tmp0.Count() == 1)
                     {
-                        var tmp1 = tmp0.ElementAt(0).Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap"));
+                        var tmp1 = tmp0.ElementAt(0).Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "ReportTypePrinterMap");
                         if (tmp1.Count() == 1)
                         {
-                            var tmp2 = tmp1.ElementAt(0).Elements().ElementAt(0).Elements().Where<XElement>(obj => ((string)obj.Attribute("key")).Equals("FiscalTotals"));
+                            var tmp2 = tmp1.ElementAt(0).Elements().ElementAt(0).Elements().Where<XElement>(obj => (string)obj.Attribute("key") == "FiscalTotals");
                             if (tmp2.Count() == 0)
                             {
                                 tmp1.ElementAt(0).Elements().ElementAt(0).Add(tmpnewNodeSnippet);
@@ -162,7 +162,7 @@ namespace Orange.UpdateConfiguration
                     {
                         v_node.Name = nsp + v_node.Name.LocalName;
                     }
-                    var tmpNew = engineConfig_parsed.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("PromotionController"));
+                    var tmpNew = engineConfig_parsed.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "PromotionController");
                     Console.Write("  |- Add entry CouponFreeSerializedCoder ...");
                     if (tmpNew.Count() == 1)
                     {
@@ -207,14 +207,14 @@ namespace Orange.UpdateConfiguration
                     {
                         v_node.Name = nsp + v_node.Name.LocalName;
                     }
-                    var tmpDict = engineConfig_parsed.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("CouponFreeSerializedParser"));
+                    var tmpDict = engineConfig_parsed.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "CouponFreeSerializedParser");
                     Console.Write("  |- Add object CouponFreeSerializedParser ...");
                     if (tmpDict.Count() == 0)
                     {
                         XElement tmpEntry_0 = null;
                         foreach (XElement entry in engineConfig_parsed.Elements())
                         {
-                            if (((string)entry.Attribute("name")).Equals("CouponCodeParser"))
+                            if ((string)entry.Attribute("name") == "CouponCodeParser")
                             {
                                 tmpEntry_0 = entry;
                                 break;
@@ -254,7 +254,7 @@ namespace Orange.UpdateConfiguration
                     XElement vs_1_parsed = XElement.Parse(vs_1_final.ToString());
                     XNamespace nsp = vs_1_parsed.GetDefaultNamespace();
                     XElement vs_2_parsed = new XElement("validation-pattern", new XCData(@"^((Only|Ever|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(\w+\[eftpos\])*(((EFTPos|UserReport|WorkstationReport|FiscalTotals|(\w*)GloryReport|(\w*)?GloryCharged|GunneboReport|UserSimplyReport|WorkstationSimplyReport)?\[codereport\])*|(\w*))(\[clientreport\])$"));
-                    var tmp0 = vs_1_parsed.Elements().ElementAt(2).Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("clientreport") & ((string)obj.Attribute("action-name")).Equals("ClientReport"));
+                    var tmp0 = vs_1_parsed.Elements().ElementAt(2).Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "clientreport" & (string)obj.Attribute("action-name") == "ClientReport");
                     Console.Write("  |- Update ClientReport validation-pattern ...");
                     if (tmp0.Count() == 1)
                     {
@@ -292,7 +292,7 @@ namespace Orange.UpdateConfiguration
     </command>
 ";
                     XElement vs_3_parsed = XElement.Parse(vs_3_textVariable);
-                    var tmpNew3 = vs_1_parsed.Elements().ElementAt(2).Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("genericconfirm") & ((string)obj.Attribute("action-name")).Equals("GenericConfirm"));
+                    var tmpNew3 = vs_1_parsed.Elements().ElementAt(2).Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "genericconfirm" & (string)obj.Attribute("action-name") == "GenericConfirm");
                     Console.Write("  |- Add command [genericconfirm] GenericConfirm 2 ...");
                     bool vsExist = false;
                     foreach (XElement ele in tmpNew3)
@@ -307,7 +307,7 @@ namespace Orange.UpdateConfiguration
                         XElement tmpSeekElement = null;
                         foreach (XElement ele in vs_1_parsed.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)ele.Attribute("name")).Equals("document") && ((string)ele.Attribute("action-name")).Equals("Document_AutoClose"))
+                            if ((string)ele.Attribute("name") == "document" && (string)ele.Attribute("action-name") == "Document_AutoClose")
                             {
                                 tmpSeekElement = ele;
                                 break;
@@ -344,7 +344,7 @@ namespace Orange.UpdateConfiguration
 </command>
 ";
                     XElement newCommandNode = XElement.Parse(scriptCmd);
-                    var tmpNew4 = vs_1_parsed.Elements().ElementAt(2).Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("genericconfirm") & ((string)obj.Attribute("action-name")).Equals("GenericConfirm"));
+                    var tmpNew4 = vs_1_parsed.Elements().ElementAt(2).Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "genericconfirm" & (string)obj.Attribute("action-name") == "GenericConfirm");
                     Console.Write("  |- Add command [genericconfirm] GenericConfirm 22 ...");
                     vsExist = false;
                     foreach (XElement ele in tmpNew4)
@@ -359,7 +359,7 @@ namespace Orange.UpdateConfiguration
                         XElement tmpSeekElement = null;
                         foreach (XElement ele in vs_1_parsed.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)ele.Attribute("name")).Equals("document") && ((string)ele.Attribute("action-name")).Equals("Document_AutoClose"))
+                            if ((string)ele.Attribute("name") == "document" && (string)ele.Attribute("action-name") == "Document_AutoClose")
                             {
                                 tmpSeekElement = ele;
                                 break;
@@ -401,14 +401,14 @@ namespace Orange.UpdateConfiguration
                     XElement newNodeFSCounter = new XElement(nsp + "entry",
                                                                  new XAttribute("key", "FiscalTotals"),
                                                                  new XAttribute("value-ref", "FSCounterDAO"));
-                    var vs_0 = servicesConfig_parsed.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                    var vs_0 = servicesConfig_parsed.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "CounterService");
                     Console.Write("  |- Add entry FiscalTotals ...");
                     if (vs_0.Count() == 1)
                     {
-                        var vs_1 = vs_0.ElementAt(0).Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                        var vs_1 = vs_0.ElementAt(0).Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "DaoTable");
                         if (vs_1.Count() == 1)
                         {
-                            var vs_2 = vs_1.ElementAt(0).Elements().ElementAt(0).Elements().Where<XElement>(obj => ((string)obj.Attribute("key")).Equals("FiscalTotals"));
+                            var vs_2 = vs_1.ElementAt(0).Elements().ElementAt(0).Elements().Where<XElement>(obj => (string)obj.Attribute("key") == "FiscalTotals");
                             if (vs_2.Count() == 0)
                             {
                                 vs_1.ElementAt(0).Elements().ElementAt(0).Add(newNodeFSCounter);
@@ -458,16 +458,16 @@ namespace Orange.UpdateConfiguration
                     {
                         v_singleNode.Name = nsp + v_singleNode.Name.LocalName;
                     }
-                    var vs = frmreportConfig_parsed.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("ReportContainer"));
+                    var vs = frmreportConfig_parsed.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "ReportContainer");
                     Console.Write("  |- Add entry FiscalTotals on StateObjects ...");
                     if (vs.Count() == 1)
                     {
                         XElement vs_FiscalPrinterDevice = vs.ElementAt(0);
-                        var vs_dict = vs_FiscalPrinterDevice.Elements().Where<XElement>(obj => ((string)obj.Attribute("name")).Equals("StateObjects"));
+                        var vs_dict = vs_FiscalPrinterDevice.Elements().Where<XElement>(obj => (string)obj.Attribute("name") == "StateObjects");
                         if (vs_dict.Count() == 1)
                         {
                             XElement vs_dictEntry = vs_dict.ElementAt(0).Elements().ElementAt(0);
-                            var vs_0Exist = vs_dictEntry.Elements().Where<XElement>(obj => ((string)obj.Attribute("key")).Equals("FiscalTotals"));
+                            var vs_0Exist = vs_dictEntry.Elements().Where<XElement>(obj => (string)obj.Attribute("key") == "FiscalTotals");
                             if (!vs_0Exist.Any())
                             {
                                 vs_dictEntry.Add(l_NewNode);
@@ -490,7 +490,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write(" NO ReportContainer WAS FOUND" + Environment.NewLine);
                     }
                     Console.Write("  |- Update command of CommandButton 'ESEGUI' ...");
-                    var tmpLst_1 = frmreportConfig_parsed.Descendants(nsp + "object").Where(obj => ((string)obj.Attribute("type")).Equals(@"Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"));
+                    var tmpLst_1 = frmreportConfig_parsed.Descendants(nsp + "object").Where(obj => (string)obj.Attribute("type") == @"Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine");
                     XElement tmpLst = null;
                     foreach (var v_seli in tmpLst_1.Elements())
                     {
@@ -539,7 +539,7 @@ namespace Orange.UpdateConfiguration
                     XElement frmDocumentConfig_parsed = XElement.Parse(frmDocumentConfig_v2_0c_final.ToString());
                     XNamespace nsp = frmDocumentConfig_parsed.GetDefaultNamespace();
                     Console.Write("  |- Update command of CommandButton 'Fatt e altri' ...");
-                    var tmpLst_1 = frmDocumentConfig_parsed.Descendants(nsp + "object").Where(obj => ((string)obj.Attribute("type")).Equals(@"Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"));
+                    var tmpLst_1 = frmDocumentConfig_parsed.Descendants(nsp + "object").Where(obj => (string)obj.Attribute("type") == @"Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine");
                     XElement tmpLst = null;
                     foreach (var v_seli in tmpLst_1.Elements())
                     {
@@ -579,7 +579,7 @@ namespace Orange.UpdateConfiguration
                     XElement frmDocumentPaymentsConfig_parsed = XElement.Parse(frmDocumentPaymentsConfig_v2_0c_final.ToString());
                     XNamespace nsp = frmDocumentPaymentsConfig_parsed.GetDefaultNamespace();
                     Console.Write("  |- Update command of CommandButton 'Fatt e altri' ...");
-                    var tmpLst_1 = frmDocumentPaymentsConfig_parsed.Descendants(nsp + "object").Where(obj => ((string)obj.Attribute("type")).Equals(@"Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"));
+                    var tmpLst_1 = frmDocumentPaymentsConfig_parsed.Descendants(nsp + "object").Where(obj => (string)obj.Attribute("type") == @"Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine");
                     XElement tmpLst = null;
                     foreach (var v_seli in tmpLst_1.Elements())
                     {

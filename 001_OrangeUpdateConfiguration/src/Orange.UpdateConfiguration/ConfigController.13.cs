@@ -41,7 +41,7 @@ namespace Orange.UpdateConfiguration
                     var newParserAction = XElement.Parse(newActionDocumentClosingErrorMoneticaRetry);
                     var documentClosingErrorMoneticaRetryActions =
                         from obj in doc.ElementAt(1).Elements()
-                        where ((string)obj.Attribute("name")).Equals("DocumentClosingErrorMoneticaRetry")
+                        where (string)obj.Attribute("name") == "DocumentClosingErrorMoneticaRetry"
                         select obj;
 
                     Console.Write("  |- Add DocumentClosingErrorMoneticaRetry Action ...");
@@ -50,7 +50,7 @@ namespace Orange.UpdateConfiguration
                         XElement actionToAddMoneticaRetryXElement = null;
                         foreach (var action in doc.ElementAt(1).Elements())
                         {
-                            if (((string)action.Attribute("name")).Equals("DocumentClosingErrorDispenseRestRetry"))
+                            if ((string)action.Attribute("name") == "DocumentClosingErrorDispenseRestRetry")
                             {
                                 actionToAddMoneticaRetryXElement = action;
                                 break;
@@ -89,7 +89,7 @@ namespace Orange.UpdateConfiguration
                     var newCommandClearEnterCorrectionWhenErrorMonetica = XElement.Parse(newCommandClearEnterCorrectionWhenErrorMoneticaRetry);
                     var clearEnterCorrectionWhenErrorDispenseRestRetryCommand =
                         from obj in doc.ElementAt(2).Elements()
-                        where ((string)obj.Attribute("name")).Equals("clear, enter, correction") && ((string)obj.Attribute("action-name")).Equals("DocumentClosingErrorMoneticaRetry")
+                        where (string)obj.Attribute("name") == "clear, enter, correction" && (string)obj.Attribute("action-name") == "DocumentClosingErrorMoneticaRetry"
                         select obj;
 
                     Console.Write("  |- Add [clear, enter, correction] DocumentClosingErrorMoneticaRetry Command ...");
@@ -98,7 +98,7 @@ namespace Orange.UpdateConfiguration
                         XElement commandToAddXElement = null;
                         foreach (var command in doc.ElementAt(2).Elements())
                         {
-                            if (((string)command.Attribute("name")).Equals("clear, enter, correction") && ((string)command.Attribute("action-name")).Equals("DocumentClosingErrorDispenseRestRetry"))
+                            if ((string)command.Attribute("name") == "clear, enter, correction" && (string)command.Attribute("action-name") == "DocumentClosingErrorDispenseRestRetry")
                             {
                                 commandToAddXElement = command;
                                 break;
@@ -157,7 +157,7 @@ namespace Orange.UpdateConfiguration
 
                     var valuesApplicationState =
                         from obj in doc.Elements()
-                        where ((string)obj.Attribute("name")).Equals("ApplicationState")
+                        where (string)obj.Attribute("name") == "ApplicationState"
                         select obj;
 
                     Console.Write("  |- Add value MoneticaOXRetry ...");
@@ -165,14 +165,14 @@ namespace Orange.UpdateConfiguration
                     {
                         var localVariablesDictionary =
                             from obj in valuesApplicationState.ElementAt(0).Elements()
-                            where ((string)obj.Attribute("name")).Equals("LocalVariablesDictionary")
+                            where (string)obj.Attribute("name") == "LocalVariablesDictionary"
                             select obj;
 
                         if (localVariablesDictionary.Count() == 1)
                         {
                             var stateDocument =
                                 from obj in localVariablesDictionary.ElementAt(0).Elements().ElementAt(0).Elements()
-                                where ((string)obj.Attribute("key")).Equals("StateDocument")
+                                where (string)obj.Attribute("key") == "StateDocument"
                                 select obj;
 
                             if (stateDocument.Count() == 1)
@@ -252,7 +252,7 @@ namespace Orange.UpdateConfiguration
                     var newValidationPattern = @"^((Only|Ever|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(\w+\[eftpos\])*(((EFTPos|UserReport|WorkstationReport|(\w*)GloryReport|(\w*)?GloryCharged|GunneboReport|UserSimplyReport|WorkstationSimplyReport)?\[codereport\])*|(\w*))(\[clientreport\])$";
                     var nodeToUpdate =
                         from obj in doc.ElementAt(2).Elements()
-                        where ((string)obj.Attribute("name")).Equals("clientreport") & ((string)obj.Attribute("action-name")).Equals("ClientReport")
+                        where (string)obj.Attribute("name") == "clientreport" & (string)obj.Attribute("action-name") == "ClientReport"
                         select obj;
 
                     Console.Write("  |- Update ClientReport validation-pattern ...");

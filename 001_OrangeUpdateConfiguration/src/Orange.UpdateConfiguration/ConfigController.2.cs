@@ -42,8 +42,8 @@ namespace Orange.UpdateConfiguration
                     newValue = new System.Xml.Linq.XElement("validation-pattern", new System.Xml.Linq.XCData(@"^((true|false)\[force\])?(\w*\[username\])(\w*\[password\])(LogOff|PowerOff|Reboot|ShutDown|Suspend|Hibernate)?(\[exitwindows\])$"));
 
                     var entityCS = from obj in xE.Elements().ElementAt(2).Elements()
-                                   where ((string)obj.Attribute("name")).Equals("exitwindows") &
-                                         ((string)obj.Attribute("action-name")).Equals("Exit_Windows")
+                                   where (string)obj.Attribute("name") == "exitwindows" &
+                                         (string)obj.Attribute("action-name") == "Exit_Windows"
                                    select obj;
 
                     Console.Write("  |- Update Exit_Windows validation-pattern ...");
@@ -79,8 +79,8 @@ namespace Orange.UpdateConfiguration
                     newValue = new System.Xml.Linq.XElement("validation-pattern", new System.Xml.Linq.XCData(@"^(\d+\[phone\])?(\[shift\])?(((\d+[,.]?\d*)?\[tare\])|(\w+\[vat\])|(\d+[,.]?\d*\[X\])|(\d+[,.]?\d*\[price\])|(.*\[description\])|(.*\[serialbatch\]))*\w+(\[plu\]|\[enter\])$"));
 
                     var ic = from obj in xE.Elements().ElementAt(2).Elements()
-                                   where ((string)obj.Attribute("name")).Equals("plu, enter") &
-                                         ((string)obj.Attribute("action-name")).Equals("Item_Code")
+                                   where (string)obj.Attribute("name") == "plu, enter" &
+                                         (string)obj.Attribute("action-name") == "Item_Code"
                                    select obj;
 
                     Console.Write("  |- Update Item_Code validation-pattern ...");
@@ -117,8 +117,8 @@ namespace Orange.UpdateConfiguration
                     newValue = new System.Xml.Linq.XElement("validation-pattern", new System.Xml.Linq.XCData(@"^(99{1}((6|7|8)(\d{10}|\d{15})|(90|91|92)(\d{9}|\d{14})))(\[plu\]|\[enter\])$"));
 
                     var ic2 = from obj in xE.Elements().ElementAt(2).Elements()
-                                   where ((string)obj.Attribute("name")).Equals("plu, enter") &
-                                         ((string)obj.Attribute("action-name")).Equals("Item_Coupon")
+                                   where (string)obj.Attribute("name") == "plu, enter" &
+                                         (string)obj.Attribute("action-name") == "Item_Coupon"
                                    select obj;
 
                     Console.Write("  |- Update Item_Coupon validation-pattern ...");
@@ -194,11 +194,11 @@ namespace Orange.UpdateConfiguration
                     // << Update Item_Coupon validation-pattern [Core]
                     //------------------------------------------------------------
 
-                    newValue = new System.Xml.Linq.XElement("validation-pattern", new System.Xml.Linq.XCData(@"^(99{1}((6|7|8)(\d{10}|\d{15})|(90|91|92)(\d{9}|\d{14})))|(9780201379617)|(9780201379624)|(9780201379631)(\[plu\]|\[enter\])$"));
+                    newValue = new System.Xml.Linq.XElement("validation-pattern", new System.Xml.Linq.XCData(@"^(?:(99{1}((6|7|8)(\d{10}|\d{15})|(90|91|92)(\d{9}|\d{14})))|(9780201379617)|(9780201379624)|(9780201379631))(\[plu\]|\[enter\])$"));
 
                     var entityCS = from obj in xE.Elements().ElementAt(2).Elements()
-                                   where ((string)obj.Attribute("name")).Equals("plu, enter") &
-                                         ((string)obj.Attribute("action-name")).Equals("Item_Coupon")
+                                   where (string)obj.Attribute("name") == "plu, enter" &
+                                         (string)obj.Attribute("action-name") == "Item_Coupon"
                                    select obj;
 
                     Console.Write("  |- Update Item_Coupon validation-pattern ...");

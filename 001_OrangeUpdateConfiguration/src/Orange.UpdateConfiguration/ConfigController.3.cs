@@ -42,8 +42,8 @@ namespace Orange.UpdateConfiguration
                     //UPD 1.0.9.2 "L"FIDELITY
                     XElement Node_Check_Customer_Code_After = new XElement("validation-pattern", new XCData("^(\\d{14}|\\d{0})(\\[customer\\])$"));
                     var Command_Customer_Code = from command in mydocument.Elements().ElementAt(2).Elements()
-                                                where ((string)command.Attribute("name")).Equals("customer") &
-                                                ((string)command.Attribute("action-name")).Equals("Customer_Code")
+                                                where (string)command.Attribute("name") == "customer" &
+                                                (string)command.Attribute("action-name") == "Customer_Code"
                                                 select command;
                     Console.Write("  |- Update Customer_Code validation-pattern ...");
                     if (Command_Customer_Code.Count() == 1)
@@ -74,7 +74,7 @@ namespace Orange.UpdateConfiguration
                     string isql = "\r\n        <property>\r\n          <name>AdvancedCodeRegex</name>\r\n          <value>#{AdvancedCodeRegex}</value>\r\n        </property>\r\n";
                     XElement templatePropertyCardNumber = XElement.Parse(isql);
                     var Item_RefundChange = from admin in mydocument.Elements().ElementAt(1).Elements()
-                                            where ((string)admin.Attribute("name")).Equals("Item_RefundChange")
+                                            where (string)admin.Attribute("name") == "Item_RefundChange"
                                             select admin;
                     Console.Write("  |- Update Item_RefundChange Action ...");
                     if (Item_RefundChange.Count() == 1)
@@ -125,8 +125,8 @@ namespace Orange.UpdateConfiguration
                     XElement Advance_Node = new XElement("validation-pattern", new XCData("^((Only|Ever|None)\\[preview\\])?(((0[1-9]|[12][0-9]|3[01])([- /.])(0[1-9]|1[012])([- /.])(19|20|21)\\d\\d)\\[begindate\\])?(((0[1-9]|[12][0-9]|3[01])([- /.])(0[1-9]|1[012])([- /.])(19|20|21)\\d\\d)\\[enddate\\])?((Store|Workstation|User)\\[groupby\\])?(\\d*\\[copies\\])?(VAT|VATDep|Departments|Payment|Amount|TimeBands|DepTimeBands|Advance|AdvanceNotRedempted)(\\[documentreport\\])$$"));
 
                     var Check_Advance_Exist = from command in mydocument.Elements().ElementAt(2).Elements()
-                                              where ((string)command.Attribute("name")).Equals("documentreport") &
-                                              ((string)command.Attribute("action-name")).Equals("DocumentReport")
+                                              where (string)command.Attribute("name") == "documentreport" &
+                                              (string)command.Attribute("action-name") == "DocumentReport"
                                               select command;
                     Console.Write("  |- Update DocumentReport validation-pattern ...");
                     if (Check_Advance_Exist.Count() == 1)
@@ -158,8 +158,8 @@ namespace Orange.UpdateConfiguration
                     XElement DocumentClosingErrorDispenseRestRetry_Node = XElement.Parse(Command_DocumentClosingErrorDispenseRestRetry_Node);
 
                     var Command_DocumentClosingErrorDispenseRestRetry = from command in mydocument.Elements().ElementAt(2).Elements()
-                                                                        where ((string)command.Attribute("name")).Equals("clear, enter, correction") &
-                                                                        ((string)command.Attribute("action-name")).Equals("DocumentClosingErrorDispenseRestRetry")
+                                                                        where (string)command.Attribute("name") == "clear, enter, correction" &
+                                                                        (string)command.Attribute("action-name") == "DocumentClosingErrorDispenseRestRetry"
                                                                         select command;
 
                     Console.Write("  |- Add command [clear, enter, correction] DocumentClosingErrorDispenseRestRetry ...");
@@ -168,7 +168,7 @@ namespace Orange.UpdateConfiguration
                         XElement NodeBefore = null;
                         foreach (XElement bind in mydocument.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)bind.Attribute("action-name")).Equals("Generic_AbortChange"))
+                            if ((string)bind.Attribute("action-name") == "Generic_AbortChange")
                             {
                                 NodeBefore = bind;
                                 break;
@@ -195,7 +195,7 @@ namespace Orange.UpdateConfiguration
                     XElement DocumentClosingErrorDispenseRestRetry_Action = XElement.Parse(Action_DocumentClosingErrorDispenseRestRetry_Node);
 
                     var Action_DocumentClosingErrorDispenseRestRetry = from command in mydocument.Elements().ElementAt(1).Elements()
-                                                                       where ((string)command.Attribute("name")).Equals("DocumentClosingErrorDispenseRestRetry")
+                                                                       where (string)command.Attribute("name") == "DocumentClosingErrorDispenseRestRetry"
                                                                        select command;
 
                     Console.Write("  |- Add action DocumentClosingErrorDispenseRestRetry ...");
@@ -204,7 +204,7 @@ namespace Orange.UpdateConfiguration
                         XElement NodeBefore = null;
                         foreach (XElement bind in mydocument.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)bind.Attribute("name")).Equals("DocumentClosingErrorGetData"))
+                            if ((string)bind.Attribute("name") == "DocumentClosingErrorGetData")
                             {
                                 NodeBefore = bind;
                                 break;
@@ -233,7 +233,7 @@ namespace Orange.UpdateConfiguration
                     XElement Document_Exceptions_CloseDocument_Element1 = XElement.Parse(Document_Exceptions_CloseDocument_Node1);
 
                     var Check_Document_Close = from Any_Node in mydocument.Elements().ElementAt(1).Elements()
-                                               where ((string)Any_Node.Attribute("name")).Equals("Document_Close")
+                                               where (string)Any_Node.Attribute("name") == "Document_Close"
                                                select Any_Node;
 
                     Console.Write("  |- Update Document_Close Action ...");
@@ -279,7 +279,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_Document_AutoClose = from Any_Node in mydocument.Elements().ElementAt(1).Elements()
-                                                   where ((string)Any_Node.Attribute("name")).Equals("Document_AutoClose")
+                                                   where (string)Any_Node.Attribute("name") == "Document_AutoClose"
                                                    select Any_Node;
 
                     Console.Write("  |- Update Document_AutoClose Action ...");
@@ -330,7 +330,7 @@ namespace Orange.UpdateConfiguration
                     XElement Action_SmartBipService_XElement = XElement.Parse(Action_SmartBipService_String);
 
                     var Action_SmartBipService = from command in mydocument.Elements().ElementAt(1).Elements()
-                                                 where ((string)command.Attribute("name")).Equals("SmartBipService")
+                                                 where (string)command.Attribute("name") == "SmartBipService"
                                                  select command;
 
                     Console.Write("  |- Add SmartBipService Action ...");
@@ -340,7 +340,7 @@ namespace Orange.UpdateConfiguration
 
                         foreach (XElement element2 in mydocument.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)element2.Attribute("name")).Equals("CardService"))
+                            if ((string)element2.Attribute("name") == "CardService")
                             {
                                 templatePropertyNode = element2;
                                 break;
@@ -368,8 +368,8 @@ namespace Orange.UpdateConfiguration
                     XElement Command_SmartBipService_Element = XElement.Parse(Command_SmartBipService_String);
 
                     var Command_SmartBipService = from command in mydocument.Elements().ElementAt(2).Elements()
-                                                  where ((string)command.Attribute("name")).Equals("smartbipservice")
-                                                  && ((string)command.Attribute("action-name")).Equals("SmartBipService")
+                                                  where (string)command.Attribute("name") == "smartbipservice"
+                                                  && (string)command.Attribute("action-name") == "SmartBipService"
                                                   select command;
 
                     Console.Write("  |- Add [smartbipservice] SmartBipService Command ...");
@@ -379,8 +379,8 @@ namespace Orange.UpdateConfiguration
 
                         foreach (XElement element2 in mydocument.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)element2.Attribute("name")).Equals("enter")
-                                && ((string)element2.Attribute("action-name")).Equals("CardService"))
+                            if ((string)element2.Attribute("name") == "enter"
+                                && (string)element2.Attribute("action-name") == "CardService")
                             {
                                 templatePropertyNode = element2;
                                 break;
@@ -433,20 +433,20 @@ namespace Orange.UpdateConfiguration
                     XElement templatePropertyNode1390 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "AdvanceNotRedempted"), new XAttribute("value-ref", "#{ReportPrinter}"));
 
                     var Check_ApplicationController_ReportPrinter_Exist = from command in mydocument.Elements()
-                                                                          where ((string)command.Attribute("name")).Equals("ApplicationController")
+                                                                          where (string)command.Attribute("name") == "ApplicationController"
                                                                           select command;
 
                     Console.Write("  |- Add entry Advance ...");
                     if (Check_ApplicationController_ReportPrinter_Exist.Count() == 1)
                     {
                         var Check_ReportTypePrinterMap_Exist = from admin in Check_ApplicationController_ReportPrinter_Exist.ElementAt(0).Elements()
-                                                               where ((string)admin.Attribute("name")).Equals("ReportTypePrinterMap")
+                                                               where (string)admin.Attribute("name") == "ReportTypePrinterMap"
                                                                select admin;
 
                         if (Check_ReportTypePrinterMap_Exist.Count() == 1)
                         {
                             var Check_Advance_Exist = from admin in Check_ReportTypePrinterMap_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("Advance")
+                                                      where (string)admin.Attribute("key") == "Advance"
                                                       select admin;
 
                             if (Check_Advance_Exist.Count() == 0)
@@ -475,13 +475,13 @@ namespace Orange.UpdateConfiguration
                     if (Check_ApplicationController_ReportPrinter_Exist.Count() == 1)
                     {
                         var Check_ReportTypePrinterMap_Exist = from admin in Check_ApplicationController_ReportPrinter_Exist.ElementAt(0).Elements()
-                                                               where ((string)admin.Attribute("name")).Equals("ReportTypePrinterMap")
+                                                               where (string)admin.Attribute("name") == "ReportTypePrinterMap"
                                                                select admin;
 
                         if (Check_ReportTypePrinterMap_Exist.Count() == 1)
                         {
                             var Check_Advance_Exist = from admin in Check_ReportTypePrinterMap_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("AdvanceNotRedempted")
+                                                      where (string)admin.Attribute("key") == "AdvanceNotRedempted"
                                                       select admin;
 
                             if (Check_Advance_Exist.Count() == 0)
@@ -511,26 +511,26 @@ namespace Orange.UpdateConfiguration
                     XElement templateObjectDANode1454 = new XElement(xzNamespace2 + "object", new XAttribute("name", "AdvanceEmitter"), new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.AdvanceEmitter, Orange.Base.Engine"));
 
                     var Check_AdvanceEmitter_Exist = from command in mydocument.Elements()
-                                                     where ((string)command.Attribute("name")).Equals("DocumentController")
+                                                     where (string)command.Attribute("name") == "DocumentController"
                                                      select command;
 
                     Console.Write("  |- Add object AdvanceEmitter ...");
                     if (Check_AdvanceEmitter_Exist.Count() == 1)
                     {
                         var Check_DocumentTypeEmitterMap_Exist = from admin in Check_AdvanceEmitter_Exist.ElementAt(0).Elements()
-                                                                 where ((string)admin.Attribute("name")).Equals("DocumentTypeEmitterMap")
+                                                                 where (string)admin.Attribute("name") == "DocumentTypeEmitterMap"
                                                                  select admin;
 
                         if (Check_DocumentTypeEmitterMap_Exist.Count() == 1)
                         {
                             var Check_Receipt_Exist = from admin in Check_DocumentTypeEmitterMap_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("Receipt")
+                                                      where (string)admin.Attribute("key") == "Receipt"
                                                       select admin;
 
                             if (Check_Receipt_Exist.Count() == 1)
                             {
                                 var Check_AdvanceEmitter_Exist2 = from admin in Check_Receipt_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                  where ((string)admin.Attribute("name")).Equals("AdvanceEmitter")
+                                                                  where (string)admin.Attribute("name") == "AdvanceEmitter"
                                                                   select admin;
 
                                 if (Check_AdvanceEmitter_Exist2.Count() == 0)
@@ -571,20 +571,20 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_ApplicationState_Exist = from command in mydocument.Elements()
-                                                       where ((string)command.Attribute("name")).Equals("ApplicationState")
+                                                       where (string)command.Attribute("name") == "ApplicationState"
                                                        select command;
 
                     Console.Write("  |- Add value ClosingErrorMissingDispenseRestRetry ...");
                     if (Check_ApplicationState_Exist.Count() == 1)
                     {
                         var Check_LocalVariablesDictionary_Exist = from admin in Check_ApplicationState_Exist.ElementAt(0).Elements()
-                                                                   where ((string)admin.Attribute("name")).Equals("LocalVariablesDictionary")
+                                                                   where (string)admin.Attribute("name") == "LocalVariablesDictionary"
                                                                    select admin;
 
                         if (Check_LocalVariablesDictionary_Exist.Count() == 1)
                         {
                             var Check_StateDocument_Exist = from admin in Check_LocalVariablesDictionary_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                            where ((string)admin.Attribute("key")).Equals("StateDocument")
+                                                            where (string)admin.Attribute("key") == "StateDocument"
                                                             select admin;
 
                             if (Check_StateDocument_Exist.Count() == 1)
@@ -630,14 +630,14 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_DocumentController_Exist = from command in mydocument.Elements()
-                                                         where ((string)command.Attribute("name")).Equals("DocumentController")
+                                                         where (string)command.Attribute("name") == "DocumentController"
                                                          select command;
 
                     Console.Write("  |- Add property ServiceRequesterMap ...");
                     if (Check_DocumentController_Exist.Count() == 1)
                     {
                         var Check_ServiceRequesterMap = from admin in Check_DocumentController_Exist.ElementAt(0).Elements()
-                                                        where ((string)admin.Attribute("name")).Equals("ServiceRequesterMap")
+                                                        where (string)admin.Attribute("name") == "ServiceRequesterMap"
                                                         select admin;
 
                         if (Check_ServiceRequesterMap.Count() == 0)
@@ -681,7 +681,7 @@ namespace Orange.UpdateConfiguration
                     XElement CountryProperty_Node = new XElement("add", new XAttribute("key", "AdvancedCodeRegex"), new XAttribute("value", "^((V)[\\w]{12})"));
 
                     var DRP2000_AdvancedCodeRegex_Exist = from Any_Node in mydocument.Elements()
-                                                          where ((string)Any_Node.Attribute("key")).Equals("AdvancedCodeRegex")
+                                                          where (string)Any_Node.Attribute("key") == "AdvancedCodeRegex"
                                                           select Any_Node;
 
                     Console.Write("  |- Add key AdvancedCodeRegex ...");
@@ -690,7 +690,7 @@ namespace Orange.UpdateConfiguration
                         XElement NodeBefore = null;
                         foreach (var Node in mydocument.Elements())
                         {
-                            if (((string)Node.Attribute("key")).Equals("SelfReciptCodeRegex"))
+                            if ((string)Node.Attribute("key") == "SelfReciptCodeRegex")
                             {
                                 NodeBefore = Node;
                                 break;
@@ -750,7 +750,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_TestFiscalPrinterDevice_Exist = from command in mydocument.Elements()
-                                                              where ((string)command.Attribute("name")).Equals("TestFiscalPrinterDevice")
+                                                              where (string)command.Attribute("name") == "TestFiscalPrinterDevice"
                                                               select command;
 
                     Console.WriteLine("  |- Add entries Advance and AdvanceNotRedempted Templates on TestFiscalPrinterDevice:");
@@ -758,14 +758,14 @@ namespace Orange.UpdateConfiguration
                     {
                         var Check_DocumentTypeTemplateMap_Element =
                             from admin in Check_TestFiscalPrinterDevice_Exist.ElementAt(0).Elements()
-                            where ((string)admin.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                            where (string)admin.Attribute("name") == "DocumentTypeTemplateMap"
                             select admin;
 
                         if (Check_DocumentTypeTemplateMap_Element.Count() == 1)
                         {
                             Console.Write("  |- Add entry Advance Templates on TestFiscalPrinterDevice ...");
                             var Check_Advance_Exist = from admin in Check_DocumentTypeTemplateMap_Element.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("Advance")
+                                                      where (string)admin.Attribute("key") == "Advance"
                                                       select admin;
 
                             if (!Check_Advance_Exist.Any())
@@ -782,7 +782,7 @@ namespace Orange.UpdateConfiguration
 
                             Console.Write("  |- Add entry AdvanceNotRedempted Templates on TestFiscalPrinterDevice ...");
                             var Check_AdvanceNotRedempted_Exist = from admin in Check_DocumentTypeTemplateMap_Element.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                  where ((string)admin.Attribute("key")).Equals("AdvanceNotRedempted")
+                                                                  where (string)admin.Attribute("key") == "AdvanceNotRedempted"
                                                                   select admin;
 
                             if (!Check_AdvanceNotRedempted_Exist.Any())
@@ -808,7 +808,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_FiscalPrinterDevice_Exist = from command in mydocument.Elements()
-                                                          where ((string)command.Attribute("name")).Equals("FiscalPrinterDevice")
+                                                          where (string)command.Attribute("name") == "FiscalPrinterDevice"
                                                           select command;
 
                     Console.WriteLine("  |- Add entries Advance and AdvanceNotRedempted Templates on FiscalPrinterDevice:");
@@ -816,14 +816,14 @@ namespace Orange.UpdateConfiguration
                     {
                         var Check_DocumentTypeTemplateMap_Element =
                             from admin in Check_FiscalPrinterDevice_Exist.ElementAt(0).Elements()
-                            where ((string)admin.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                            where (string)admin.Attribute("name") == "DocumentTypeTemplateMap"
                             select admin;
 
                         if (Check_DocumentTypeTemplateMap_Element.Count() == 1)
                         {
                             Console.Write("  |- Add entry Advance Templates on FiscalPrinterDevice ...");
                             var Check_Advance_Exist = from admin in Check_DocumentTypeTemplateMap_Element.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("Advance")
+                                                      where (string)admin.Attribute("key") == "Advance"
                                                       select admin;
 
                             if (!Check_Advance_Exist.Any())
@@ -840,7 +840,7 @@ namespace Orange.UpdateConfiguration
 
                             Console.Write("  |- Add entry AdvanceNotRedempted Templates on FiscalPrinterDevice ...");
                             var Check_AdvanceNotRedempted_Exist = from admin in Check_DocumentTypeTemplateMap_Element.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                  where ((string)admin.Attribute("key")).Equals("AdvanceNotRedempted")
+                                                                  where (string)admin.Attribute("key") == "AdvanceNotRedempted"
                                                                   select admin;
 
                             if (!Check_AdvanceNotRedempted_Exist.Any())
@@ -889,20 +889,20 @@ namespace Orange.UpdateConfiguration
                     XElement templatePropertyNode1384 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "Advance"), new XAttribute("value-ref", "WSDocumentCounterDAO"));
 
                     var Check_CounterService_Exist = from command in mydocument.Elements()
-                                                     where ((string)command.Attribute("name")).Equals("CounterService")
+                                                     where (string)command.Attribute("name") == "CounterService"
                                                      select command;
 
                     Console.Write("  |- Add entry Advance on CounterService ...");
                     if (Check_CounterService_Exist.Count() > 0)
                     {
                         var Check_CounterService_Dao_Exist = from command in Check_CounterService_Exist.Elements()
-                                                             where ((string)command.Attribute("name")).Equals("DaoTable")
+                                                             where (string)command.Attribute("name") == "DaoTable"
                                                              select command;
 
                         if (Check_CounterService_Dao_Exist.Count() > 0)
                         {
                             var Check_DocumentRequestDaoTableCounter_Exist = from admin in Check_CounterService_Dao_Exist.Elements().ElementAt(0).Elements()
-                                                                             where ((string)admin.Attribute("key")).Equals("Advance")
+                                                                             where (string)admin.Attribute("key") == "Advance"
                                                                              select admin;
 
                             if (Check_DocumentRequestDaoTableCounter_Exist.Count() == 0)
@@ -956,7 +956,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_ServiceShipper = from command in mydocument.Elements()
-                                               where ((string)command.Attribute("name")).Equals("ServiceShipper")
+                                               where (string)command.Attribute("name") == "ServiceShipper"
                                                select command;
 
                     Console.Write("  |- Add ServiceShipper ...");
@@ -1002,14 +1002,14 @@ namespace Orange.UpdateConfiguration
 
                     Console.WriteLine("  |- Update RowTemplate_LogEntry:");
                     var Check_RowTemplate_LogEntry = from admin in mydocument.Elements()
-                                                     where ((string)admin.Attribute("name")).Equals("RowTemplate_LogEntry")
+                                                     where (string)admin.Attribute("name") == "RowTemplate_LogEntry"
                                                      select admin;
 
                     if (Check_RowTemplate_LogEntry.Count() > 0)
                     {
                         Console.Write("  |- Update ColumnCount ...");
                         var r_Attribute_ColumnCount = from admin in Check_RowTemplate_LogEntry.Elements()
-                                                      where ((string)admin.Attribute("name")).Equals("ColumnCount")
+                                                      where (string)admin.Attribute("name") == "ColumnCount"
                                                       select admin;
 
                         if (r_Attribute_ColumnCount.Count() > 0)
@@ -1034,7 +1034,7 @@ namespace Orange.UpdateConfiguration
 
                         Console.Write("  |- Add property WrapMe on Column (Index=3) ...");
                         var Check_Columns_Exist = from admin in Check_RowTemplate_LogEntry.Elements()
-                                                  where ((string)admin.Attribute("name")).Equals("Columns")
+                                                  where (string)admin.Attribute("name") == "Columns"
                                                   select admin;
 
                         if (Check_Columns_Exist.Count() > 0)
@@ -1043,7 +1043,7 @@ namespace Orange.UpdateConfiguration
                             if (Check_Columns_Exist.ElementAt(0).Elements().ElementAt(0).Elements().Count() == 4)
                             {
                                 var Check_Columns_Exist4_node = from admin in Check_Columns_Exist.ElementAt(0).Elements().ElementAt(0).Elements().ElementAt(3).Elements()
-                                                                where ((string)admin.Attribute("name")).Equals("WrapMe")
+                                                                where (string)admin.Attribute("name") == "WrapMe"
                                                                 select admin;
 
                                 if (Check_Columns_Exist4_node.Count() == 0)
@@ -1070,7 +1070,7 @@ namespace Orange.UpdateConfiguration
 
                         Console.Write("  |- Remove Column (Index=1) ...");
                         var Check_Columns_Exist_2 = from admin in Check_RowTemplate_LogEntry.Elements()
-                                                    where ((string)admin.Attribute("name")).Equals("Columns")
+                                                    where (string)admin.Attribute("name") == "Columns"
                                                     select admin;
 
                         if (Check_Columns_Exist_2.Count() > 0)
@@ -1122,20 +1122,20 @@ namespace Orange.UpdateConfiguration
                     XElement templatePropertyNode1364 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "TpiScanBalance"), new XAttribute("value-ref", "#{ReportPrinter}"));
 
                     var Check_ReportPrinter_Exist = from command in mydocument.Elements()
-                                                    where ((string)command.Attribute("name")).Equals("ApplicationController")
+                                                    where (string)command.Attribute("name") == "ApplicationController"
                                                     select command;
 
                     Console.Write("  |- Add entry TpiScanBalance ...");
                     if (Check_ReportPrinter_Exist.Count() == 1)
                     {
                         var Check_ReportTypePrinterMap_Exist = from admin in Check_ReportPrinter_Exist.ElementAt(0).Elements()
-                                                               where ((string)admin.Attribute("name")).Equals("ReportTypePrinterMap")
+                                                               where (string)admin.Attribute("name") == "ReportTypePrinterMap"
                                                                select admin;
 
                         if (Check_ReportTypePrinterMap_Exist.Count() == 1)
                         {
                             var Check_Receipt_Exist = from admin in Check_ReportTypePrinterMap_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("TpiScanBalance")
+                                                      where (string)admin.Attribute("key") == "TpiScanBalance"
                                                       select admin;
 
                             if (Check_Receipt_Exist.Count() == 0)
@@ -1184,8 +1184,8 @@ namespace Orange.UpdateConfiguration
                     //UPD 1.0.9.2 "L"FIDELITY
                     XElement Node_Check_Customer_Code_After = new XElement("validation-pattern", new XCData("^(\\d{1,14}|\\d{0})(\\[customer\\])$"));
                     var Command_Customer_Code = from command in mydocument.Elements().ElementAt(2).Elements()
-                                                where ((string)command.Attribute("name")).Equals("customer") &
-                                                ((string)command.Attribute("action-name")).Equals("Customer_Code")
+                                                where (string)command.Attribute("name") == "customer" &
+                                                (string)command.Attribute("action-name") == "Customer_Code"
                                                 select command;
 
                     Console.Write("  |- Update Customer_Code validation-pattern ...");
@@ -1236,7 +1236,7 @@ namespace Orange.UpdateConfiguration
                     string isql = "\r\n        <property>\r\n          <name>EuronetTID</name>\r\n          <value>#{EuronetTID}</value>\r\n        </property>\r\n";
                     XElement templatePropertyCardNumber = XElement.Parse(isql);
                     var Item_RefundChange = from admin in mydocument.Elements().ElementAt(1).Elements()
-                                            where ((string)admin.Attribute("name")).Equals("Item_RefundChange")
+                                            where (string)admin.Attribute("name") == "Item_RefundChange"
                                             select admin;
 
                     Console.Write("  |- Update Item_RefundChange Action ...");
@@ -1307,7 +1307,7 @@ namespace Orange.UpdateConfiguration
                     XElement CountryProperty_Node = new XElement("add", new XAttribute("key", "EuronetTID"), new XAttribute("value", "^@"));
 
                     var DRP2000_EuronetTID_Exist = from Any_Node in mydocument.Elements()
-                                                   where ((string)Any_Node.Attribute("key")).Equals("EuronetTID")
+                                                   where (string)Any_Node.Attribute("key") == "EuronetTID"
                                                    select Any_Node;
 
                     Console.Write("  |- Add key EuronetTID ...");
@@ -1316,7 +1316,7 @@ namespace Orange.UpdateConfiguration
                         XElement NodeBefore = null;
                         foreach (var ok3 in mydocument.Elements())
                         {
-                            if (((string)ok3.Attribute("key")).Equals("AdvancedCodeRegex"))
+                            if ((string)ok3.Attribute("key") == "AdvancedCodeRegex")
                             {
                                 NodeBefore = ok3;
                                 break;
@@ -1327,7 +1327,7 @@ namespace Orange.UpdateConfiguration
                         {
                             foreach (var ok3 in mydocument.Elements())
                             {
-                                if (((string)ok3.Attribute("key")).Equals("SelfReciptCodeRegex"))
+                                if ((string)ok3.Attribute("key") == "SelfReciptCodeRegex")
                                 {
                                     NodeBefore = ok3;
                                     break;
@@ -1376,7 +1376,7 @@ namespace Orange.UpdateConfiguration
                     //REMOVE RESTORE TO DB
                     Console.Write("  |- Remove SynchronizerShipper ...");
                     var Check_Synchronizer_Exist = from command in mydocument.Elements()
-                                                   where ((string)command.Attribute("name")).Equals("SynchronizerShipper")
+                                                   where (string)command.Attribute("name") == "SynchronizerShipper"
                                                    select command;
 
                     if (Check_Synchronizer_Exist.Count() > 0)
@@ -1393,7 +1393,7 @@ namespace Orange.UpdateConfiguration
 
                     Console.Write("  |- Remove FullDBRestorer ...");
                     var Check_FullDBRestorer_Exist = from command in mydocument.Elements()
-                                                     where ((string)command.Attribute("name")).Equals("FullDBRestorer")
+                                                     where (string)command.Attribute("name") == "FullDBRestorer"
                                                      select command;
                     if (Check_FullDBRestorer_Exist.Count() > 0)
                     {
@@ -1409,7 +1409,7 @@ namespace Orange.UpdateConfiguration
 
                     Console.Write("  |- Remove LogDBRestorer ...");
                     var Check_LogDBRestorer_Exist = from command in mydocument.Elements()
-                                                    where ((string)command.Attribute("name")).Equals("LogDBRestorer")
+                                                    where (string)command.Attribute("name") == "LogDBRestorer"
                                                     select command;
                     if (Check_LogDBRestorer_Exist.Count() > 0)
                     {
@@ -1448,20 +1448,20 @@ namespace Orange.UpdateConfiguration
                     XElement templatePropertyNode1279 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "#{ReportPrinter}"));
 
                     var Check_ReportPrinter_Exist = from command in mydocument.Elements()
-                                                    where ((string)command.Attribute("name")).Equals("ApplicationController")
+                                                    where (string)command.Attribute("name") == "ApplicationController"
                                                     select command;
 
                     Console.Write("  |- Add entry RestForAdvance ...");
                     if (Check_ReportPrinter_Exist.Count() == 1)
                     {
                         var Check_ReportTypePrinterMap_Exist = from admin in Check_ReportPrinter_Exist.ElementAt(0).Elements()
-                                                               where ((string)admin.Attribute("name")).Equals("ReportTypePrinterMap")
+                                                               where (string)admin.Attribute("name") == "ReportTypePrinterMap"
                                                                select admin;
 
                         if (Check_ReportTypePrinterMap_Exist.Count() == 1)
                         {
                             var Check_Receipt_Exist = from admin in Check_ReportTypePrinterMap_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("RestForAdvance")
+                                                      where (string)admin.Attribute("key") == "RestForAdvance"
                                                       select admin;
 
                             if (Check_Receipt_Exist.Count() == 0)
@@ -1510,7 +1510,7 @@ namespace Orange.UpdateConfiguration
                     XElement templatePropertyNode1279 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "FSCounterDAO"));
 
                     var Check_CounterService_Exist = from command in mydocument.Elements()
-                                                     where ((string)command.Attribute("name")).Equals("CounterService")
+                                                     where (string)command.Attribute("name") == "CounterService"
                                                      select command;
 
                     Console.Write("  |- Add entry RestForAdvance ...");
@@ -1518,13 +1518,13 @@ namespace Orange.UpdateConfiguration
                     {
                         var Check_CounterService_Dao_Exist =
                             from admin in Check_CounterService_Exist.ElementAt(0).Elements()
-                            where ((string)admin.Attribute("name")).Equals("DaoTable")
+                            where (string)admin.Attribute("name") == "DaoTable"
                             select admin;
 
                         if (Check_CounterService_Dao_Exist.Count() == 1)
                         {
                             var Check_Receipt_Exist = from admin in Check_CounterService_Dao_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                      where ((string)admin.Attribute("key")).Equals("RestForAdvance")
+                                                      where (string)admin.Attribute("key") == "RestForAdvance"
                                                       select admin;
 
                             if (Check_Receipt_Exist.Count() == 0)
@@ -1578,14 +1578,14 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_DocumentShipper_Exist = from command in mydocument.Elements()
-                                                      where ((string)command.Attribute("name")).Equals("DocumentShipper")
+                                                      where (string)command.Attribute("name") == "DocumentShipper"
                                                       select command;
 
                     Console.Write("  |- Add value RestForAdvance ...");
                     if (Check_DocumentShipper_Exist.Count() == 1)
                     {
                         var Check_DocumentNotToDispatch_Exist = from admin in Check_DocumentShipper_Exist.ElementAt(0).Elements()
-                                                                where ((string)admin.Attribute("name")).Equals("DocumentNotToDispatch")
+                                                                where (string)admin.Attribute("name") == "DocumentNotToDispatch"
                                                                 select admin;
 
                         if (Check_DocumentNotToDispatch_Exist.Count() == 1)
@@ -1645,7 +1645,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var Check_FiscalPrinterDevice_Exist = from command in mydocument.Elements()
-                                                          where ((string)command.Attribute("name")).Equals("FiscalPrinterDevice")
+                                                          where (string)command.Attribute("name") == "FiscalPrinterDevice"
                                                           select command;
 
                     Console.Write("  |- Add entry RestForAdvance Template on FiscalPrinterDevice ...");
@@ -1653,13 +1653,13 @@ namespace Orange.UpdateConfiguration
                     {
                         var Check_DocumentTypeTemplateMap_Element =
                             from admin in Check_FiscalPrinterDevice_Exist.ElementAt(0).Elements()
-                            where ((string)admin.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                            where (string)admin.Attribute("name") == "DocumentTypeTemplateMap"
                             select admin;
 
                         if (Check_DocumentTypeTemplateMap_Element.Count() == 1)
                         {
                             var Check_RestForAdvance_Exist = from admin in Check_DocumentTypeTemplateMap_Element.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where ((string)admin.Attribute("key")).Equals("RestForAdvance")
+                                                             where (string)admin.Attribute("key") == "RestForAdvance"
                                                              select admin;
 
                             if (!Check_RestForAdvance_Exist.Any())
@@ -1707,8 +1707,8 @@ namespace Orange.UpdateConfiguration
 
                     XElement Node_Check_SmartBip_Validation_Pattern = new XElement("validation-pattern", new XCData("^(\\[control\\]|())(\\[smartbipservice\\])$"));
                     var SmartBipservice_Command_Pattern = from command in mydocument.Elements().ElementAt(2).Elements()
-                                                          where ((string)command.Attribute("name")).Equals("smartbipservice") &
-                                                          ((string)command.Attribute("action-name")).Equals("SmartBipService")
+                                                          where (string)command.Attribute("name") == "smartbipservice" &
+                                                          (string)command.Attribute("action-name") == "SmartBipService"
                                                           select command;
 
                     Console.Write("  |- Update SmartBipService validation-pattern ...");
@@ -1737,8 +1737,8 @@ namespace Orange.UpdateConfiguration
 
                     XElement Node_Check_Euronet_Command_Validation_Pattern = new XElement("validation-pattern", new XCData("^(\\[giftcardservice\\]|(\\d*\\[price\\])|())(01\\d{14}21\\d{20}(\\[enter\\]))$"));
                     var Euronet_Command_Pattern = from command in mydocument.Elements().ElementAt(2).Elements()
-                                                  where ((string)command.Attribute("name")).Equals("enter") &
-                                                  ((string)command.Attribute("action-name")).Equals("CardService")
+                                                  where (string)command.Attribute("name") == "enter" &
+                                                  (string)command.Attribute("action-name") == "CardService"
                                                   select command;
 
                     Console.Write("  |- Update CardService validation-pattern ...");
@@ -1796,31 +1796,31 @@ namespace Orange.UpdateConfiguration
 
                     Console.Write("  |- Add entry template PLULine ...");
                     var Check_ItemFullTextContainer_Exist = from admin in mydocument.Elements()
-                                                            where ((string)admin.Attribute("name")).Equals("ItemFullTextContainer")
+                                                            where (string)admin.Attribute("name") == "ItemFullTextContainer"
                                                             select admin;
 
                     if (Check_ItemFullTextContainer_Exist.Count() == 1)
                     {
                         var Check_Grid_Exist = from admin in Check_ItemFullTextContainer_Exist.ElementAt(0).Elements()
-                                               where ((string)admin.Attribute("name")).Equals("Grid")
+                                               where (string)admin.Attribute("name") == "Grid"
                                                select admin;
 
                         if (Check_Grid_Exist.Count() == 1)
                         {
                             var Check_ResultGrid_Exist = from admin in Check_Grid_Exist.ElementAt(0).Elements()
-                                                         where ((string)admin.Attribute("name")).Equals("ResultGrid")
+                                                         where (string)admin.Attribute("name") == "ResultGrid"
                                                          select admin;
 
                             if (Check_ResultGrid_Exist.Count() == 1)
                             {
                                 var Check_RowTemplates_Exist = from admin in Check_ResultGrid_Exist.ElementAt(0).Elements()
-                                                               where ((string)admin.Attribute("name")).Equals("RowTemplates")
+                                                               where (string)admin.Attribute("name") == "RowTemplates"
                                                                select admin;
 
                                 if (Check_RowTemplates_Exist.Count() == 1)
                                 {
                                     var Check_Newtempalte_Exist = from admin in Check_RowTemplates_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                  where ((string)admin.Attribute("key")).Equals("Orange.Core.Data.Store.Item.PLULine")
+                                                                  where (string)admin.Attribute("key") == "Orange.Core.Data.Store.Item.PLULine"
                                                                   select admin;
 
                                     if (Check_Newtempalte_Exist.Count() == 0)
@@ -1888,7 +1888,7 @@ namespace Orange.UpdateConfiguration
                     //Check add node.
                     Console.Write("  |- Add template RowTemplate_ItemFullText_PLULine ...");
                     var Newtempalte_check_node = from admin in mydocument.Elements()
-                                                 where ((string)admin.Attribute("name")).Equals("RowTemplate_ItemFullText_PLULine")
+                                                 where (string)admin.Attribute("name") == "RowTemplate_ItemFullText_PLULine"
                                                  select admin;
 
                     if (Newtempalte_check_node.Count() == 0)

@@ -31,7 +31,7 @@ namespace Orange.UpdateConfiguration {
           config = XDocument.Load(path + file);
           docRoot = XElement.Parse(config.ToString());
 
-          IEnumerable<XElement> removeWrongValidationPattern_1 = docRoot.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("smartbipservice") & ((string)obj.Attribute("action-name")).Equals("SmartBipService"));
+          IEnumerable<XElement> removeWrongValidationPattern_1 = docRoot.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "smartbipservice" & (string)obj.Attribute("action-name") == "SmartBipService");
           XElement removeWrongValidationPattern_2 = removeWrongValidationPattern_1.Count() == 1 ? removeWrongValidationPattern_1.ElementAt(0) : null;
 
           XElement removeWrongValidationPattern = new XElement("validation-pattern", new XCData("^(\\[control\\]|())(\\[smartbipservice\\])$"));
@@ -58,7 +58,7 @@ namespace Orange.UpdateConfiguration {
 
           XElement serviceEnter = new XElement("validation-pattern", new XCData("^(\\[giftcardservice\\]|(\\d*\\[price\\])|())(01\\d{14}21\\d{20}(\\[enter\\]))$"));
 
-          IEnumerable<XElement> cardServices = docRoot.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("enter") & ((string)obj.Attribute("action-name")).Equals("CardService"));
+          IEnumerable<XElement> cardServices = docRoot.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "enter" & (string)obj.Attribute("action-name") == "CardService");
           element = cardServices.Count() == 1 ? cardServices.ElementAt(0) : null;
 
           Console.Write(String.Format("  |- Update CardService validation-pattern ..."));
@@ -113,15 +113,15 @@ namespace Orange.UpdateConfiguration {
           }
 
           Console.Write(String.Format("  |- Add entry template PLULine ..."));
-          IEnumerable<XElement> obj_1 = (docRoot.Elements ().Where (obj => ((string)obj.Attribute ("name")).Equals ("ItemFullTextContainer")));
+          IEnumerable<XElement> obj_1 = (docRoot.Elements ().Where (obj => (string)obj.Attribute ("name") == "ItemFullTextContainer"));
           if (obj_1.Count() == 1) {
-            IEnumerable<XElement> obj_2 = (obj_1.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Grid")));
+            IEnumerable<XElement> obj_2 = (obj_1.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "Grid"));
             if (obj_2.Count() == 1) {
-              IEnumerable<XElement> obj_3 = (obj_2.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ResultGrid")));
+              IEnumerable<XElement> obj_3 = (obj_2.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "ResultGrid"));
               if (obj_3.Count() == 1) {
-                IEnumerable<XElement> obj_4 = (obj_3.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RowTemplates")));
+                IEnumerable<XElement> obj_4 = (obj_3.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplates"));
                 if (obj_4.Count() == 1) {
-                  IEnumerable<XElement> obj_5 = obj_4.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Store.Item.PLULine"));
+                  IEnumerable<XElement> obj_5 = obj_4.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Store.Item.PLULine");
                   if (obj_5.Count() == 0) {
                     obj_4.ElementAt(0).Elements().ElementAt(0).RemoveAll();
                     obj_4.ElementAt(0).Elements().ElementAt(0).Add(addRowTemplateEntry);
@@ -282,7 +282,7 @@ namespace Orange.UpdateConfiguration {
           }
 
           Console.Write(String.Format("  |- Add template RowTemplate_ItemFullText_PLULine ..."));
-          IEnumerable<XElement> obj_1 = docRoot.Elements().Where(obj => ((string)obj.Attribute ("name")).Equals ("RowTemplate_ItemFullText_PLULine"));
+          IEnumerable<XElement> obj_1 = docRoot.Elements().Where(obj => (string)obj.Attribute ("name") == "RowTemplate_ItemFullText_PLULine");
           if (obj_1.Count() == 0) {
             docRoot.Add(addRowTemplate);
 

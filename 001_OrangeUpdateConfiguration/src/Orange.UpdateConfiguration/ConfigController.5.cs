@@ -47,7 +47,7 @@ namespace Orange.UpdateConfiguration
                     string newNodeOutString = "\r\n        <property>\r\n          <name>EuronetTID</name>\r\n          <value>#{EuronetTID}</value>\r\n        </property>\r\n";
 
                     XElement newNodeForLoginInput = XElement.Parse(newNodeOutString);
-                    IEnumerable<XElement> queryActionGroup = xParentEle.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Item_RefundChange"));
+                    IEnumerable<XElement> queryActionGroup = xParentEle.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Item_RefundChange");
 
                     Console.Write("  |- Update Item_RefundChange Action ...");
 
@@ -134,7 +134,7 @@ namespace Orange.UpdateConfiguration
                     #region add add key EuronetTID
                     XElement newNodeForLoginCaption = new XElement("add", new XAttribute("key", "EuronetTID"), new XAttribute("value", "^@"));
 
-                    IEnumerable<XElement> querElementEuronetTIDCaption = xParentEle.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("EuronetTID"));
+                    IEnumerable<XElement> querElementEuronetTIDCaption = xParentEle.Elements().Where(obj => (string)obj.Attribute("key") == "EuronetTID");
 
                     Console.Write("  |- Add key EuronetTID ...");
 
@@ -146,7 +146,7 @@ namespace Orange.UpdateConfiguration
                         foreach (XElement actionPropertiesElement in xParentEle.Elements())
                         {
                             // get element per position after
-                            if (((string)actionPropertiesElement.Attribute("key")).Equals("AdvancedCodeRegex"))
+                            if ((string)actionPropertiesElement.Attribute("key") == "AdvancedCodeRegex")
                             {
                                 actionPropertyElement = actionPropertiesElement;
                                 break;
@@ -158,7 +158,7 @@ namespace Orange.UpdateConfiguration
                             foreach (XElement actionPropertiesElement in xParentEle.Elements())
                             {
                                 // get element per position after
-                                if (((string)actionPropertiesElement.Attribute("key")).Equals("SelfReciptCodeRegex"))
+                                if ((string)actionPropertiesElement.Attribute("key") == "SelfReciptCodeRegex")
                                 {
                                     actionPropertyElement = actionPropertiesElement;
                                     break;
@@ -216,7 +216,7 @@ namespace Orange.UpdateConfiguration
                     XNamespace xNamespace = xParentEle.GetDefaultNamespace();
 
                     #region remove SynchronizerShipper
-                    IEnumerable<XElement> querAppCont = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("SynchronizerShipper"));
+                    IEnumerable<XElement> querAppCont = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "SynchronizerShipper");
 
                     Console.Write("  |- Remove SynchronizerShipper ...");
 
@@ -236,7 +236,7 @@ namespace Orange.UpdateConfiguration
                     #endregion remove SynchronizerShipper
 
                     #region remove FullDBRestorer
-                    IEnumerable<XElement> querFullDBRestorer = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FullDBRestorer"));
+                    IEnumerable<XElement> querFullDBRestorer = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "FullDBRestorer");
 
                     Console.Write("  |- Remove FullDBRestorer ...");
 
@@ -256,7 +256,7 @@ namespace Orange.UpdateConfiguration
                     #endregion remove FullDBRestorer
 
                     #region remove LogDBRestorer
-                    IEnumerable<XElement> querLogDBRestorer = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LogDBRestorer"));
+                    IEnumerable<XElement> querLogDBRestorer = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "LogDBRestorer");
 
                     Console.Write("  |- Remove LogDBRestorer ...");
 
@@ -304,16 +304,16 @@ namespace Orange.UpdateConfiguration
                     #region add entry RestForAdvance
                     XElement newNodeForEntryRestForAdvance = new XElement(xNamespace + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "#{ReportPrinter}"));
                     
-                    IEnumerable<XElement> queryEntryRestForAdvance_apps = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ApplicationController"));
+                    IEnumerable<XElement> queryEntryRestForAdvance_apps = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "ApplicationController");
 
                     Console.Write("  |- Add entry RestForAdvance ...");
 
                     if (queryEntryRestForAdvance_apps.Count() == 1)
                     {
-                        IEnumerable<XElement> queryEntryRestForAdvance_builder = queryEntryRestForAdvance_apps.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap"));
+                        IEnumerable<XElement> queryEntryRestForAdvance_builder = queryEntryRestForAdvance_apps.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "ReportTypePrinterMap");
                         if (queryEntryRestForAdvance_builder.Count() == 1)
                         {
-                            IEnumerable<XElement> queryEntryRestForAdvance_FIC = queryEntryRestForAdvance_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("RestForAdvance"));
+                            IEnumerable<XElement> queryEntryRestForAdvance_FIC = queryEntryRestForAdvance_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "RestForAdvance");
 
                             if (queryEntryRestForAdvance_FIC.Count() == 0)
                             {
@@ -372,16 +372,16 @@ namespace Orange.UpdateConfiguration
 
 
 
-                    IEnumerable<XElement> queryEntryFScounterBuild_apps = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                    IEnumerable<XElement> queryEntryFScounterBuild_apps = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "CounterService");
 
                     Console.Write("  |- Add entry RestForAdvance ...");
 
                     if (queryEntryFScounterBuild_apps.Count() == 1)
                     {
-                        IEnumerable<XElement> queryEntryFScounterBuild_builder = queryEntryFScounterBuild_apps.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                        IEnumerable<XElement> queryEntryFScounterBuild_builder = queryEntryFScounterBuild_apps.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DaoTable");
                         if (queryEntryFScounterBuild_builder.Count() == 1)
                         {
-                            IEnumerable<XElement> queryEntryFScounterBuildbuild = queryEntryFScounterBuild_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("RestForAdvance"));
+                            IEnumerable<XElement> queryEntryFScounterBuildbuild = queryEntryFScounterBuild_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "RestForAdvance");
 
                             if (queryEntryFScounterBuildbuild.Count() == 0)
                             {
@@ -444,13 +444,13 @@ namespace Orange.UpdateConfiguration
                         el.Name = xNamespace + el.Name.LocalName;
                     }
 
-                    IEnumerable<XElement> queryDocumentShipper_apps = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentShipper"));
+                    IEnumerable<XElement> queryDocumentShipper_apps = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentShipper");
 
                     Console.Write("  |- Add value RestForAdvance ...");
 
                     if (queryDocumentShipper_apps.Count() == 1)
                     {
-                        IEnumerable<XElement> queryDocumentShipper_builder = queryDocumentShipper_apps.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentNotToDispatch"));
+                        IEnumerable<XElement> queryDocumentShipper_builder = queryDocumentShipper_apps.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentNotToDispatch");
                         if (queryDocumentShipper_builder.Count() == 1)
                         {
                             IEnumerable<XElement> queryEntryFIC_FIC = queryDocumentShipper_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => obj.Value.Equals("RestForAdvance"));
@@ -515,16 +515,16 @@ namespace Orange.UpdateConfiguration
                         el.Name = xNamespace + el.Name.LocalName;
                     }
 
-                    IEnumerable<XElement> queryEntryRestForAdvance_apps = xParentEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice")).ToList();
+                    IEnumerable<XElement> queryEntryRestForAdvance_apps = xParentEle.Elements().Where(obj => (string)obj.Attribute("name") == "FiscalPrinterDevice").ToList();
 
                     Console.Write("  |- Add entry RestForAdvance Template on FiscalPrinterDevice ...");
 
                     if (queryEntryRestForAdvance_apps.Count() == 1)
                     {
-                        IEnumerable<XElement> queryEntryRestForAdvance_builder = queryEntryRestForAdvance_apps.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")).ToList();
+                        IEnumerable<XElement> queryEntryRestForAdvance_builder = queryEntryRestForAdvance_apps.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap").ToList();
                         if (queryEntryRestForAdvance_builder.Count() == 1)
                         {
-                            IEnumerable<XElement> queryEntryRestForAdvance_TemplateFIleName = queryEntryRestForAdvance_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("RestForAdvance"));
+                            IEnumerable<XElement> queryEntryRestForAdvance_TemplateFIleName = queryEntryRestForAdvance_builder.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "RestForAdvance");
                             if (queryEntryRestForAdvance_TemplateFIleName.Any() == false)
                             {
                                 queryEntryRestForAdvance_builder.ElementAt(0).Elements().ElementAt(0).Add(newNodeActionEntry);

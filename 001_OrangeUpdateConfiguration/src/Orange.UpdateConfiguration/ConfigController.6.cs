@@ -41,7 +41,7 @@ namespace Orange.UpdateConfiguration
         </property>
 ";
                     var xElemToAdd = XElement.Parse(xmlString);
-                    var elements = xEle.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Item_RefundChange"));
+                    var elements = xEle.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Item_RefundChange");
                     Console.Write(@"  |- Update Item_RefundChange Action ...");
                     if (elements.Count() == 1)
                     {
@@ -111,7 +111,7 @@ namespace Orange.UpdateConfiguration
                                                                new XAttribute("key", "EuronetTID"),
                                                                new XAttribute("value", "^@")
                                                                );
-                    var elements = xEle.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("EuronetTID"));
+                    var elements = xEle.Elements().Where(obj => (string)obj.Attribute("key") == "EuronetTID");
                     Console.Write(@"  |- Add key EuronetTID ...");
                     if (elements.Count() == 0)
                     {
@@ -119,7 +119,7 @@ namespace Orange.UpdateConfiguration
 
                         foreach (var item in xEle.Elements())
                         {
-                            if(((string)item.Attribute("key")).Equals("AdvancedCodeRegex"))
+                            if((string)item.Attribute("key") == "AdvancedCodeRegex")
                             {
                                 FirstEle = item;
                                 break;
@@ -130,7 +130,7 @@ namespace Orange.UpdateConfiguration
                         {
                             foreach (var item in xEle.Elements())
                             {
-                                if (((string)item.Attribute("key")).Equals("SelfReciptCodeRegex"))
+                                if ((string)item.Attribute("key") == "SelfReciptCodeRegex")
                                 {
                                     FirstEle = item;
                                     break;
@@ -173,7 +173,7 @@ namespace Orange.UpdateConfiguration
                     var xEle = XElement.Parse(xmlDoc.ToString());
                     var xNameSpace = xEle.GetDefaultNamespace(); // Namespace corrente !!! 
 
-                    var elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("SynchronizerShipper"));
+                    var elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "SynchronizerShipper");
                     Console.Write(@"  |- Remove SynchronizerShipper ...");
                     if (elements.Count() > 0)
                     {
@@ -188,7 +188,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write(" NO CHANGE REQUIRED" + Environment.NewLine);
                     }
 
-                    elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FullDBRestorer"));
+                    elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "FullDBRestorer");
                     Console.Write(@"  |- Remove FullDBRestorer ...");
                     if (elements.Count() > 0)
                     {
@@ -203,7 +203,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write(" NO CHANGE REQUIRED" + Environment.NewLine);
                     }
 
-                    elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LogDBRestorer"));
+                    elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "LogDBRestorer");
                     Console.Write(@"  |- Remove LogDBRestorer ...");
                     if (elements.Count() > 0)
                     {
@@ -238,14 +238,14 @@ namespace Orange.UpdateConfiguration
                                                                new XAttribute("key", "RestForAdvance"),
                                                                new XAttribute("value-ref", "#{ReportPrinter}")
                                                                );
-                    var elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ApplicationController"));
+                    var elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "ApplicationController");
                     Console.Write(@"  |- Add entry RestForAdvance ...");
                     if (elements.Count() == 1)
                     {
-                        var element = elements.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap"));
+                        var element = elements.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "ReportTypePrinterMap");
                         if (element.Count() == 1)
                         {
-                            var elementExist = element.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("RestForAdvance"));
+                            var elementExist = element.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "RestForAdvance");
                             if (elementExist.Count() == 0)
                             {
                                 element.ElementAt(0).Elements().ElementAt(0).Add(xElemToAdd);
@@ -289,14 +289,14 @@ namespace Orange.UpdateConfiguration
                                                                new XAttribute("key", "RestForAdvance"),
                                                                new XAttribute("value-ref", "FSCounterDAO")
                                                                );
-                    var elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                    var elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "CounterService");
                     Console.Write(@"  |- Add entry RestForAdvance ...");
                     if (elements.Count() == 1)
                     {
-                        var element = elements.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                        var element = elements.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DaoTable");
                         if (element.Count() == 1)
                         {
-                            var elementExist = element.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("RestForAdvance"));
+                            var elementExist = element.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "RestForAdvance");
                             if (elementExist.Count() == 0)
                             {
                                 element.ElementAt(0).Elements().ElementAt(0).Add(xElemToAdd);
@@ -343,11 +343,11 @@ namespace Orange.UpdateConfiguration
                     {
                         el.Name = xNameSpace + el.Name.LocalName;
                     }
-                    var elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentShipper"));
+                    var elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentShipper");
                     Console.Write(@"  |- Add value RestForAdvance ...");
                     if (elements.Count() == 1)
                     {
-                        var element = elements.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentNotToDispatch"));
+                        var element = elements.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentNotToDispatch");
                         if (element.Count() == 1)
                         {
                             var elementExist = element.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => obj.Value.Equals("RestForAdvance"));
@@ -418,16 +418,16 @@ namespace Orange.UpdateConfiguration
                         el.Name = xNameSpace + el.Name.LocalName;
                     }
 
-                    var elements = xEle.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice"));
+                    var elements = xEle.Elements().Where(obj => (string)obj.Attribute("name") == "FiscalPrinterDevice");
                     Console.Write(@"  |- Add entry RestForAdvance Template on FiscalPrinterDevice ...");
                     IList<XElement> rdElements = elements as IList<XElement> ?? elements.ToList();
                     if (rdElements.Count() == 1)
                     {
-                        var element = rdElements.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));
+                        var element = rdElements.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap");
                         IList<XElement> xElements = element as IList<XElement> ?? element.ToList();
                         if (xElements.Count() == 1)
                         {
-                            var elementExist = xElements.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("RestForAdvance"));
+                            var elementExist = xElements.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "RestForAdvance");
                             if (!elementExist.Any())
                             {
                                 xElements.ElementAt(0).Elements().ElementAt(0).Add(xElemToAdd);

@@ -32,8 +32,8 @@ namespace Orange.UpdateConfiguration
 					XElement expectedValue = new XElement("validation-pattern",
 							new XCData("^(\\d{14}|\\d{0})(\\[customer\\])$"));						
 					var InObjs = root.Elements().ElementAt(2).Elements()
-						.Where(obj => ((string)obj.Attribute("name")).Equals("customer")
-								   & ((string)obj.Attribute("action-name")).Equals("Customer_Code"));
+						.Where(obj => (string)obj.Attribute("name") == "customer"
+								   & (string)obj.Attribute("action-name") == "Customer_Code");
                     Console.Write("  |- Update Customer_Code validation-pattern ...");  
 					if (InObjs.Count() == 1)
 					{
@@ -69,7 +69,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement expectedValue1 = XElement.Parse(addProperty);
 					var InObjs1 = root.Elements().ElementAt(1).Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("Item_RefundChange"));
+						obj => (string)obj.Attribute("name") == "Item_RefundChange");
                     Console.Write("  |- Update Item_RefundChange Action ...");  
 					if (InObjs1.Count() == 1)
 					{
@@ -120,8 +120,8 @@ namespace Orange.UpdateConfiguration
 							new XCData(
 							@"^((Only|Ever|None)\[preview\])?(((0[1-9]|[12][0-9]|3[01])([- /.])(0[1-9]|1[012])([- /.])(19|20|21)\d\d)\[begindate\])?(((0[1-9]|[12][0-9]|3[01])([- /.])(0[1-9]|1[012])([- /.])(19|20|21)\d\d)\[enddate\])?((Store|Workstation|User)\[groupby\])?(\d*\[copies\])?(VAT|VATDep|Departments|Payment|Amount|TimeBands|DepTimeBands|Advance|AdvanceNotRedempted)(\[documentreport\])$$"));						
 					var InObjs2 = root.Elements().ElementAt(2).Elements()
-						.Where(obj => ((string)obj.Attribute("name")).Equals("documentreport")
-								   & ((string)obj.Attribute("action-name")).Equals("DocumentReport"));
+						.Where(obj => (string)obj.Attribute("name") == "documentreport"
+								   & (string)obj.Attribute("action-name") == "DocumentReport");
                     Console.Write("  |- Update DocumentReport validation-pattern ...");  
 					if (InObjs2.Count() == 1)
 					{
@@ -160,15 +160,15 @@ namespace Orange.UpdateConfiguration
     </command>";
                     XElement commandElement3 = XElement.Parse(commandStr3);
 					var InObjs3 = root.Elements().ElementAt(2).Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("clear, enter, correction")						
-							& ((string)obj.Attribute("action-name")).Equals("DocumentClosingErrorDispenseRestRetry"));				
+						obj => (string)obj.Attribute("name") == "clear, enter, correction"						
+							& (string)obj.Attribute("action-name") == "DocumentClosingErrorDispenseRestRetry");				
                     Console.Write("  |- Add command [clear, enter, correction] DocumentClosingErrorDispenseRestRetry ...");  
 					if (InObjs3.Count() == 0)
 					{
 						XElement InObj = null;
 						foreach (var childNode in root.Elements().ElementAt(2).Elements())
 						{
-							if (((string)childNode.Attribute("action-name")).Equals("Generic_AbortChange"))
+							if ((string)childNode.Attribute("action-name") == "Generic_AbortChange")
 							{
 								InObj = childNode;
 								break;
@@ -207,14 +207,14 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement actionElement = XElement.Parse(actionDocClosingErrorDispenseRestRetry);
 					var InObjs4 = root.Elements().ElementAt(1).Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("DocumentClosingErrorDispenseRestRetry"));
+						obj => (string)obj.Attribute("name") == "DocumentClosingErrorDispenseRestRetry");
                     Console.Write("  |- Add action DocumentClosingErrorDispenseRestRetry ...");  
 					if (InObjs4.Count() == 0)
 					{
 						XElement InObj = null;
 						foreach (var childNode in root.Elements().ElementAt(1).Elements())
 						{
-							if (((string)childNode.Attribute("name")).Equals("DocumentClosingErrorGetData"))
+							if ((string)childNode.Attribute("name") == "DocumentClosingErrorGetData")
 							{
 								InObj = childNode;
 								break;
@@ -247,7 +247,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement exceptionElement = XElement.Parse(exceptionStr);
 					var InObjs5 = root.Elements().ElementAt(1).Elements().Where(
-					obj => ((string)obj.Attribute("name")).Equals("Document_Close"));				
+					obj => (string)obj.Attribute("name") == "Document_Close");				
                     Console.Write("  |- Update Document_Close Action ...");  
 					if (InObjs5.Count() == 1)
 					{
@@ -288,7 +288,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write(" NO Document_Close WAS FOUND" + Environment.NewLine); 
                     }		
 					var InObjs6 = root.Elements().ElementAt(1).Elements().Where(
-					obj => ((string)obj.Attribute("name")).Equals("Document_AutoClose"));				
+					obj => (string)obj.Attribute("name") == "Document_AutoClose");				
                     Console.Write("  |- Update Document_AutoClose Action ...");  
 					if (InObjs6.Count() == 1)
 					{
@@ -335,14 +335,14 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement actionElement1 = XElement.Parse(actionSmartBipService);
 					var InObjs0 = root.Elements().ElementAt(1).Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("SmartBipService"));
+						obj => (string)obj.Attribute("name") == "SmartBipService");
                     Console.Write("  |- Add SmartBipService Action ...");  
 					if (InObjs0.Count() == 0)
 					{
 						XElement InObj = null;
 						foreach (var childNode in root.Elements().ElementAt(1).Elements())
 						{
-							if (((string)childNode.Attribute("name")).Equals("CardService"))
+							if ((string)childNode.Attribute("name") == "CardService")
 							{
 								InObj = childNode;
 								break;
@@ -387,16 +387,16 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement commandElementSmartBip = XElement.Parse(commandStr);
 					var InObjs7 = root.Elements().ElementAt(2).Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("smartbipservice") 
-							&& ((string)obj.Attribute("action-name")).Equals("SmartBipService"));
+						obj => (string)obj.Attribute("name") == "smartbipservice" 
+							&& (string)obj.Attribute("action-name") == "SmartBipService");
                     Console.Write("  |- Add [smartbipservice] SmartBipService Command ...");  
 					if (InObjs7.Count() == 0)
 					{
 						XElement InObj = null;
 						foreach (var childNode in root.Elements().ElementAt(2).Elements())
 						{
-							if (((string)childNode.Attribute("name")).Equals("enter") 
-							&& ((string)childNode.Attribute("action-name")).Equals("CardService"))
+							if ((string)childNode.Attribute("name") == "enter" 
+							&& (string)childNode.Attribute("action-name") == "CardService")
 							{
 								InObj = childNode;
 								break;
@@ -444,16 +444,16 @@ namespace Orange.UpdateConfiguration
 										new XAttribute("key", "AdvanceNotRedempted"), 
 										new XAttribute("value-ref", "#{ReportPrinter}"));																					
 					var appControllerObj1 = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("ApplicationController"));						
+						obj => (string)obj.Attribute("name") == "ApplicationController");						
                     Console.Write("  |- Add entry Advance ...");  
 					if (appControllerObj1.Count() == 1)
 					{
 						var reportTypePrinterMapObj = appControllerObj1.ElementAt(0).Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap"));
+							obj => (string)obj.Attribute("name") == "ReportTypePrinterMap");
 						if (reportTypePrinterMapObj.Count() == 1)
 						{
 							var objListAdvance = reportTypePrinterMapObj.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-								obj => ((string)obj.Attribute("key")).Equals("Advance")
+								obj => (string)obj.Attribute("key") == "Advance"
 							);						
 							if (objListAdvance.Count() == 0)
 							{
@@ -480,11 +480,11 @@ namespace Orange.UpdateConfiguration
 					if (appControllerObj1.Count() == 1)
 					{
 						var reportTypePrinterMapObj = appControllerObj1.ElementAt(0).Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap"));
+							obj => (string)obj.Attribute("name") == "ReportTypePrinterMap");
 						if (reportTypePrinterMapObj.Count() == 1)
 						{
 							var objListAdvance = reportTypePrinterMapObj.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-								obj => ((string)obj.Attribute("key")).Equals("AdvanceNotRedempted")
+								obj => (string)obj.Attribute("key") == "AdvanceNotRedempted"
 							);						
 							if (objListAdvance.Count() == 0)
 							{
@@ -513,21 +513,21 @@ namespace Orange.UpdateConfiguration
 										new XAttribute("name", "AdvanceEmitter"), 
 										new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.AdvanceEmitter, Orange.Base.Engine"));
 					var docCtrlObj1 = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("DocumentController"));						
+						obj => (string)obj.Attribute("name") == "DocumentController");						
                     Console.Write("  |- Add object AdvanceEmitter ...");  
 					if (docCtrlObj1.Count() == 1)
 					{
 						var docEmitterMapObj = docCtrlObj1.ElementAt(0).Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("DocumentTypeEmitterMap"));
+							obj => (string)obj.Attribute("name") == "DocumentTypeEmitterMap");
 						if (docEmitterMapObj.Count() == 1)
 						{
 							var objListReceipt = docEmitterMapObj.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-								obj => ((string)obj.Attribute("key")).Equals("Receipt")
+								obj => (string)obj.Attribute("key") == "Receipt"
 							);						
 							if (objListReceipt.Count() == 1)
 							{
 								var objAdvance = objListReceipt.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-									obj => ((string)obj.Attribute("name")).Equals("AdvanceEmitter"));										
+									obj => (string)obj.Attribute("name") == "AdvanceEmitter");										
 								if (objAdvance.Count() == 0)
 								{
 									objListReceipt.ElementAt(0).Elements().ElementAt(0).Add(objElement1);
@@ -565,16 +565,16 @@ namespace Orange.UpdateConfiguration
 						element1.Name = ns + element1.Name.LocalName;						
 					}							
 					var appStateObj = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("ApplicationState"));			
+						obj => (string)obj.Attribute("name") == "ApplicationState");			
                     Console.Write("  |- Add value ClosingErrorMissingDispenseRestRetry ...");  
 					if (appStateObj.Count() == 1)
 					{
 						var localVarDictObj = appStateObj.ElementAt(0).Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("LocalVariablesDictionary"));
+							obj => (string)obj.Attribute("name") == "LocalVariablesDictionary");
 						if (localVarDictObj.Count() == 1)
 						{
 							var stateDocObj = localVarDictObj.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-								obj => ((string)obj.Attribute("key")).Equals("StateDocument")
+								obj => (string)obj.Attribute("key") == "StateDocument"
 							);					
 							if (stateDocObj.Count() == 1)
 							{								
@@ -621,12 +621,12 @@ namespace Orange.UpdateConfiguration
 						element1.Name = ns + element1.Name.LocalName;						
 					}							
 					var InObjs2 = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("DocumentController"));				
+						obj => (string)obj.Attribute("name") == "DocumentController");				
                     Console.Write("  |- Add property ServiceRequesterMap ...");  
 					if (InObjs2.Count() == 1)
 					{
 						var InObjs3 = InObjs2.ElementAt(0).Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("ServiceRequesterMap"));
+							obj => (string)obj.Attribute("name") == "ServiceRequesterMap");
 						if (InObjs3.Count() == 0)
 						{
 							InObjs2.ElementAt(0).Add(propertyElement);
@@ -666,14 +666,14 @@ namespace Orange.UpdateConfiguration
 										new XAttribute("key", "AdvancedCodeRegex"), 
 										new XAttribute("value", @"^((V)[\w]{12})"));									
                     var InObjs = root.Elements().Where(
-						obj => ((string)obj.Attribute("key")).Equals("AdvancedCodeRegex"));
+						obj => (string)obj.Attribute("key") == "AdvancedCodeRegex");
                     Console.Write("  |- Add key AdvancedCodeRegex ...");  
 					if (InObjs.Count() == 0)
 					{
 						XElement InObj = null;
 						foreach (var childNode in root.Elements())
 						{
-							if (((string)childNode.Attribute("key")).Equals("SelfReciptCodeRegex"))
+							if ((string)childNode.Attribute("key") == "SelfReciptCodeRegex")
 							{
 								InObj = childNode;
 								break;
@@ -773,17 +773,17 @@ namespace Orange.UpdateConfiguration
                         element1.Name = ns + element1.Name.LocalName;
                     }     
                     var InObjs = root.Elements().Where(
-                        obj => ((string)obj.Attribute("name")).Equals("TestFiscalPrinterDevice"));
+                        obj => (string)obj.Attribute("name") == "TestFiscalPrinterDevice");
                     Console.WriteLine("  |- Add entries Advance and AdvanceNotRedempted Templates on TestFiscalPrinterDevice:");  
                     if (InObjs.Count() == 1)
                     {
                         var InObjs1 = InObjs.ElementAt(0).Elements().Where(
-                            obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));
+                            obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap");
                         if (InObjs1.Count() == 1)
                         {
                             Console.Write("  |- Add entry Advance Templates on TestFiscalPrinterDevice ...");  
                             var InObjs2 = InObjs1.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-                                obj => ((string)obj.Attribute("key")).Equals("Advance")
+                                obj => (string)obj.Attribute("key") == "Advance"
                             );
                             if (!InObjs2.Any())
                             {
@@ -798,7 +798,7 @@ namespace Orange.UpdateConfiguration
                             }
                             Console.Write("  |- Add entry AdvanceNotRedempted Templates on TestFiscalPrinterDevice ...");
                             var InObjs3 = InObjs1.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-                                obj => ((string)obj.Attribute("key")).Equals("AdvanceNotRedempted")
+                                obj => (string)obj.Attribute("key") == "AdvanceNotRedempted"
                             );
                             if (!InObjs3.Any())
                             {
@@ -822,18 +822,18 @@ namespace Orange.UpdateConfiguration
                         Console.WriteLine(" NO TestFiscalPrinterDevice WAS FOUND" + Environment.NewLine);
                     }
                     var InObjs4 = root.Elements().Where(
-                        obj => ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice"));
+                        obj => (string)obj.Attribute("name") == "FiscalPrinterDevice");
                     Console.WriteLine("  |- Add entries Advance and AdvanceNotRedempted Templates on FiscalPrinterDevice:");  
                     if (InObjs4.Count() == 1)
                     {
                         var InObjs5 = InObjs4.ElementAt(0).Elements().Where(
-                            obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));                        
+                            obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap");                        
                         if (InObjs5.Count() == 1)
                         {
                             Console.Write("  |- Add entry Advance Templates on FiscalPrinterDevice ...");  
                             
                             var InObjs6 = InObjs5.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-                                obj => ((string)obj.Attribute("key")).Equals("Advance")
+                                obj => (string)obj.Attribute("key") == "Advance"
                             );
                             if (!InObjs6.Any())
                             {
@@ -848,7 +848,7 @@ namespace Orange.UpdateConfiguration
                             }
                             Console.Write("  |- Add entry AdvanceNotRedempted Templates on FiscalPrinterDevice ...");
                             var InObjs7 = InObjs5.ElementAt(0).Elements().ElementAt(0).Elements().Where(
-                                obj => ((string)obj.Attribute("key")).Equals("AdvanceNotRedempted")
+                                obj => (string)obj.Attribute("key") == "AdvanceNotRedempted"
                             );
                             if (!InObjs7.Any())
                             {
@@ -895,16 +895,16 @@ namespace Orange.UpdateConfiguration
 										new XAttribute("value-ref", "WSDocumentCounterDAO"));	
 											
 					var contObj = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("CounterService"));						
+						obj => (string)obj.Attribute("name") == "CounterService");						
                     Console.Write("  |- Add entry Advance on CounterService ...");  
 					if (contObj.Count() > 0)
 					{
 						var daoObj = contObj.Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+							obj => (string)obj.Attribute("name") == "DaoTable");
 						if (daoObj.Count() > 0)
 						{
 							var objListPayment = daoObj.Elements().ElementAt(0).Elements().Where(
-								obj => ((string)obj.Attribute("key")).Equals("Advance")
+								obj => (string)obj.Attribute("key") == "Advance"
 							);						
 							if (objListPayment.Count() == 0)
 							{
@@ -962,7 +962,7 @@ namespace Orange.UpdateConfiguration
 						element1.Name = ns + element1.Name.LocalName;						
 					}					
 					var InObjs7 = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("ServiceShipper"));
+						obj => (string)obj.Attribute("name") == "ServiceShipper");
 					Console.Write("  |- Add ServiceShipper ...");  
 					if (InObjs7.Count() == 0)
 					{
@@ -1003,15 +1003,15 @@ namespace Orange.UpdateConfiguration
 					}
 					Console.WriteLine("  |- Update RowTemplate_LogEntry:");  
 					var InObjs1 = root.Elements().Where(
-						obj => ((string)obj.Attribute("name")).Equals("RowTemplate_LogEntry"));
+						obj => (string)obj.Attribute("name") == "RowTemplate_LogEntry");
 					if (InObjs1.Count() > 0)
 					{
 						Console.Write("  |- Update ColumnCount ...");
 						var InObjs2 = InObjs1.Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("ColumnCount"));
+							obj => (string)obj.Attribute("name") == "ColumnCount");
 						if (InObjs2.Count() > 0)
 						{
-							if (InObjs2.ElementAt(0).Attribute("value") != null && ((string)InObjs2.ElementAt(0).Attribute("value")).Equals("4"))
+							if (InObjs2.ElementAt(0).Attribute("value") != null && (string)InObjs2.ElementAt(0).Attribute("value") == "4")
 							{
 								InObjs2.ElementAt(0).Attribute("value").Value = "3";
 								Log.WriteLog("Update ColumnCount - OK");
@@ -1029,13 +1029,13 @@ namespace Orange.UpdateConfiguration
 						}
 						Console.Write("  |- Add property WrapMe on Column (Index=3) ...");
 						var InObjs4 = InObjs1.Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("Columns"));										
+							obj => (string)obj.Attribute("name") == "Columns");										
 						if (InObjs4.Count() > 0)
 						{
 							if (InObjs4.ElementAt(0).Elements().ElementAt(0).Elements().Count() == 4)
 							{
 								var InObjs5 = InObjs4.ElementAt(0).Elements().ElementAt(0).Elements().ElementAt(3).Elements().Where(
-									obj => ((string)obj.Attribute("name")).Equals("WrapMe"));						
+									obj => (string)obj.Attribute("name") == "WrapMe");						
 								if (InObjs5.Count() == 0)
 								{
 									InObjs4.ElementAt(0).Elements().ElementAt(0).Elements().ElementAt(3).Add(elementColumn);
@@ -1059,7 +1059,7 @@ namespace Orange.UpdateConfiguration
 						}  
 						Console.Write("  |- Remove Column (Index=1) ...");
 						var InObjs6 = InObjs1.Elements().Where(
-							obj => ((string)obj.Attribute("name")).Equals("Columns"));										
+							obj => (string)obj.Attribute("name") == "Columns");										
 						if (InObjs6.Count() > 0)
 						{
 							if (InObjs6.ElementAt(0).Elements().ElementAt(0).Elements().Count() == 4)

@@ -50,7 +50,7 @@ namespace Orange.UpdateConfiguration
 
                     // clientConfiguration.config
                     var queryUserCentralizeManagement = from obj in root.Elements()
-                            where ((string)obj.Attribute("key")).Equals("UserCentralizeManagement")
+                            where (string)obj.Attribute("key") == "UserCentralizeManagement"
                             select obj;
 
                     Console.Write("  |- Check key UserCentralizeManagement ...");
@@ -158,7 +158,7 @@ namespace Orange.UpdateConfiguration
 
                         // services.config
                         var queryDayTurndDrawerReportService = from obj in root.Elements()
-                                where ((string)obj.Attribute("name")).Equals("DayTurnDrawerReportService")
+                                where (string)obj.Attribute("name") == "DayTurnDrawerReportService"
                                 select obj;
 
                         Console.Write("  |- Add object DayTurnDrawerReportService ...");
@@ -178,7 +178,7 @@ namespace Orange.UpdateConfiguration
 
                         // services.config
                         var queryWSDayTurnDrawerReportDAO = from obj in root.Elements()
-                                where ((string)obj.Attribute("name")).Equals("WSDayTurnDrawerReportDAO")
+                                where (string)obj.Attribute("name") == "WSDayTurnDrawerReportDAO"
                                 select obj;
 
                         Console.Write("  |- Add object WSDayTurnDrawerReportDAO ...");
@@ -251,7 +251,7 @@ namespace Orange.UpdateConfiguration
                     // engineConfiguration.config
                     // Document_Recall_Error exists?
                     var query = from obj in root.Elements().ElementAt(1).Elements()
-                            where  ((string)obj.Attribute("name")).Equals("Document_Recall_Error")
+                            where  (string)obj.Attribute("name") == "Document_Recall_Error"
                             select obj;
 
                     Console.Write("  |- Add property DeleteSuspendDocumentOnRecover ...");
@@ -345,20 +345,20 @@ namespace Orange.UpdateConfiguration
                                            );
 
                     var query = from obj in root.Elements()
-                            where ((string)obj.Attribute("name")).Equals("TestFiscalPrinterDevice")
+                            where (string)obj.Attribute("name") == "TestFiscalPrinterDevice"
                             select obj;
 
                     Console.Write("  |- Add entry DuplicatedReceipt Template on TestFiscalPrinter ...");
                     if (query.Count() == 1)
                     {
                         var queryChild = from obj in query.ElementAt(0).Elements()
-                                         where ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                                         where (string)obj.Attribute("name") == "DocumentTypeTemplateMap"
                                 select obj;
 
                         if (queryChild.Count() == 1)
                         {
                             var queryChild2 = from obj in queryChild.ElementAt(0).Elements().ElementAt(0).Elements()
-                                              where ((string)obj.Attribute("key")).Equals("DuplicatedReceipt")
+                                              where (string)obj.Attribute("key") == "DuplicatedReceipt"
                                               select obj;
 
                             if (queryChild2.Count() == 0)
@@ -450,20 +450,20 @@ namespace Orange.UpdateConfiguration
                                            );
 
                     var query = from obj in root.Elements()
-                                where ((string)obj.Attribute("name")).Equals("TestFiscalPrinterDevice")
+                                where (string)obj.Attribute("name") == "TestFiscalPrinterDevice"
                                 select obj;
 
                     Console.Write("  |- Add entry DuplicatedReceipt Template on TestFiscalPrinter ...");
                     if (query.Count() == 1)
                     {
                         var queryChild = from obj in query.ElementAt(0).Elements()
-                                         where ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                                         where (string)obj.Attribute("name") == "DocumentTypeTemplateMap"
                                          select obj;
 
                         if (queryChild.Count() == 1)
                         {
                             var queryChild2 = from obj in queryChild.ElementAt(0).Elements().ElementAt(0).Elements()
-                                              where ((string)obj.Attribute("key")).Equals("DuplicatedReceipt")
+                                              where (string)obj.Attribute("key") == "DuplicatedReceipt"
                                               select obj;
 
                             if (queryChild2.Count() == 0)

@@ -61,11 +61,11 @@ namespace Orange.UpdateConfiguration
                         el.Name = ns + el.Name.LocalName;
                     }
 
-                    var test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TM.BuonoChiaro"));
+                    var test = root.Elements().Where(obj => (string)obj.Attribute("name") == "TM.BuonoChiaro");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentMap"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentMap");
                         /* verifico ci sia il nodo PaymentMap */
                         Console.Write("  |- verify action PaymentMap ...");
                         if (action_props.Count() == 0)
@@ -109,11 +109,11 @@ namespace Orange.UpdateConfiguration
                         // aggiungi namespace al nome del nodo
                         el.Name = ns + el.Name.LocalName;
                     }
-                    test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TM.BuonoChiaro"));
+                    test = root.Elements().Where(obj => (string)obj.Attribute("name") == "TM.BuonoChiaro");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentTypeCode"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentTypeCode");
                         /* verifico ci sia il nodo PaymentTypeCode */
                         Console.Write("  |- verify PaymentTypeCode ...");
                         if (action_props.Count() == 0)
@@ -157,11 +157,11 @@ namespace Orange.UpdateConfiguration
                         // aggiungi namespace al nome del nodo
                         el.Name = ns + el.Name.LocalName;
                     }
-                    test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TM.BuonoChiaro"));
+                    test = root.Elements().Where(obj => (string)obj.Attribute("name") == "TM.BuonoChiaro");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentDefault"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentDefault");
                         /* verifico ci sia il nodo PaymentDefault */
                         Console.Write("  |- verify PaymentDefault ...");
                         if (action_props.Count() == 0)
@@ -215,11 +215,11 @@ namespace Orange.UpdateConfiguration
                         el.Name = ns + el.Name.LocalName;
                     }
 
-                    var test1 = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("BuonoPastoElettronico"));
+                    var test1 = root.Elements().Where(obj => (string)obj.Attribute("name") == "BuonoPastoElettronico");
                     /* il nodo ha valore uno*/
                     if (test1.Count() == 1)
                     {
-                        var action_props = test1.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentMap"));
+                        var action_props = test1.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentMap");
                         /* verifico ci sia il nodo PaymentMap */
                         Console.Write("  |- verify action PaymentMap ...");
                         if (action_props.Count() == 0)
@@ -263,11 +263,11 @@ namespace Orange.UpdateConfiguration
                         // aggiungi namespace al nome del nodo
                         el.Name = ns + el.Name.LocalName;
                     }
-                    test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("BuonoPastoElettronico"));
+                    test = root.Elements().Where(obj => (string)obj.Attribute("name") == "BuonoPastoElettronico");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentTypeCode"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentTypeCode");
                         /* verifico ci sia il nodo PaymentTypeCode */
                         Console.Write("  |- verify PaymentTypeCode ...");
                         if (action_props.Count() == 0)
@@ -311,11 +311,11 @@ namespace Orange.UpdateConfiguration
                         // aggiungi namespace al nome del nodo
                         el.Name = ns + el.Name.LocalName;
                     }
-                    test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("BuonoPastoElettronico"));
+                    test = root.Elements().Where(obj => (string)obj.Attribute("name") == "BuonoPastoElettronico");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentDefault"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentDefault");
                         /* verifico ci sia il nodo PaymentDefault */
                         Console.Write("  |- verify PaymentDefault ...");
                         if (action_props.Count() == 0)
@@ -367,11 +367,11 @@ namespace Orange.UpdateConfiguration
                         el.Name = ns + el.Name.LocalName;
                     }
 
-                    test1 = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("AMoneyBPE"));
+                    test1 = root.Elements().Where(obj => (string)obj.Attribute("name") == "AMoneyBPE");
                     /* il nodo ha valore uno*/
                     if (test1.Count() == 1)
                     {
-                        var action_props = test1.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentMap"));
+                        var action_props = test1.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentMap");
                         /* verifico ci sia il nodo PaymentMap */
                         Console.Write("  |- verify action PaymentMap AMoneyBPE...");
                         if (action_props.Count() == 0)
@@ -415,11 +415,11 @@ namespace Orange.UpdateConfiguration
                         // aggiungi namespace al nome del nodo
                         el.Name = ns + el.Name.LocalName;
                     }
-                    test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("AMoneyBPE"));
+                    test = root.Elements().Where(obj => (string)obj.Attribute("name") == "AMoneyBPE");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentTypeCode"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentTypeCode");
                         /* verifico ci sia il nodo PaymentTypeCode */
                         Console.Write("  |- verify PaymentTypeCode ...");
                         if (action_props.Count() == 0)
@@ -463,11 +463,11 @@ namespace Orange.UpdateConfiguration
                         // aggiungi namespace al nome del nodo
                         el.Name = ns + el.Name.LocalName;
                     }
-                    test = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("AMoneyBPE"));
+                    test = root.Elements().Where(obj => (string)obj.Attribute("name") == "AMoneyBPE");
                     /* il nodo ha valore uno*/
                     if (test.Count() == 1)
                     {
-                        var action_props = test.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentDefault"));
+                        var action_props = test.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentDefault");
                         /* verifico ci sia il nodo PaymentDefault */
                         Console.Write("  |- verify PaymentDefault ...");
                         if (action_props.Count() == 0)
@@ -527,8 +527,8 @@ namespace Orange.UpdateConfiguration
 
                     XElement validation_p_CC = new XElement("validation-pattern", new XCData(@"^((Only|Ever|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(\w+\[eftpos\])*(((EFTPos|UserReport|WorkstationReport|FiscalTotals|(\w*)CashLogyReport|(\w*)CashLogyCharged|(\w*)GloryReport|(\w*)?GloryCharged|GunneboReport|UserSimplyReport|WorkstationSimplyReport)?\[codereport\])*|(\w*))(\[clientreport\])$"));
                     /* Esiste item */
-                    var item = (root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("clientreport")
-                        & ((string)obj.Attribute("action-name")).Equals("ClientReport")));
+                    var item = (root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "clientreport"
+                        & (string)obj.Attribute("action-name") == "ClientReport"));
 
                     Console.Write("  |- Update ClientReport validation-pattern ...");
                     if (item.Count() == 1)
@@ -559,8 +559,8 @@ namespace Orange.UpdateConfiguration
 
                     validation_p_CC = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|\d*\[payment\]\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[opencover\]\w*|\[cashin\]\w*|\[resetcoins\]\w*)(\[cashcharger\])$"));
                     /* Esiste item */
-                    item = (root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger")
-                        & ((string)obj.Attribute("action-name")).Equals("CashCharger")
+                    item = (root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "cashcharger"
+                        & (string)obj.Attribute("action-name") == "CashCharger"
                         & obj.Descendants("state").Count() == 2));
 
                     Console.Write("  |- Update CashCharger validation-pattern ...");
@@ -591,8 +591,8 @@ namespace Orange.UpdateConfiguration
 
                     validation_p_CC = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|((\d*\[X\])|(\d*\[payment\]))\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[startreplenishment\]\w*|\[endreplenishment\]\w*|\[opencover\]\w*|\[cashin\]\w*|\[resetcoins\]\w*)(\[cashcharger\])$"));
                     /* Esiste item */
-                    item = (root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger")
-                        & ((string)obj.Attribute("action-name")).Equals("CashCharger")
+                    item = (root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "cashcharger"
+                        & (string)obj.Attribute("action-name") == "CashCharger"
                         & obj.Descendants("state").Count() == 3));
                     Console.Write("  |- Update CashCharger validation-pattern ...");
                     if (item.Count() == 1)
@@ -628,7 +628,7 @@ namespace Orange.UpdateConfiguration
 ";
 
                     XElement newelem = XElement.Parse(XmlAggiunta);
-                    var test = (root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Fiscal_Clear")));
+                    var test = (root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Fiscal_Clear"));
 
                     Console.Write("  |- Update Fiscal_Clear Action ...");
                     if (test.Count() == 1)
@@ -701,7 +701,7 @@ namespace Orange.UpdateConfiguration
                     ";
 
                     newelem = XElement.Parse(XmlAggiunta);
-                    test = (root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Payment_Code")));
+                    test = (root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Payment_Code"));
 
                     Console.Write("  |- Update Payment_Code Action ...");
                     if (test.Count() == 1)
@@ -793,12 +793,12 @@ namespace Orange.UpdateConfiguration
 
 
                     /* Modifica */
-                    var testNode = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentShipper"));
+                    var testNode = root.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentShipper");
 
                     Console.Write("  |- Add value Aborted ...");
                     if (testNode.Count() == 1)
                     {
-                        var dd = testNode.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentNotToDispatch"));
+                        var dd = testNode.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentNotToDispatch");
                         if (dd.Count() == 1)
                         {
                             var ww = dd.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => obj.Value.Equals("Aborted"));
@@ -856,7 +856,7 @@ namespace Orange.UpdateConfiguration
                             new XAttribute("key", "Fiscal_Clear.PrintPaymentReport"),
                             new XAttribute("value", "None")
                         });
-                    var test = (root.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Fiscal_Clear.PrintPaymentReport")));
+                    var test = (root.Elements().Where(obj => (string)obj.Attribute("key") == "Fiscal_Clear.PrintPaymentReport"));
 
                     Console.Write("  |- Add key Fiscal_Clear.PrintPaymentReport ...");
                     if (test.Count() == 0)
@@ -864,7 +864,7 @@ namespace Orange.UpdateConfiguration
                         XElement last = null;
                         foreach (XElement el in root.Elements())
                         {
-                            if (((String)el.Attribute("key")).Equals("Fiscal_Clear.PrintDepartmentReport"))
+                            if ((String)el.Attribute("key") == "Fiscal_Clear.PrintDepartmentReport")
                             {
                                 last = el;
                                 break;
@@ -891,14 +891,14 @@ namespace Orange.UpdateConfiguration
                             new XAttribute("key", "FidelityPointsCastle"),
                             new XAttribute("value", "true")
                         });
-                    test = (root.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("FidelityPointsCastle")));
+                    test = (root.Elements().Where(obj => (string)obj.Attribute("key") == "FidelityPointsCastle"));
                     Console.Write("  |- repalce value FidelityPointsCastle...");
                     if (test.Count() == 0)
                     {
                         XElement last = null;
                         foreach (XElement el in root.Elements())
                         {
-                            if (((String)el.Attribute("key")).Equals("ServerAddress"))
+                            if ((String)el.Attribute("key") == "ServerAddress")
                             {
                                 last = el;
                                 break;
@@ -970,15 +970,15 @@ namespace Orange.UpdateConfiguration
                             new XAttribute("value-ref", "FSCounterDAO")
                         });
                     /* Modifica */
-                    var testNode = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                    var testNode = root.Elements().Where(obj => (string)obj.Attribute("name") == "CounterService");
                     Console.Write("  |- Add entry PromoShopProgressiveNumber ...");
                     if (testNode.Count() == 1)
                     {
-                        var dao = testNode.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                        var dao = testNode.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DaoTable");
                         if (dao.Count() == 1)
                         {
                             /* esiste la tavola */
-                            var test = dao.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("PromoShopProgressiveNumber"));
+                            var test = dao.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "PromoShopProgressiveNumber");
                             if (test.Count() == 0)
                             {
                                 ((XContainer)dao.ElementAt(0).Elements().ElementAt(0)).Add(newelem);
@@ -1028,7 +1028,7 @@ namespace Orange.UpdateConfiguration
 
                     /* Modifica */
                     var results_node = from r in root.Descendants(ns + "object")
-                                       where ((string)r.Attribute("type")).Equals("Orange.Base.Engine.GUI.Buttons.RadioButton, Orange.Base.Engine")
+                                       where (string)r.Attribute("type") == "Orange.Base.Engine.GUI.Buttons.RadioButton, Orange.Base.Engine"
                                        select r;
 
                     foreach (XElement el in results_node.Elements())

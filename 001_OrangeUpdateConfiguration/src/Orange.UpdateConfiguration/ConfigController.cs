@@ -83,7 +83,7 @@ namespace Orange.UpdateConfiguration
                     XNamespace configNamespace = xml.GetDefaultNamespace();
 
                     XElement cashchargerActionValidatorNew = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|((\d*\[X\])|(\d*\[payment\]))\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[startreplenishment\]\w*|\[endreplenishment\]\w*)(\[cashcharger\])$"));
-                    var tmpCashchargerActionCommands = xml.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger") & ((string)obj.Attribute("action-name")).Equals("CashCharger") & obj.Descendants("state").Count() == 3);
+                    var tmpCashchargerActionCommands = xml.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "cashcharger" & (string)obj.Attribute("action-name") == "CashCharger" & obj.Descendants("state").Count() == 3);
 
                     Console.Write("  |- Update CashCharger validation-pattern ...");
 
@@ -116,7 +116,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     XElement clientreportActionValidatorNew = new XElement("validation-pattern", new XCData(@"^((Only|Ever|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(\w+\[eftpos\])*(((EFTPos|UserReport|WorkstationReport|(\w*)GloryReport|GloryCharged|GunneboReport|UserSimplyReport|WorkstationSimplyReport)?\[codereport\])*|(\w*))(\[clientreport\])$"));
-                    var tmpClientreportActionCommands = xml.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("clientreport") & ((string)obj.Attribute("action-name")).Equals("ClientReport"));
+                    var tmpClientreportActionCommands = xml.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "clientreport" & (string)obj.Attribute("action-name") == "ClientReport");
 
                     Console.Write("  |- Update ClientReport validation-pattern ...");
 

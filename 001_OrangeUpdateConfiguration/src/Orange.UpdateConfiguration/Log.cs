@@ -8,7 +8,7 @@ namespace Orange.UpdateConfiguration
     {
         public static void init()
         {
-            foreach (TextWriterTraceListener listen in Trace.Listeners)
+            foreach (TraceListener listen in Trace.Listeners)
             {
                 try
                 {

@@ -47,7 +47,7 @@ namespace Orange.UpdateConfiguration
     </command>";
                     XElement newCommand = XElement.Parse(xmlCommand);
 
-                    IEnumerable<XElement> commandsFiltered = document.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("clear, enter, correction") & ((string)obj.Attribute("action-name")).Equals("DocumentClosingErrorDispenseRestRetry"));
+                    IEnumerable<XElement> commandsFiltered = document.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "clear, enter, correction" & (string)obj.Attribute("action-name") == "DocumentClosingErrorDispenseRestRetry");
                     
                     Console.Write("  |- Add command [clear, enter, correction] DocumentClosingErrorDispenseRestRetry ...");
 
@@ -56,7 +56,7 @@ namespace Orange.UpdateConfiguration
                         XElement xmlBefore = null;
                         foreach (XElement xmlEl in document.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)xmlEl.Attribute("action-name")).Equals("Generic_AbortChange"))
+                            if ((string)xmlEl.Attribute("action-name") == "Generic_AbortChange")
                             {
                                 xmlBefore = xmlEl;
                                 break;
@@ -93,7 +93,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement newAction = XElement.Parse(xmlAction);
 
-                    IEnumerable<XElement> actionsFiltered = document.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentClosingErrorDispenseRestRetry"));
+                    IEnumerable<XElement> actionsFiltered = document.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentClosingErrorDispenseRestRetry");
 
                     Console.Write("  |- Add action DocumentClosingErrorDispenseRestRetry ...");
 
@@ -102,7 +102,7 @@ namespace Orange.UpdateConfiguration
                         XElement xmlBefore = null;
                         foreach (XElement xmlEl in document.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)xmlEl.Attribute("name")).Equals("DocumentClosingErrorGetData"))
+                            if ((string)xmlEl.Attribute("name") == "DocumentClosingErrorGetData")
                             {
                                 xmlBefore = xmlEl;
                                 break;
@@ -134,7 +134,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement newException = XElement.Parse(xmlNewException);
 
-                    var documentCloseActionEL = document.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Document_Close"));
+                    var documentCloseActionEL = document.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Document_Close");
 
                     Console.Write("  |- Update Document_Close Action ...");
 
@@ -178,7 +178,7 @@ namespace Orange.UpdateConfiguration
 
                     #region Document_AutoClose
 
-                    var documentAutoCloseActionEL = document.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Document_AutoClose"));
+                    var documentAutoCloseActionEL = document.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Document_AutoClose");
 
                     Console.Write("  |- Update Document_AutoClose Action ...");
 
@@ -258,16 +258,16 @@ namespace Orange.UpdateConfiguration
                         el.Name = xsd + el.Name.LocalName;
                     }
 
-                    var appStateProps = document.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ApplicationState"));
+                    var appStateProps = document.Elements().Where(obj => (string)obj.Attribute("name") == "ApplicationState");
 
                     Console.Write("  |- Add value ClosingErrorMissingDispenseRestRetry ...");
 
                     if (appStateProps.Count() == 1)
                     {
-                        var dictVarEl = appStateProps.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LocalVariablesDictionary"));
+                        var dictVarEl = appStateProps.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "LocalVariablesDictionary");
                         if (dictVarEl.Count() == 1)
                         {
-                            var dictFiltered = dictVarEl.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("StateDocument"));
+                            var dictFiltered = dictVarEl.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "StateDocument");
                             if (dictFiltered.Count() == 1)
                             {
                                 var elementFiltered = dictFiltered.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => obj.Value.Equals("ClosingErrorMissingDispenseRestRetry"));
@@ -367,7 +367,7 @@ namespace Orange.UpdateConfiguration
     </command>";
                     XElement newCommand = XElement.Parse(xmlCommand);
 
-                    IEnumerable<XElement> commandsFiltered = document.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("plu, enter") & ((string)obj.Attribute("action-name")).Equals("DatabarItem"));
+                    IEnumerable<XElement> commandsFiltered = document.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "plu, enter" & (string)obj.Attribute("action-name") == "DatabarItem");
 
                     Console.Write("  |- Add command [plu, enter] DatabarItem ...");
 
@@ -402,7 +402,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement newAction = XElement.Parse(xmlAction);
 
-                    IEnumerable<XElement> actionsFiltered = document.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DatabarItem"));
+                    IEnumerable<XElement> actionsFiltered = document.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "DatabarItem");
 
                     Console.Write("  |- Add action DatabarItem ...");
 
@@ -411,7 +411,7 @@ namespace Orange.UpdateConfiguration
                         XElement xmlBefore = null;
                         foreach (XElement xmlEl in document.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)xmlEl.Attribute("name")).Equals("Item_Code"))
+                            if ((string)xmlEl.Attribute("name") == "Item_Code")
                             {
                                 xmlBefore = xmlEl;
                                 break;

@@ -47,7 +47,7 @@ namespace Orange.UpdateConfiguration
 
 
                     var doc = from obj in root.Elements()
-                              where ((string)obj.Attribute("key")).Equals("SelfReciptCodeRegex")
+                              where (string)obj.Attribute("key") == "SelfReciptCodeRegex"
                               select obj;
 
                     Console.Write("  |- Add/Modify key SelfReciptCodeRegex ...");
@@ -56,7 +56,7 @@ namespace Orange.UpdateConfiguration
                         XElement appo = null;
                         foreach (var item in root.Elements())
                         {
-                            if (((string)item.Attribute("key")).Equals("ScaleReciptCodeRegex"))
+                            if ((string)item.Attribute("key") == "ScaleReciptCodeRegex")
                             {
                                 appo = item;
                                 break;
@@ -105,7 +105,7 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("value", "true"));
 
                     var doc2 = from obj in root.Elements()
-                               where ((string)obj.Attribute("key")).Equals("UpdateDate")
+                               where (string)obj.Attribute("key") == "UpdateDate"
                                select obj;
 
                     Console.Write("  |- Add/Modify key UpdateDate ...");
@@ -114,7 +114,7 @@ namespace Orange.UpdateConfiguration
                         XElement appo = null;
                         foreach (var item in root.Elements())
                         {
-                            if (((string)item.Attribute("key")).Equals("SendHeader"))
+                            if ((string)item.Attribute("key") == "SendHeader")
                             {
                                 appo = item;
                                 break;
@@ -182,12 +182,12 @@ namespace Orange.UpdateConfiguration
 
 
                         var printerEpsonFP90 = from obj in root.Elements()
-                                    where ((string)obj.Attribute("name")).Equals("FP.EpsonFP90")
+                                    where (string)obj.Attribute("name") == "FP.EpsonFP90"
                                     select obj;
 
 
                         var printerWincorTH230 = from obj in root.Elements()
-                                               where ((string)obj.Attribute("name")).Equals("FP.WincorTH230")
+                                               where (string)obj.Attribute("name") == "FP.WincorTH230"
                                                select obj;
 
                         if (printerEpsonFP90.Count() == 1)
@@ -273,20 +273,20 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var deviceFP = from obj in root.Elements()
-                                   where ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice")
+                                   where (string)obj.Attribute("name") == "FiscalPrinterDevice"
                                    select obj;
 
                     Console.Write("  |- Add entry SaleInvoiceReferredReceipt Template on FiscalPrinter ...");
                     if (deviceFP.Count() == 1)
                     {
                         var Dictionary = from obj in deviceFP.ElementAt(0).Elements()
-                                         where ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                                         where (string)obj.Attribute("name") == "DocumentTypeTemplateMap"
                                          select obj;
 
                         if (Dictionary.Count() == 1)
                         {
                             var FocumentType = from obj in Dictionary.ElementAt(0).Elements().ElementAt(0).Elements()
-                                               where ((string)obj.Attribute("key")).Equals("SaleInvoiceReferredReceipt")
+                                               where (string)obj.Attribute("key") == "SaleInvoiceReferredReceipt"
                                                select obj;
 
                             if (FocumentType.Count() == 0)
@@ -356,7 +356,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var docCommandButton = from obj in root.Descendants(d + "object")
-                             where obj.Attribute("type") != null && ((string)obj.Attribute("type")).Equals("Orange.Base.Engine.GUI.Buttons.DocumentObserverCommandButton, Orange.Base.Engine")
+                             where obj.Attribute("type") != null && (string)obj.Attribute("type") == "Orange.Base.Engine.GUI.Buttons.DocumentObserverCommandButton, Orange.Base.Engine"
                              select obj;
                     Console.Write("  |- Check TotalButton ...");
                     XElement totalButton = null;
@@ -371,7 +371,7 @@ namespace Orange.UpdateConfiguration
                     if (totalButton != null)
                     {
                         var plusButtonList = from obj in totalButton.Elements()
-                                             where obj.Attribute("name") != null && ((string)obj.Attribute("name")).Equals("DataNameList")
+                                             where obj.Attribute("name") != null && (string)obj.Attribute("name") == "DataNameList"
                                              select obj;
 
                         bool askForSubtotalPromotion = false;
@@ -443,7 +443,7 @@ namespace Orange.UpdateConfiguration
 
                     Console.Write("  |- Add button Fattura ...");
                     var commandButtons = from obj in root.Descendants(d + "object")
-                                         where ((string)obj.Attribute("type")).Equals("Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine")
+                                         where (string)obj.Attribute("type") == "Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"
                                          select obj;
 
                     bool exists = false;
@@ -460,7 +460,7 @@ namespace Orange.UpdateConfiguration
                     if (!exists)
                     {
                         var baseButtons = from obj in root.Descendants(d + "ref")
-                                          where ((string)obj.Attribute("object")).Equals("BaseButton50x50blank")
+                                          where (string)obj.Attribute("object") == "BaseButton50x50blank"
                                           select obj;
 
 
@@ -618,7 +618,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var RowTemplateItemFullTextSalePriceQr = from obj in root.Elements()
-                               where ((string)obj.Attribute("name")).Equals("RowTemplate_ItemFullText_SalePrice")
+                               where (string)obj.Attribute("name") == "RowTemplate_ItemFullText_SalePrice"
                                select obj;
                     Console.Write("  |- Add object RowTemplate_ItemFullText_SalePrice ...");
                     if (RowTemplateItemFullTextSalePriceQr.Count() == 0)
@@ -749,7 +749,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var RowTemplateCustomerFullTextCustomerQr = from obj in root.Elements()
-                                                          where ((string)obj.Attribute("name")).Equals("RowTemplate_CustomerFullText_Customer")
+                                                          where (string)obj.Attribute("name") == "RowTemplate_CustomerFullText_Customer"
                                                           select obj;
                     Console.Write("  |- Add object RowTemplate_CustomerFullText_Customer ...");
                     if (RowTemplateCustomerFullTextCustomerQr.Count() == 0)
@@ -880,7 +880,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var RowTemplateCustomerFullTextLiteFidelityCustomerQr = from obj in root.Elements()
-                                     where ((string)obj.Attribute("name")).Equals("RowTemplate_CustomerFullText_LiteFidelityCustomer")
+                                     where (string)obj.Attribute("name") == "RowTemplate_CustomerFullText_LiteFidelityCustomer"
                                      select obj;
                     Console.Write("  |- Add object RowTemplate_CustomerFullText_LiteFidelityCustomer ...");
                     if (RowTemplateCustomerFullTextLiteFidelityCustomerQr.Count() == 0)

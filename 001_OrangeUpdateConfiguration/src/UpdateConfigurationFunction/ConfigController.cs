@@ -37,7 +37,7 @@ namespace Orange.UpdateConfiguration
                     var cdataValue = new XCData("^(((S|E)[ \\w]{13}|[ \\w]{17}))(\\[plu\\]|\\[enter\\])$");
 
                     XElement newDocumentRecall = new XElement("validation-pattern", cdataValue);
-                    var doc = xmlElement.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("plu, enter") & ((string)obj.Attribute("action-name")).Equals("Document_Recall"));
+                    var doc = xmlElement.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "plu, enter" & (string)obj.Attribute("action-name") == "Document_Recall");
                     Console.Write("  |- Update Document_Recall validation-pattern ...");
                     if (doc.Count() == 1)
                     {
@@ -74,7 +74,7 @@ namespace Orange.UpdateConfiguration
     </preconditions>
 </command>";
                     XElement newCommandRecallElement = XElement.Parse(newCommandRecall);
-                    var commandRecall = xmlElement.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("plu, enter") & ((string)obj.Attribute("action-name")).Equals("Document_Search"));
+                    var commandRecall = xmlElement.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "plu, enter" & (string)obj.Attribute("action-name") == "Document_Search");
                     Console.Write("  |- Add command [plu, enter] Document_Search ...");
                     if (commandRecall.Any() == false)
                     {
@@ -82,7 +82,7 @@ namespace Orange.UpdateConfiguration
 
                         foreach (XElement tmpElement in xmlElement.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)tmpElement.Attribute("action-name")).Equals("Document_Recall") && ((string)tmpElement.Attribute("name")).Equals("plu, enter"))
+                            if ((string)tmpElement.Attribute("action-name") == "Document_Recall" && (string)tmpElement.Attribute("name") == "plu, enter")
                             {
                                 mydoc = tmpElement;
                                 break;
@@ -115,7 +115,7 @@ namespace Orange.UpdateConfiguration
 </action>
 ";
                     XElement newDocActionSearchElement = XElement.Parse(newDocActionSearch);
-                    var docActionSearch = xmlElement.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Document_Search"));
+                    var docActionSearch = xmlElement.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Document_Search");
                     Console.Write("  |- Add action Document_Search ...");
                     if (docActionSearch.Count() == 0)
                     {
@@ -123,7 +123,7 @@ namespace Orange.UpdateConfiguration
 
                         foreach (XElement tmpElement in xmlElement.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)tmpElement.Attribute("name")).Equals("Document_Recall"))
+                            if ((string)tmpElement.Attribute("name") == "Document_Recall")
                             {
                                 mydoc = tmpElement;
                                 break;
@@ -148,7 +148,7 @@ namespace Orange.UpdateConfiguration
 <action name=""CardService"" type=""Orange.Base.Engine.Action.CardServiceAction, Orange.Base.Engine, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"" roles=""*"" permissions=""*""/>
 ";
                     XElement newCardServiceActionElement = XElement.Parse(newCardServiceAction);
-                    var cardServiceAction = xmlElement.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CardService"));
+                    var cardServiceAction = xmlElement.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "CardService");
                     Console.Write("  |- Add action CardService ...");
                     if (cardServiceAction.Any() == false)
                     {
@@ -156,7 +156,7 @@ namespace Orange.UpdateConfiguration
 
                         foreach (XElement tmpElement in xmlElement.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)tmpElement.Attribute("name")).Equals("EFT"))
+                            if ((string)tmpElement.Attribute("name") == "EFT")
                             {
                                 mydoc = tmpElement;
                                 break;
@@ -196,7 +196,7 @@ namespace Orange.UpdateConfiguration
       </preconditions>
     </command>";
                     XElement newEnterCommandElement = XElement.Parse(newEnterCommand);
-                    var enterCommand = xmlElement.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("enter") & ((string)obj.Attribute("action-name")).Equals("CardService"));
+                    var enterCommand = xmlElement.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "enter" & (string)obj.Attribute("action-name") == "CardService");
                     Console.Write("  |- Add command [enter] CardService ...");
                     if (enterCommand.Any() == false)
                     {
@@ -205,7 +205,7 @@ namespace Orange.UpdateConfiguration
                         bool foundNew = false;
                         foreach (XElement tmpElement in xmlElement.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)tmpElement.Attribute("action-name")).Equals("TicketMeal"))
+                            if ((string)tmpElement.Attribute("action-name") == "TicketMeal")
                             {
                                 mydoc = tmpElement;
                                 foundNew = true;
@@ -216,7 +216,7 @@ namespace Orange.UpdateConfiguration
                         {
                             foreach (XElement tmpElement in xmlElement.Elements().ElementAt(2).Elements())
                             {
-                                if (((string)tmpElement.Attribute("name")).Equals("frmlogin") && ((string)tmpElement.Attribute("action-name")).Equals("frmLoginAction"))
+                                if ((string)tmpElement.Attribute("name") == "frmlogin" && (string)tmpElement.Attribute("action-name") == "frmLoginAction")
                                 {
                                     mydoc = tmpElement;
                                     break;
@@ -261,21 +261,21 @@ namespace Orange.UpdateConfiguration
 
                     XElement entry = new XElement(ns1 + "entry", new XAttribute("key", "[giftcardservice]"), new XAttribute("value", "${resource.commandGiftCard}"));
                     IEnumerable<XElement> dict = from obj in xmlElement.Elements()
-                                                 where ((string)obj.Attribute("name")).Equals("CommandLineBuffer")
+                                                 where (string)obj.Attribute("name") == "CommandLineBuffer"
                                                  select obj;
 
                     Console.Write("  |- Add entry giftcardservice ...");
                     if (dict.Count() == 1)
                     {
                         IEnumerable<XElement> txtMapperNodes = from objTxt in dict.ElementAt(0).Elements()
-                                                               where ((string)objTxt.Attribute("name")).Equals("TextMapper")
+                                                               where (string)objTxt.Attribute("name") == "TextMapper"
                                                                select objTxt;
 
                         if (txtMapperNodes.Count() == 1)
                         {
 
                             IEnumerable<XElement> giftoken = from obj in txtMapperNodes.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where ((string)obj.Attribute("key")).Equals("[giftcardservice]")
+                                                             where (string)obj.Attribute("key") == "[giftcardservice]"
                                                              select obj;
 
                             if (giftoken.Count() == 0)
@@ -342,7 +342,7 @@ namespace Orange.UpdateConfiguration
 
                     Console.Write("  |- Add button AggiungiReso ...");
                     IEnumerable<XElement> node = from obj in xmlElement.Descendants(ns1 + "object")
-                                                 where ((string)obj.Attribute("type")).Equals("Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine")
+                                                 where (string)obj.Attribute("type") == "Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"
                                                  select obj;
 
                     Boolean exists = false;
@@ -361,7 +361,7 @@ namespace Orange.UpdateConfiguration
                     if (!exists)
                     {
                         IEnumerable<XElement> mynode = from obj in xmlElement.Descendants(ns1 + "object")
-                                                       where ((string)obj.Attribute("type")).Equals("Orange.Base.Engine.GUI.Controls.InputTextControl, Orange.Base.Engine")
+                                                       where (string)obj.Attribute("type") == "Orange.Base.Engine.GUI.Controls.InputTextControl, Orange.Base.Engine"
                                                        select obj;
 
                         XElement mydoc = null;

@@ -60,13 +60,13 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add DocumentInProgressRefund LED ...");
 
                     var FormDoumentDisplayDevice = from FormDisplayDevice in xdSkinNS.Elements()
-                                                   where ((string)FormDisplayDevice.Attribute("name")).Equals("FormDisplayDevice")
+                                                   where (string)FormDisplayDevice.Attribute("name") == "FormDisplayDevice"
                                                    select FormDisplayDevice;
 
                     if (FormDoumentDisplayDevice.Count() == 1)
                     {
                         var Leds = from leds in FormDoumentDisplayDevice.ElementAt(0).Elements()
-                                   where ((string)leds.Attribute("name")).Equals("Leds")
+                                   where (string)leds.Attribute("name") == "Leds"
                                    select leds;
 
                         if (Leds.Count() == 1)
@@ -75,8 +75,8 @@ namespace Orange.UpdateConfiguration
                             foreach (var Document in Leds.ElementAt(0).Elements().ElementAt(0).Elements())
                             {
                                 var DocumentDefault = from value in Document.Elements()
-                                                      where ((string)value.Attribute("name")).Equals("OffImagePath")
-                                                      && ((string)value.Attribute("value")).Equals(@"GUIRes\DisplayLight\MesDocumentInProgressOFF.png")
+                                                      where (string)value.Attribute("name") == "OffImagePath"
+                                                      && (string)value.Attribute("value") == @"GUIRes\DisplayLight\MesDocumentInProgressOFF.png"
                                                       select value;
 
                                 if (DocumentDefault.Count() == 1)
@@ -89,7 +89,7 @@ namespace Orange.UpdateConfiguration
                             if (LedDocument != null)
                             {
                                 var stateList = from StateList in LedDocument.Elements()
-                                                where ((string)StateList.Attribute("name")).Equals("StateList")
+                                                where (string)StateList.Attribute("name") == "StateList"
                                                 select StateList;
 
                                 if (stateList.Count() == 1)
@@ -98,8 +98,8 @@ namespace Orange.UpdateConfiguration
                                     foreach (var led in stateList.ElementAt(0).Elements().ElementAt(0).Elements())
                                     {
                                         var documentRefund = from value in led.Elements()
-                                                             where ((string)value.Attribute("name")).Equals("activeImgPath")
-                                                             && ((string)value.Attribute("value")).Equals(@"GUIRes\DisplayLight\MesDocumentInProgressRefund.png")
+                                                             where (string)value.Attribute("name") == "activeImgPath"
+                                                             && (string)value.Attribute("value") == @"GUIRes\DisplayLight\MesDocumentInProgressRefund.png"
                                                              select value;
 
                                         if (documentRefund.Count() == 1)
@@ -168,7 +168,7 @@ namespace Orange.UpdateConfiguration
                     }
 
                     var ApplicationState = from applicationState in xdEngineNS.Elements()
-                                           where ((string)applicationState.Attribute("name")).Equals("ApplicationState")
+                                           where (string)applicationState.Attribute("name") == "ApplicationState"
                                            select applicationState;
 
                     Console.Write("  |- Add value RTRefundReceipt ...");
@@ -176,13 +176,13 @@ namespace Orange.UpdateConfiguration
                     if (ApplicationState.Count() == 1)
                     {
                         var LocalVariablesDictionary = from localVariablesDictionary in ApplicationState.ElementAt(0).Elements()
-                                                       where ((string)localVariablesDictionary.Attribute("name")).Equals("LocalVariablesDictionary")
+                                                       where (string)localVariablesDictionary.Attribute("name") == "LocalVariablesDictionary"
                                                        select localVariablesDictionary;
 
                         if (LocalVariablesDictionary.Count() == 1)
                         {
                             var StateDocumentHeaderType = from stateDocumentHeaderType in LocalVariablesDictionary.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                          where ((string)stateDocumentHeaderType.Attribute("key")).Equals("StateDocumentHeaderType")
+                                                          where (string)stateDocumentHeaderType.Attribute("key") == "StateDocumentHeaderType"
                                                           select stateDocumentHeaderType;
 
                             if (StateDocumentHeaderType.Count() == 1)
@@ -242,7 +242,7 @@ namespace Orange.UpdateConfiguration
                     XElement nodeAction = XElement.Parse(newAction);
 
                     var ActionDocumentRTRefound = from actions in xdEngineConfigurationNS.Elements().ElementAt(1).Elements()
-                                                  where ((string)actions.Attribute("name")).Equals("DocumentRTRefund")
+                                                  where (string)actions.Attribute("name") == "DocumentRTRefund"
                                                   select actions;
 
                     Console.Write("  |- Add action DocumentRTRefund ...");
@@ -282,7 +282,7 @@ namespace Orange.UpdateConfiguration
                     XElement nodeCommand = XElement.Parse(newCommand);
 
                     var CommandsDocumentRTRefound = from actions in xdEngineConfigurationNS.Elements().ElementAt(2).Elements()
-                                                    where ((string)actions.Attribute("action-name")).Equals("DocumentRTRefund")
+                                                    where (string)actions.Attribute("action-name") == "DocumentRTRefund"
                                                     select actions;
 
                     Console.Write("  |- Add DocumentRTRefund Command ...");
@@ -305,9 +305,9 @@ namespace Orange.UpdateConfiguration
                     XElement new_validationPattern = new XElement("validation-pattern", new XCData(@"^(([A-Z][ \w]{13}.?)|((\d{4})\s(\d{4})\s(\d{8})\s(\w+)))(\[plu\]|\[enter\])$"));
 
                     var Document_Search = from actions in xdEngineConfigurationNS.Elements().ElementAt(2).Elements()
-                                          where ((string)actions.Attribute("name")).Equals("plu, enter")
-                                          && ((string)actions.Attribute("action-name")).Equals("Document_Search")
-                                          && ((string)actions.Attribute("action-parameter")).Equals("")
+                                          where (string)actions.Attribute("name") == "plu, enter"
+                                          && (string)actions.Attribute("action-name") == "Document_Search"
+                                          && (string)actions.Attribute("action-parameter") == ""
                                           select actions;
 
                     Console.Write("  |- Update Document_Search validation-pattern ...");

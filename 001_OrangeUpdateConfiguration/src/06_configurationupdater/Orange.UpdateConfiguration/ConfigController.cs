@@ -76,11 +76,11 @@ namespace Orange.UpdateConfiguration
 
 
                     // AGGIORNO SOLO IL TAG - NEW FORMAT
-                    var actYmap1 = target.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TM.BuonoChiaro"));
+                    var actYmap1 = target.Elements().Where(obj => (string)obj.Attribute("name") == "TM.BuonoChiaro");
                     if (actYmap1.Count() == 1)
                     {
                         var test1 = actYmap1.ElementAt(0)
-                                .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentMap"));
+                                .Elements().Where(obj => (string)obj.Attribute("name") == "PaymentMap");
 
                         Console.Write("  |- verify action PaymentMap ...");
                         if (test1.Count() == 0)
@@ -109,11 +109,11 @@ namespace Orange.UpdateConfiguration
                         }
                     }
 
-                    var actYmap2 = target.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("BuonoPastoElettronico"));
+                    var actYmap2 = target.Elements().Where(obj => (string)obj.Attribute("name") == "BuonoPastoElettronico");
                     if (actYmap2.Count() == 1)
                     {
                         var test2 = actYmap2.ElementAt(0)
-                                .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentMap"));
+                                .Elements().Where(obj => (string)obj.Attribute("name") == "PaymentMap");
 
                         Console.Write("  |- verify action PaymentMap ...");
                         if (test2.Count() == 0)
@@ -160,11 +160,11 @@ namespace Orange.UpdateConfiguration
                         el.Name = aw + el.Name.LocalName;
 
 
-                    var ymap3 = target.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("AMoneyBPE"));
+                    var ymap3 = target.Elements().Where(obj => (string)obj.Attribute("name") == "AMoneyBPE");
                     if (ymap3.Count() == 1)
                     {
                         var test3 = ymap3.ElementAt(0)
-                                .Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentMap"));
+                                .Elements().Where(obj => (string)obj.Attribute("name") == "PaymentMap");
 
                         Console.Write("  |- verify action PaymentMap AMoneyBPE...");
                         if (test3.Count() == 0)
@@ -223,7 +223,7 @@ namespace Orange.UpdateConfiguration
                     XElement newElement = new XElement("validation-pattern", new XCData(@"^((Only|Ever|None)\[preview\])?(\d*\[copies\])?((X|Z)\[reporttype\])?(\w+\[eftpos\])*(((EFTPos|UserReport|WorkstationReport|FiscalTotals|(\w*)CashLogyReport|(\w*)CashLogyCharged|(\w*)GloryReport|(\w*)?GloryCharged|GunneboReport|UserSimplyReport|WorkstationSimplyReport)?\[codereport\])*|(\w*))(\[clientreport\])$"));
 
                     var ymap3 = target.Elements().ElementAt(2).Elements()
-                        .Where(obj => ((string)obj.Attribute("name")).Equals("clientreport") & ((string)obj.Attribute("action-name")).Equals("ClientReport"));
+                        .Where(obj => (string)obj.Attribute("name") == "clientreport" & (string)obj.Attribute("action-name") == "ClientReport");
 
                     Console.Write("  |- Update ClientReport validation-pattern ...");
 
@@ -257,7 +257,7 @@ namespace Orange.UpdateConfiguration
                     newElement = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|\d*\[payment\]\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[opencover\]\w*|\[cashin\]\w*|\[resetcoins\]\w*)(\[cashcharger\])$"));
 
                     var ymap4 = target.Elements().ElementAt(2).Elements()
-                        .Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger") & ((string)obj.Attribute("action-name")).Equals("CashCharger") & obj.Descendants("state").Count() == 2);
+                        .Where(obj => (string)obj.Attribute("name") == "cashcharger" & (string)obj.Attribute("action-name") == "CashCharger" & obj.Descendants("state").Count() == 2);
                     Console.Write("  |- Update CashCharger validation-pattern ...");
 
 
@@ -287,7 +287,7 @@ namespace Orange.UpdateConfiguration
                     newElement = new XElement("validation-pattern", new XCData(@"^([0-9]{1}\[notetransfer\]|\[amountdue\]\w*|\[amountduedeposit\]\w*|\[amountduedrawing\]\w*|\[change\]\w*|\[regret\]\w*|\[regretall\]\w*|\[reset\]\w*|((\d*\[X\])|(\d*\[payment\]))\w*|[0-9]{1}\[unlock\]\w*|\[status\]\w*|\[reboot\]\w*|\[startreplenishment\]\w*|\[endreplenishment\]\w*|\[opencover\]\w*|\[cashin\]\w*|\[resetcoins\]\w*)(\[cashcharger\])$"));
 
                     ymap4 = target.Elements().ElementAt(2).Elements()
-                        .Where(obj => ((string)obj.Attribute("name")).Equals("cashcharger") & ((string)obj.Attribute("action-name")).Equals("CashCharger") & obj.Descendants("state").Count() == 3);
+                        .Where(obj => (string)obj.Attribute("name") == "cashcharger" & (string)obj.Attribute("action-name") == "CashCharger" & obj.Descendants("state").Count() == 3);
                     Console.Write("  |- Update CashCharger validation-pattern ...");
 
 
@@ -328,7 +328,7 @@ namespace Orange.UpdateConfiguration
                     XElement newElement1 = XElement.Parse(ss1);
 
                     var test11 =
-                        target.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Fiscal_Clear"));
+                        target.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Fiscal_Clear");
                     Console.Write("  |- Update Fiscal_Clear Action ...");
 
                     if (test11.Count() == 1)
@@ -389,7 +389,7 @@ namespace Orange.UpdateConfiguration
                     newElement1 = XElement.Parse(ssx);
 
                     var test44 =
-                        target.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Payment_Code"));
+                        target.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Payment_Code");
                     Console.Write("  |- Update Payment_Code Action ...");
 
                     if (test44.Count() == 1)
@@ -467,7 +467,7 @@ namespace Orange.UpdateConfiguration
                     XNamespace aw = target.GetDefaultNamespace();
 
                     var document1 = target.Elements()
-                            .Where(obj => ((string)obj.Attribute("name")).Equals("DocumentShipper"));
+                            .Where(obj => (string)obj.Attribute("name") == "DocumentShipper");
 
 
                     Console.Write("  |- Add value Aborted ...");
@@ -475,7 +475,7 @@ namespace Orange.UpdateConfiguration
                     if (document1.Count() == 1)
                     {
                         var document2 = document1.ElementAt(0).Elements()
-                                .Where(obj => ((string)obj.Attribute("name")).Equals("DocumentNotToDispatch"));
+                                .Where(obj => (string)obj.Attribute("name") == "DocumentNotToDispatch");
 
                         if (document2.Count() == 1)
                         {
@@ -531,7 +531,7 @@ namespace Orange.UpdateConfiguration
                         , new XAttribute("value", "None")
                         );
 
-                    var test11 = target.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Fiscal_Clear.PrintPaymentReport"));
+                    var test11 = target.Elements().Where(obj => (string)obj.Attribute("key") == "Fiscal_Clear.PrintPaymentReport");
                     Console.Write("  |- Add key Fiscal_Clear.PrintPaymentReport ...");
 
                     if (test11.Count() == 0)
@@ -540,7 +540,7 @@ namespace Orange.UpdateConfiguration
                         XElement lastElement = null;
                         foreach (XElement el in target.Elements())
                         {
-                            if (((string)el.Attribute("key")).Equals("Fiscal_Clear.PrintDepartmentReport"))
+                            if ((string)el.Attribute("key") == "Fiscal_Clear.PrintDepartmentReport")
                             {
                                 lastElement = el;
                                 break;
@@ -590,17 +590,17 @@ namespace Orange.UpdateConfiguration
                         , new XAttribute("value-ref", "FSCounterDAO")
                         );
 
-                    var document1 = target.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                    var document1 = target.Elements().Where(obj => (string)obj.Attribute("name") == "CounterService");
 
 
                     Console.Write("  |- Add entry PromoShopProgressiveNumber ...");
 
                     if (document1.Count() == 1)
                     {
-                        var document2 = document1.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                        var document2 = document1.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DaoTable");
                         if (document2.Count() == 1)
                         {
-                            var document3 = document2.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("PromoShopProgressiveNumber"));
+                            var document3 = document2.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "PromoShopProgressiveNumber");
 
                             if (document3.Count() == 0)
                             {

@@ -35,8 +35,8 @@ namespace Orange.UpdateConfiguration
                     XElement el = new XElement("validation-pattern", new XCData("^(\\d{1,14}|\\d{0})(\\[customer\\])$"));                    
 
                     var oblist = from obj in root.Elements().ElementAt(2).Elements()
-                                where (((string)obj.Attribute("name")).Equals("customer")
-                                & ((string)obj.Attribute("action-name")).Equals("Customer_Code")
+                                where ((string)obj.Attribute("name") == "customer"
+                                & (string)obj.Attribute("action-name") == "Customer_Code"
                                 ) 
                                 select obj;
 
@@ -110,17 +110,17 @@ namespace Orange.UpdateConfiguration
                         );
 
 
-                    var oblist = from obj in root.Elements() where ((string)obj.Attribute("name")).Equals("ApplicationController") select obj;
+                    var oblist = from obj in root.Elements() where (string)obj.Attribute("name") == "ApplicationController" select obj;
 
                     Console.Write("  |- Add entry TpiScanBalance ...");
 
 
                     if (oblist.Count() == 1)
                     {
-                        var orlist = from obj in oblist.ElementAt(0).Elements() where ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap") select obj;
+                        var orlist = from obj in oblist.ElementAt(0).Elements() where (string)obj.Attribute("name") == "ReportTypePrinterMap" select obj;
                         if (orlist.Count() == 1)
                         {
-                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("key")).Equals("TpiScanBalance") select obj;
+                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where (string)obj.Attribute("key") == "TpiScanBalance" select obj;
                             if (addlist.Count() == 0)
                             {
                                 orlist.ElementAt(0).Elements().ElementAt(0).Add(el);
@@ -189,16 +189,16 @@ namespace Orange.UpdateConfiguration
                         );
 
 
-                    var oblist = from obj in root.Elements() where ((string)obj.Attribute("name")).Equals("ApplicationController") select obj;
+                    var oblist = from obj in root.Elements() where (string)obj.Attribute("name") == "ApplicationController" select obj;
 
                     Console.Write("  |- Add entry RestForAdvance ...");
 
                     if (oblist.Count() == 1)
                     {
-                        var orlist = from obj in oblist.ElementAt(0).Elements() where ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap") select obj;
+                        var orlist = from obj in oblist.ElementAt(0).Elements() where (string)obj.Attribute("name") == "ReportTypePrinterMap" select obj;
                         if (orlist.Count() == 1)
                         {
-                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("key")).Equals("RestForAdvance") select obj;
+                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where (string)obj.Attribute("key") == "RestForAdvance" select obj;
                             if (addlist.Count() == 0)
                             {
                                 orlist.ElementAt(0).Elements().ElementAt(0).Add(el);
@@ -258,15 +258,15 @@ namespace Orange.UpdateConfiguration
                         );
 
 
-                    var oblist = from obj in root.Elements() where ((string)obj.Attribute("name")).Equals("CounterService") select obj;
+                    var oblist = from obj in root.Elements() where (string)obj.Attribute("name") == "CounterService" select obj;
 
                     Console.Write("  |- Add entry RestForAdvance ...");
                     if (oblist.Count() == 1)
                     {
-                        var orlist = from obj in oblist.ElementAt(0).Elements() where ((string)obj.Attribute("name")).Equals("DaoTable") select obj;
+                        var orlist = from obj in oblist.ElementAt(0).Elements() where (string)obj.Attribute("name") == "DaoTable" select obj;
                         if (orlist.Count() == 1)
                         {
-                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("key")).Equals("RestForAdvance") select obj;
+                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where (string)obj.Attribute("key") == "RestForAdvance" select obj;
                             if (addlist.Count() == 0)
                             {
                                 orlist.ElementAt(0).Elements().ElementAt(0).Add(el);
@@ -329,12 +329,12 @@ namespace Orange.UpdateConfiguration
 
 
 
-                    var oblist = from obj in root.Elements() where ((string)obj.Attribute("name")).Equals("DocumentShipper") select obj;
+                    var oblist = from obj in root.Elements() where (string)obj.Attribute("name") == "DocumentShipper" select obj;
 
                     Console.Write("  |- Add value RestForAdvance ...");
                     if (oblist.Count() == 1)
                     {
-                        var orlist = from obj in oblist.ElementAt(0).Elements() where ((string)obj.Attribute("name")).Equals("DocumentNotToDispatch") select obj;
+                        var orlist = from obj in oblist.ElementAt(0).Elements() where (string)obj.Attribute("name") == "DocumentNotToDispatch" select obj;
                         if (orlist.Count() == 1)
                         {
                             var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where obj.Value.Equals("RestForAdvance") select obj;
@@ -419,15 +419,15 @@ namespace Orange.UpdateConfiguration
                     }
 
 
-                    var oblist2 = from obj in root.Elements() where ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice") select obj;
+                    var oblist2 = from obj in root.Elements() where (string)obj.Attribute("name") == "FiscalPrinterDevice" select obj;
 
                     Console.Write("  |- Add entry RestForAdvance Template on FiscalPrinterDevice ...");
                     if (oblist2.Count() == 1)
                     {
-                        var orlist = from obj in oblist2.ElementAt(0).Elements() where ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap") select obj;
+                        var orlist = from obj in oblist2.ElementAt(0).Elements() where (string)obj.Attribute("name") == "DocumentTypeTemplateMap" select obj;
                         if (orlist.Count() == 1)
                         {
-                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)obj.Attribute("key")).Equals("RestForAdvance") select obj;
+                            var addlist = from obj in orlist.ElementAt(0).Elements().ElementAt(0).Elements() where (string)obj.Attribute("key") == "RestForAdvance" select obj;
                             if (addlist.Count() == 0)
                             {
 

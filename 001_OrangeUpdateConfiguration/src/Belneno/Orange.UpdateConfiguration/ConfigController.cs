@@ -43,7 +43,7 @@ namespace Orange.UpdateConfiguration
 
                     XNamespace config_ns = config_element.GetDefaultNamespace();
 
-                    IEnumerable<XElement> xml_button = config_element.Descendants("{" + config_ns.NamespaceName + "}" + "object").Where(obj => ((string)obj.Attribute("type")).Equals("Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"));
+                    IEnumerable<XElement> xml_button = config_element.Descendants("{" + config_ns.NamespaceName + "}" + "object").Where(obj => (string)obj.Attribute("type") == "Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine");
                     fileUpdated = setGenericConfirmToCommandButtons(ref xml_button, "CommandFondo");
                     fileUpdated = setGenericConfirmToCommandButtons(ref xml_button, "CommandEntrata") || fileUpdated;
                     fileUpdated = setGenericConfirmToCommandButtons(ref xml_button, "CommandDichiarazione") || fileUpdated;
@@ -158,7 +158,7 @@ namespace Orange.UpdateConfiguration
 
                     // definisco (mediante linq) le collection di elementi per ognuna delle voci che mi interessano.
                     // get actions
-                    IEnumerable<XElement> xml_global_action_list = config_element.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ADG"));
+                    IEnumerable<XElement> xml_global_action_list = config_element.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "ADG");
                     Console.Write("  |- Add action ADG ...");
 
                     if (!xml_global_action_list.Any())
@@ -168,7 +168,7 @@ namespace Orange.UpdateConfiguration
                         XElement xml_eft_action_element = null;
                         foreach (var item in config_element.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)item.Attribute("name")).Equals("EFT"))
+                            if ((string)item.Attribute("name") == "EFT")
                             {
                                 xml_eft_action_element = item;
                                 break;
@@ -241,7 +241,7 @@ namespace Orange.UpdateConfiguration
 
                     // definisco (mediante linq) le collection di elementi per ognuna delle voci che mi interessano.
                     // get command
-                    IEnumerable<XElement> xml_command_in_actions_list = config_element.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("adg, enter") & ((string)obj.Attribute("action-name")).Equals("ADG"));
+                    IEnumerable<XElement> xml_command_in_actions_list = config_element.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "adg, enter" & (string)obj.Attribute("action-name") == "ADG");
                     
                     Console.Write("  |- Add command [adg, enter] ADG ...");
 
@@ -253,7 +253,7 @@ namespace Orange.UpdateConfiguration
                         bool last_was_ticketMeal = false;
                         foreach (var item in config_element.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)item.Attribute("action-name")).Equals("TicketMeal"))
+                            if ((string)item.Attribute("action-name") == "TicketMeal")
                             {
                                 xml_command_element = item;
                                 last_was_ticketMeal = true;
@@ -265,7 +265,7 @@ namespace Orange.UpdateConfiguration
                         {
                             foreach (var item in config_element.Elements().ElementAt(2).Elements())
                             {
-                                if (((string)item.Attribute("name")).Equals("frmlogin") && ((string)item.Attribute("action-name")).Equals("frmLoginAction"))
+                                if ((string)item.Attribute("name") == "frmlogin" && (string)item.Attribute("action-name") == "frmLoginAction")
                                 {
                                     xml_command_element = item;
                                     break;
@@ -353,7 +353,7 @@ namespace Orange.UpdateConfiguration
 
                     // definisco (mediante linq) le collection di elementi per ognuna delle voci che mi interessano.
                     // get documentController
-                    IEnumerable<XElement> xml_document_controller_list = config_element.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentController"));
+                    IEnumerable<XElement> xml_document_controller_list = config_element.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentController");
                     Console.Write("  |- Add property ADGValidatorMap ...");
 
                     IList<XElement> all_document_controller = xml_document_controller_list.ToList() as IList<XElement>;
@@ -362,7 +362,7 @@ namespace Orange.UpdateConfiguration
                     {
 
                         // get property ADGValidatorMap in DocumentController
-                        IEnumerable<XElement> xml_ADGValidatorMap_in_DocumentController_list = all_document_controller.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ADGValidatorMap"));
+                        IEnumerable<XElement> xml_ADGValidatorMap_in_DocumentController_list = all_document_controller.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "ADGValidatorMap");
 
                         if (!xml_ADGValidatorMap_in_DocumentController_list.Any())
                         {
@@ -473,7 +473,7 @@ namespace Orange.UpdateConfiguration
 
                     // definisco (mediante linq) le collection di elementi per ognuna delle voci che mi interessano.
                     // get TestFiscalPrinterDevice
-                    IEnumerable<XElement> xml_test_fiscal_printer_device_list = config_element.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TestFiscalPrinterDevice"));
+                    IEnumerable<XElement> xml_test_fiscal_printer_device_list = config_element.Elements().Where(obj => (string)obj.Attribute("name") == "TestFiscalPrinterDevice");
                     Console.Write("  |- Add entry SaleInvoiceReferredReceipt Template on TestFiscalPrinter ...");
 
                     IList<XElement> all_test_fiscal_printer_device = xml_test_fiscal_printer_device_list.ToList() as IList<XElement>;
@@ -482,14 +482,14 @@ namespace Orange.UpdateConfiguration
                     {
 
                         // get dictionary DocumentTypeTemplateMap in TestFiscalPrinter
-                        IEnumerable<XElement> xml_document_type_template_map_list = all_test_fiscal_printer_device.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));
+                        IEnumerable<XElement> xml_document_type_template_map_list = all_test_fiscal_printer_device.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap");
 
                         IList<XElement> all_document_type_template_map = xml_document_type_template_map_list.ToList() as IList<XElement>;
 
                         if (all_document_type_template_map.Count() == 1)
                         {
                             // get entry SaleInvoiceReferredReceipt 
-                            IEnumerable<XElement> xml_SaleInvoiceReferredReceipt_list = all_document_type_template_map.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SaleInvoiceReferredReceipt"));
+                            IEnumerable<XElement> xml_SaleInvoiceReferredReceipt_list = all_document_type_template_map.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SaleInvoiceReferredReceipt");
 
                             if (!xml_SaleInvoiceReferredReceipt_list.Any())
                             {
@@ -557,13 +557,13 @@ namespace Orange.UpdateConfiguration
                 if (!value.Contains("[genericconfirm]"))
                 {
 
-                    IEnumerable<XElement> xml_commands_in_object_button = xml_object_button_element.Elements().Where(obj => (obj.Attribute("name") != null && ((string)obj.Attribute("name")).Equals("Commands")));
+                    IEnumerable<XElement> xml_commands_in_object_button = xml_object_button_element.Elements().Where(obj => (obj.Attribute("name") != null && (string)obj.Attribute("name") == "Commands"));
                     IList<XElement> all_commands_in_object_button = xml_commands_in_object_button.ToList() as IList<XElement>;
                     if (all_commands_in_object_button.Any())
                     {
                         foreach (XElement xml_item in all_commands_in_object_button.Elements().ElementAt(0).Elements())
                         {
-                            xml_item.Value = value + "[genericconfirm]";
+                            xml_item.Value = xml_item.Value + "[genericconfirm]";
                         }
                     }
                     retVal = true;

@@ -40,7 +40,7 @@ namespace Orange.UpdateConfiguration
 
                     XElement newRegExReinitializeTag = new XElement("validation-pattern", new XCData("^(\\d*\\[packet\\])?(\\[reinitialize\\])$"));
 
-                    var reinitializeAction = root.Elements().ElementAt(engineConfig_Position_RegExReinitialize_Index).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("reinitialize") & ((string)obj.Attribute("action-name")).Equals("Reinitialize"));
+                    var reinitializeAction = root.Elements().ElementAt(engineConfig_Position_RegExReinitialize_Index).Elements().Where(obj => (string)obj.Attribute("name") == "reinitialize" & (string)obj.Attribute("action-name") == "Reinitialize");
 
                     // Cerco la stringa Action Class per reinitialize per isolare il nodo dei parametri
                     Console.Write("  |- Update Reinitialize validation-pattern ...");

@@ -43,14 +43,14 @@ namespace Orange.UpdateConfiguration
                     #region Sostituzione o aggiunga delle key nei clientConfiguration.config
                     #region BarCodeGenerator
                     var newElement = new XElement("add", new XAttribute("key", "BarCodeGenerator"), new XAttribute("value", "DocumentCodeParser"));
-                    var existingKeyElements = elements.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("BarCodeGenerator"));
+                    var existingKeyElements = elements.Elements().Where(obj => (string)obj.Attribute("key") == "BarCodeGenerator");
                     Console.Write("  |- Add/Modify key BarCodeGenerator ...");
                     if (existingKeyElements.Count() == 0)
                     {
                         XElement anchor = null;
                         foreach (var currentRow in elements.Elements())
                         {
-                            if (((string)currentRow.Attribute("key")).Equals("FiscalPrinter"))
+                            if ((string)currentRow.Attribute("key") == "FiscalPrinter")
                             {
                                 anchor = currentRow;
                                 break;
@@ -76,14 +76,14 @@ namespace Orange.UpdateConfiguration
 
                     #region IsForeignDepartment
                     newElement = new XElement("add", new XAttribute("key", "IsForeignDepartment"), new XAttribute("value", "false"));
-                    existingKeyElements = elements.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("IsForeignDepartment"));
+                    existingKeyElements = elements.Elements().Where(obj => (string)obj.Attribute("key") == "IsForeignDepartment");
                     Console.Write("  |- Add/Modify key IsForeignDepartment ...");
                     if (existingKeyElements.Count() == 0)
                     {
                         XElement anchor = null;
                         foreach (var currentRow in elements.Elements())
                         {
-                            if (((string)currentRow.Attribute("key")).Equals("SelfReciptCodeRegex"))
+                            if ((string)currentRow.Attribute("key") == "SelfReciptCodeRegex")
                             {
                                 anchor = currentRow;
                                 break;
@@ -110,14 +110,14 @@ namespace Orange.UpdateConfiguration
 
                     #region ForeignDocumentCodeRegex
                     newElement = new XElement("add", new XAttribute("key", "ForeignDocumentCodeRegex"), new XAttribute("value", @"^((K)[\w]{13})"));
-                    existingKeyElements = elements.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("ForeignDocumentCodeRegex"));
+                    existingKeyElements = elements.Elements().Where(obj => (string)obj.Attribute("key") == "ForeignDocumentCodeRegex");
                     Console.Write("  |- Add/Modify key ForeignDocumentCodeRegex ...");
                     if (existingKeyElements.Count() == 0)
                     {
                         XElement anchor = null;
                         foreach (var currentRow in elements.Elements())
                         {
-                            if (((string)currentRow.Attribute("key")).Equals("IsForeignDepartment"))
+                            if ((string)currentRow.Attribute("key") == "IsForeignDepartment")
                             {
                                 anchor = currentRow;
                                 break;
@@ -179,7 +179,7 @@ namespace Orange.UpdateConfiguration
       </preconditions>
     </command>";
                     var xmlNewCommand = XElement.Parse(newCommand);
-                    var existingCommandElements = elements.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("plu, enter") & ((string)obj.Attribute("action-name")).Equals("Foreign_Document"));
+                    var existingCommandElements = elements.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "plu, enter" & (string)obj.Attribute("action-name") == "Foreign_Document");
                     Console.Write("  |- Add command [plu, enter] Foreign_Document ...");
                     if (existingCommandElements.Any())
                     {
@@ -189,7 +189,7 @@ namespace Orange.UpdateConfiguration
                     XElement tmp = null;
                     foreach (var currentRow in elements.Elements().ElementAt(2).Elements())
                     {
-                        if (((string)currentRow.Attribute("action-name")).Equals("Document_Search") && ((string)currentRow.Attribute("name")).Equals("plu, enter"))
+                        if ((string)currentRow.Attribute("action-name") == "Document_Search" && (string)currentRow.Attribute("name") == "plu, enter")
                         {
                             tmp = currentRow;
                             break;
@@ -224,14 +224,14 @@ namespace Orange.UpdateConfiguration
     </action>
 ";
                     var xmlNewAction = XElement.Parse(newAction);
-                    var existingActionElements = elements.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Foreign_Document"));
+                    var existingActionElements = elements.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Foreign_Document");
                     Console.Write("  |- Add action Foreign_Document ...");
                     if (existingActionElements.Count() == 0)
                     {
                         tmp = null;
                         foreach (var currentRow in elements.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)currentRow.Attribute("name")).Equals("Document_Search"))
+                            if ((string)currentRow.Attribute("name") == "Document_Search")
                             {
                                 tmp = currentRow;
                                 break;
@@ -312,7 +312,7 @@ namespace Orange.UpdateConfiguration
     </preconditions>
 </command>";
                     var xmlNewCommand = XElement.Parse(newCommand);
-                    var existingCommandElements = elements.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("plu, enter") & ((string)obj.Attribute("action-name")).Equals("Document_Search"));
+                    var existingCommandElements = elements.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "plu, enter" & (string)obj.Attribute("action-name") == "Document_Search");
                     Console.Write("  |- Add command [plu, enter] Document_Search ...");
                     if (existingCommandElements.Any())
                     {
@@ -322,7 +322,7 @@ namespace Orange.UpdateConfiguration
                     XElement tmp = null;
                     foreach (var currentRow in elements.Elements().ElementAt(2).Elements())
                     {
-                        if (((string)currentRow.Attribute("action-name")).Equals("Document_Recall") && ((string)currentRow.Attribute("name")).Equals("plu, enter"))
+                        if ((string)currentRow.Attribute("action-name") == "Document_Recall" && (string)currentRow.Attribute("name") == "plu, enter")
                         {
                             tmp = currentRow;
                             break;

@@ -67,7 +67,7 @@ namespace Orange.UpdateConfiguration
 
                 var FiscalPrinterDevice =
                      from obj in xRoot.Elements()
-                     where ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice")
+                     where (string)obj.Attribute("name") == "FiscalPrinterDevice"
                      select obj;
 
                 Console.Write("  |- Modify entry PaymentDocType on FiscalPrinterDevice ...");
@@ -77,7 +77,7 @@ namespace Orange.UpdateConfiguration
                 {
                     var DocumentTypeTemplateMap =
                     from obj in FiscalPrinterDevice.ElementAt(0).Elements()
-                    where ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                    where (string)obj.Attribute("name") == "DocumentTypeTemplateMap"
                     select obj;
 
                     int DocumentTypeTemplateMap_Count = DocumentTypeTemplateMap.Count();
@@ -85,7 +85,7 @@ namespace Orange.UpdateConfiguration
                     {
                         var check =
                          from obj in DocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                         where ((string)obj.Attribute("key")).Equals("PaymentDocType")
+                         where (string)obj.Attribute("key") == "PaymentDocType"
                          select obj;
 
                         if (!check.Any())
@@ -146,7 +146,7 @@ namespace Orange.UpdateConfiguration
 
                 var TestFiscalPrinterDevice =
                      from obj in xRoot.Elements()
-                     where ((string)obj.Attribute("name")).Equals("TestFiscalPrinterDevice")
+                     where (string)obj.Attribute("name") == "TestFiscalPrinterDevice"
                      select obj;
 
                 Console.Write("  |- Modify entry PaymentDocType on TestFiscalPrinterDevice ...");
@@ -156,7 +156,7 @@ namespace Orange.UpdateConfiguration
                 {
                     var DocumentTypeTemplateMap =
                     from obj in TestFiscalPrinterDevice.ElementAt(0).Elements()
-                               where ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")
+                               where (string)obj.Attribute("name") == "DocumentTypeTemplateMap"
                     select obj;
 
                     int DocumentTypeTemplateMap_Count = DocumentTypeTemplateMap.Count();
@@ -164,7 +164,7 @@ namespace Orange.UpdateConfiguration
                     {
                         var check =
                          from obj in DocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                    where ((string)obj.Attribute("key")).Equals("PaymentDocType")
+                                    where (string)obj.Attribute("key") == "PaymentDocType"
                          select obj;
 
                         if (!check.Any())

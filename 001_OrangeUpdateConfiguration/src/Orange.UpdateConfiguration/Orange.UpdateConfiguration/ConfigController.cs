@@ -40,7 +40,7 @@ namespace Orange.UpdateConfiguration
                     XElement newValidationPattern = new XElement("validation-pattern", new XCData(@"^(\d{14}|\d{0})(\[customer\])$"));
 
                     var xE = from obj in section.Elements().ElementAt(2).Elements()
-                             where ((String)obj.Attribute("name")).Equals("customer") & ((String)obj.Attribute("action-name")).Equals("Customer_Code")
+                             where (String)obj.Attribute("name") == "customer" & (String)obj.Attribute("action-name") == "Customer_Code"
                              select obj;
 
                     Console.Write("  |- Update Customer_Code validation-pattern ...");
@@ -127,7 +127,7 @@ namespace Orange.UpdateConfiguration
                     XElement newValidationPattern = new XElement("validation-pattern", new XCData(@"^(\d{14}|\d{0})(\[customer\])$"));
 
                     var xE = from obj in section.Elements().ElementAt(2).Elements()
-                             where ((String)obj.Attribute("name")).Equals("customer") & ((String)obj.Attribute("action-name")).Equals("Customer_Code")
+                             where (String)obj.Attribute("name") == "customer" & (String)obj.Attribute("action-name") == "Customer_Code"
                              select obj;
 
                     Console.Write("  |- Update Customer_Code validation-pattern ...");
@@ -311,7 +311,7 @@ namespace Orange.UpdateConfiguration
                     XElement newValidationPattern = new XElement("validation-pattern", new XCData(@"^((\w+)?(\[number\]))?(\d{0,3})(\[doctype\])$"));
 
                     var xE = from obj in section.Elements().ElementAt(2).Elements()
-                             where ((String)obj.Attribute("name")).Equals("doctype") & ((String)obj.Attribute("action-name")).Equals("DocumentType")
+                             where (String)obj.Attribute("name") == "doctype" & (String)obj.Attribute("action-name") == "DocumentType"
                              select obj;
 
                     Console.Write("  |- Update DocumentType validation-pattern ...");
@@ -365,7 +365,7 @@ namespace Orange.UpdateConfiguration
                     newResource.SetAttributeValue("uri", @"file://GUI/panel.config");
 
                     var xE = from obj in section.Elements()
-                             where ((String)obj.Attribute("uri")).Equals(@"file://GUI/panel.config")
+                             where (String)obj.Attribute("uri") == @"file://GUI/panel.config"
                              select obj;
 
                     Console.Write("  |- Add resource panel.config ...");
@@ -375,7 +375,7 @@ namespace Orange.UpdateConfiguration
                         XElement mySpotElement = null;
                         foreach (var i in section.Elements())
                         {
-                            if (((String)i.Attribute("uri")).Equals(@"file://GUI/menu.config"))
+                            if ((String)i.Attribute("uri") == @"file://GUI/menu.config")
                             {
                                 mySpotElement = i;
                                 break;

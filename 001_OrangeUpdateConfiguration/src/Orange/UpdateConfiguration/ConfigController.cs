@@ -42,7 +42,7 @@ namespace Orange.UpdateConfiguration {
                         new XAttribute("value", "^129\\d{10}"));
 
                     IEnumerable<XElement> addKeySelfScale = from obj in xElement.Elements()
-                                                            where ((string)obj.Attribute("key")).Equals("SelfReciptCodeRegex")
+                                                            where (string)obj.Attribute("key") == "SelfReciptCodeRegex"
                                                             select obj;
 
                     Console.Write("  |- Add/Modify key SelfReciptCodeRegex ...");
@@ -50,7 +50,7 @@ namespace Orange.UpdateConfiguration {
 
                         XElement last = null;
                         foreach (XElement item in xElement.Elements()) {
-                            if (((string)item.Attribute("key")).Equals("ScaleReciptCodeRegex")) {
+                            if ((string)item.Attribute("key") == "ScaleReciptCodeRegex") {
                                 last = item;
                                 break;
                             }
@@ -113,18 +113,18 @@ namespace Orange.UpdateConfiguration {
                         new XAttribute("value-ref", "SelfReceipt"));
 
                     IEnumerable<XElement> docEngine = from DocumentController in xElement.Elements()
-                            where ((string)DocumentController.Attribute("name")).Equals("DocumentController")
+                            where (string)DocumentController.Attribute("name") == "DocumentController"
                             select DocumentController;
 
                     Console.Write("  |- Add object SelfReceipt ...");
                     if (docEngine.Count() == 1) {
                         IEnumerable<XElement> requester = from x in docEngine.ElementAt(0).Elements()
-                                where ((string)x.Attribute("name")).Equals("RequesterMap")
+                                where (string)x.Attribute("name") == "RequesterMap"
                                 select x;
                         
                         if (requester.Count() == 1) {
                            IEnumerable<XElement> rqx = from x in requester.ElementAt(0).Elements().ElementAt(0).Elements()
-                                   where ((string)x.Attribute("key")).Equals("SelfReceipt")
+                                   where (string)x.Attribute("key") == "SelfReceipt"
                                    select x;
                            
                             if (rqx.Count() == 0) {
@@ -163,7 +163,7 @@ namespace Orange.UpdateConfiguration {
 
                     
                     IEnumerable<XElement> objSelfReceiptRequester = from x in xElement.Elements()
-                            where ((string)x.Attribute("name")).Equals("SelfReceipt")
+                            where (string)x.Attribute("name") == "SelfReceipt"
                             select x;
 
                     Console.Write("  |- Add object SelfReceipt ...");
@@ -171,7 +171,7 @@ namespace Orange.UpdateConfiguration {
 
                         XElement last = null;
                         foreach (XElement item in xElement.Elements()) {
-                            if (((string)item.Attribute("name")).Equals("SelfReceipt")) {
+                            if ((string)item.Attribute("name") == "SelfReceipt") {
                                 last = item;
                                 break;
                             }
@@ -228,7 +228,7 @@ namespace Orange.UpdateConfiguration {
                     //services WSScaleReceiptDAO XML
                     
                     IEnumerable<XElement> objSelfReceiptRequester = from x in xElement.Elements()
-                            where ((string)x.Attribute("name")).Equals("WSScaleReceiptDAO")
+                            where (string)x.Attribute("name") == "WSScaleReceiptDAO"
                             select x;
 
                     Console.Write("  |- Add object WSScaleReceiptDAO ...");
@@ -236,7 +236,7 @@ namespace Orange.UpdateConfiguration {
 
                         XElement last = null;
                         foreach (XElement item in xElement.Elements()) {
-                            if (((string)item.Attribute("name")).Equals("WSScaleReceiptDAO")) {
+                            if ((string)item.Attribute("name") == "WSScaleReceiptDAO") {
                                 last = item;
                                 break;
                             }
@@ -275,7 +275,7 @@ namespace Orange.UpdateConfiguration {
 
                     
                     objSelfReceiptRequester = from x in xElement.Elements()
-                                                  where ((string)x.Attribute("name")).Equals("ScaleReceiptConnection")
+                                                  where (string)x.Attribute("name") == "ScaleReceiptConnection"
                                                   select x;
 
                     Console.Write("  |- Add object ScaleReceiptConnection ...");
@@ -283,7 +283,7 @@ namespace Orange.UpdateConfiguration {
 
                         XElement last = null;
                         foreach (XElement item in xElement.Elements()) {
-                            if (((string)item.Attribute("name")).Equals("ScaleReceiptConnection")) {
+                            if ((string)item.Attribute("name") == "ScaleReceiptConnection") {
                                 last = item;
                                 break;
                             }

@@ -43,15 +43,15 @@ namespace Orange.UpdateConfiguration
                                     new XAttribute("key", "PromoShopProgressiveNumber"),
                                        new XAttribute("value-ref", "FSCounterDAO"));
 
-                    nodeEntries = xRoot.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                    nodeEntries = xRoot.Elements().Where(obj => (string)obj.Attribute("name") == "CounterService");
 
                     Console.Write(@"  |- Add entry PromoShopProgressiveNumber ...");
                     if (nodeEntries.Count() == 1)
                     {
-                        nodeEntry = nodeEntries.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                        nodeEntry = nodeEntries.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DaoTable");
                         if (nodeEntry.Count() == 1)
                         {
-                            nodeDictionary = nodeEntry.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("PromoShopProgressiveNumber"));
+                            nodeDictionary = nodeEntry.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "PromoShopProgressiveNumber");
                             if (nodeDictionary.Count() == 0)
                             {
                                 nodeEntry.ElementAt(0).Elements().ElementAt(0).Add(nEntry);
@@ -186,7 +186,7 @@ namespace Orange.UpdateConfiguration
                     }
                     #endregion
 
-                    IEnumerable<XElement> nodeEntries = xRoot.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice"));
+                    IEnumerable<XElement> nodeEntries = xRoot.Elements().Where(obj => (string)obj.Attribute("name") == "FiscalPrinterDevice");
 
                     Console.Write(@"  |- Modify entry EftPosReceipt on FiscalPrinterDevice ...");
 
@@ -194,13 +194,13 @@ namespace Orange.UpdateConfiguration
 
                     if (entities.Count() == 1)
                     {
-                        IEnumerable<XElement> nodeDocumentType = entities.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap"));
+                        IEnumerable<XElement> nodeDocumentType = entities.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap");
 
                         IList<XElement> elements = nodeDocumentType as IList<XElement> ?? nodeDocumentType.ToList();
 
                         if (elements.Count() == 1)
                         {
-                            IEnumerable<XElement> nodeEntry = elements.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("EftPosReceipt"));
+                            IEnumerable<XElement> nodeEntry = elements.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "EftPosReceipt");
 
                             if (!nodeEntry.Any())
                             {
@@ -291,12 +291,12 @@ namespace Orange.UpdateConfiguration
                     {
                         e.Name = nsp + e.Name.LocalName;
                     }
-                    var nodeContainer = xRoot.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CustomerFullTextContainer"));
+                    var nodeContainer = xRoot.Elements().Where(obj => (string)obj.Attribute("name") == "CustomerFullTextContainer");
 
                     IList<XElement> elements = nodeContainer as IList<XElement> ?? nodeContainer.ToList();
                     if (elements.Count() == 1)
                     {
-                        var nodeEntries = elements.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("StateObjects"));
+                        var nodeEntries = elements.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "StateObjects");
                         if (nodeEntries.Any())
                         {
                             nodeEntries.ElementAt(0).ReplaceWith(xState);
@@ -554,7 +554,7 @@ namespace Orange.UpdateConfiguration
                         e.Name = nsp + e.Name.LocalName;
                     }
 
-                    IEnumerable<XElement> nodeContainerSearch = xRoot.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("pnlSearchCustomers"));
+                    IEnumerable<XElement> nodeContainerSearch = xRoot.Elements().Where(obj => (string)obj.Attribute("name") == "pnlSearchCustomers");
 
                     Console.Write(@"  |- Modify form on PnlSearchCustomers ...");
                     IList<XElement> newSearchCustomersPanel = nodeContainerSearch as IList<XElement> ?? nodeContainerSearch.ToList();
@@ -605,13 +605,13 @@ namespace Orange.UpdateConfiguration
                     }
 
                     #region InitialMessage
-                    IEnumerable<XElement> nodes = xRoot.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("frmDocumentPayments"));
+                    IEnumerable<XElement> nodes = xRoot.Elements().Where(obj => (string)obj.Attribute("name") == "frmDocumentPayments");
 
                     Console.Write(@"  |- Update 'frmDocumentPayments' InitialMessage  ...");
 
                     if (nodes.Count() == 1)
                     {
-                        IEnumerable<XElement> n2 = nodes.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("InitialMessage"));
+                        IEnumerable<XElement> n2 = nodes.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "InitialMessage");
                         if (n2.Count() == 0)
                         {
                             nodes.ElementAt(0).Add(xInitialMessage);

@@ -133,7 +133,7 @@ namespace Orange.UpdateConfiguration
                         e.Name = lMachineNs + e.Name.LocalName;
                     }
 
-                    var lObjectToAdd = from obj in lMachinelement.Elements() where ((String)obj.Attribute("name")).Equals("RowTemplate_DocumentLog_SelfDocumentDetail") select obj;
+                    var lObjectToAdd = from obj in lMachinelement.Elements() where (String)obj.Attribute("name") == "RowTemplate_DocumentLog_SelfDocumentDetail" select obj;
 
                     Console.Write("  |- Add object RowTemplate_DocumentLog_SelfDocumentDetail ...");
                     if (lObjectToAdd.Count() == 0)
@@ -141,7 +141,7 @@ namespace Orange.UpdateConfiguration
                         XElement lLastOrderedObject = null;
                         foreach (var obj in lMachinelement.Elements())
                         {
-                            if (((String)obj.Attribute("name")).Equals("RowTemplate_DocumentLog_ScaleDocumentDetail"))
+                            if ((String)obj.Attribute("name") == "RowTemplate_DocumentLog_ScaleDocumentDetail")
                             {
                                 lLastOrderedObject = obj;
                                 break;
@@ -306,7 +306,7 @@ namespace Orange.UpdateConfiguration
                         e.Name = lMachineNs + e.Name.LocalName;
                     }
 
-                    lObjectToAdd = from obj in lMachinelement.Elements() where ((String)obj.Attribute("name")).Equals("RowTemplate_SelfDocumentDetail") select obj;
+                    lObjectToAdd = from obj in lMachinelement.Elements() where (String)obj.Attribute("name") == "RowTemplate_SelfDocumentDetail" select obj;
 
                     Console.Write("  |- Add object RowTemplate_SelfDocumentDetail ...");
                     if (lObjectToAdd.Count() == 0)
@@ -314,7 +314,7 @@ namespace Orange.UpdateConfiguration
                         XElement lLastOrderedObject = null;
                         foreach (var obj in lMachinelement.Elements())
                         {
-                            if (((String)obj.Attribute("name")).Equals("RowTemplate_ScaleDocumentDetail"))
+                            if ((String)obj.Attribute("name") == "RowTemplate_ScaleDocumentDetail")
                             {
                                 lLastOrderedObject = obj;
                                 break;

@@ -39,7 +39,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement printerExceptionElement = XElement.Parse(exception);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level List
-                    var documentClosingActionElements = root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Document_Close"));
+                    var documentClosingActionElements = root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Document_Close");
                     Console.Write("  |- Update Document_Close Action ...");
                     if (documentClosingActionElements.Count() == 1)
                     {
@@ -80,7 +80,7 @@ namespace Orange.UpdateConfiguration
                         Console.Write(" NO Document_Close WAS FOUND" + Environment.NewLine);
                     }
 
-                    var autoCloseDocumentActionElements = root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Document_AutoClose"));
+                    var autoCloseDocumentActionElements = root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "Document_AutoClose");
                     Console.Write("  |- Update Document_AutoClose Action ...");
                     if (autoCloseDocumentActionElements.Count() == 1)
                     {
@@ -159,14 +159,14 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement actionElement = XElement.Parse(action);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
-                    var actionExists = root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentClosingErrorGetData"));
+                    var actionExists = root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentClosingErrorGetData");
                     Console.Write("  |- Add action DocumentClosingErrorGetData ...");
                     if (actionExists.Count() == 0)
                     {
                         XElement errorClosingElement = null;
                         foreach (XElement element in root.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)element.Attribute("name")).Equals("DocumentClosingError"))
+                            if ((string)element.Attribute("name") == "DocumentClosingError")
                             {
                                 errorClosingElement = element;
                                 break;
@@ -194,14 +194,14 @@ namespace Orange.UpdateConfiguration
 ";
                     actionElement = XElement.Parse(action);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
-                    actionExists = root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TicketMeal"));
+                    actionExists = root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "TicketMeal");
                     Console.Write("  |- Add action TicketMeal ...");
                     if (actionExists.Count() == 0)
                     {
                         XElement StatusAllocate = null;
                         foreach (XElement element in root.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)element.Attribute("name")).Equals("EFT"))
+                            if ((string)element.Attribute("name") == "EFT")
                             {
                                 StatusAllocate = element;
                                 break;
@@ -229,14 +229,14 @@ namespace Orange.UpdateConfiguration
 ";
                     actionElement = XElement.Parse(action);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
-                    actionExists = root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("GenericConfirm"));
+                    actionExists = root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "GenericConfirm");
                     Console.Write("  |- Add action GenericConfirm ...");
                     if (actionExists.Count() == 0)
                     {
                         XElement EFTAbortElement = null;
                         foreach (XElement element in root.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)element.Attribute("name")).Equals("EFTAbort"))
+                            if ((string)element.Attribute("name") == "EFTAbort")
                             {
                                 EFTAbortElement = element;
                                 break;
@@ -283,14 +283,14 @@ namespace Orange.UpdateConfiguration
 ";
                     actionElement = XElement.Parse(action);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
-                    actionExists = root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ticketmeal, enter") & ((string)obj.Attribute("action-name")).Equals("TicketMeal"));
+                    actionExists = root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "ticketmeal, enter" & (string)obj.Attribute("action-name") == "TicketMeal");
                     Console.Write("  |- Add command [ticketmeal, enter] TicketMeal ...");
                     if (actionExists.Count() == 0)
                     {
                         XElement loginForm = null;
                         foreach (XElement element in root.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)element.Attribute("name")).Equals("frmlogin") && ((string)element.Attribute("action-name")).Equals("frmLoginAction"))
+                            if ((string)element.Attribute("name") == "frmlogin" && (string)element.Attribute("action-name") == "frmLoginAction")
                             {
                                 loginForm = element;
                                 break;
@@ -329,14 +329,14 @@ namespace Orange.UpdateConfiguration
 ";
                     actionElement = XElement.Parse(action);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
-                    actionExists = root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("genericconfirm") & ((string)obj.Attribute("action-name")).Equals("GenericConfirm"));
+                    actionExists = root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "genericconfirm" & (string)obj.Attribute("action-name") == "GenericConfirm");
                     Console.Write("  |- Add command [genericconfirm] GenericConfirm ...");
                     if (actionExists.Count() == 0)
                     {
                         XElement documentForm = null;
                         foreach (XElement element in root.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)element.Attribute("name")).Equals("document") && ((string)element.Attribute("action-name")).Equals("Document_AutoClose"))
+                            if ((string)element.Attribute("name") == "document" && (string)element.Attribute("action-name") == "Document_AutoClose")
                             {
                                 documentForm = element;
                                 break;
@@ -371,14 +371,14 @@ namespace Orange.UpdateConfiguration
 ";
                     actionElement = XElement.Parse(action);
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
-                    actionExists = root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("enter, correction") & ((string)obj.Attribute("action-name")).Equals("DocumentClosingErrorGetData"));
+                    actionExists = root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "enter, correction" & (string)obj.Attribute("action-name") == "DocumentClosingErrorGetData");
                     Console.Write("  |- Add command [enter, correction] DocumentClosingErrorGetData ...");
                     if (actionExists.Count() == 0)
                     {
                         XElement documentClosingErrorForm = null;
                         foreach (XElement element in root.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)element.Attribute("name")).Equals("enter, correction") && ((string)element.Attribute("action-name")).Equals("DocumentClosingError"))
+                            if ((string)element.Attribute("name") == "enter, correction" && (string)element.Attribute("action-name") == "DocumentClosingError")
                             {
                                 documentClosingErrorForm = element;
                                 break;
@@ -415,19 +415,19 @@ namespace Orange.UpdateConfiguration
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
                     bool actionClearExists = false;
                     XElement actionClearAfter = null;
-                    var actionExistsElements = root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("clear") & ((string)obj.Attribute("action-name")).Equals("DocumentClosingErrorAbort"));
+                    var actionExistsElements = root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "clear" & (string)obj.Attribute("action-name") == "DocumentClosingErrorAbort");
                     if (actionExistsElements.Count() > 0)
                     {
                         foreach (XElement commandElement in actionExistsElements)
                         {
                             foreach (XElement preconditionElement in commandElement.Descendants("state"))
                             {
-                                if (((string)preconditionElement.Attribute("variable")).Equals("StateDocument") && ((string)preconditionElement.Attribute("value")).Equals("ClosingErrorGetData"))
+                                if ((string)preconditionElement.Attribute("variable") == "StateDocument" && (string)preconditionElement.Attribute("value") == "ClosingErrorGetData")
                                 {
                                     actionClearExists = true;
                                     break;
                                 }
-                                if (((string)preconditionElement.Attribute("variable")).Equals("StateDocument") && ((string)preconditionElement.Attribute("value")).Equals("Closing"))
+                                if ((string)preconditionElement.Attribute("variable") == "StateDocument" && (string)preconditionElement.Attribute("value") == "Closing")
                                 {
                                     actionClearAfter = commandElement;
                                     break;
@@ -469,19 +469,19 @@ namespace Orange.UpdateConfiguration
                     //Elements 1 : Action List, Elements 2 : Command list => Configuration First Level
                     bool actionSuspendExists = false;
                     XElement actionSuspendAfter = null;
-                    actionExistsElements = root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("suspend") & ((string)obj.Attribute("action-name")).Equals("DocumentClosingErrorAbort"));
+                    actionExistsElements = root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "suspend" & (string)obj.Attribute("action-name") == "DocumentClosingErrorAbort");
                     if (actionExistsElements.Count() > 0)
                     {
                         foreach (XElement commandElement in actionExistsElements)
                         {
                             foreach (XElement preconditionElement in commandElement.Descendants("state"))
                             {
-                                if (((string)preconditionElement.Attribute("variable")).Equals("StateDocument") && ((string)preconditionElement.Attribute("value")).Equals("ClosingErrorGetData"))
+                                if ((string)preconditionElement.Attribute("variable") == "StateDocument" && (string)preconditionElement.Attribute("value") == "ClosingErrorGetData")
                                 {
                                     actionSuspendExists = true;
                                     break;
                                 }
-                                if (((string)preconditionElement.Attribute("variable")).Equals("StateDocument") && ((string)preconditionElement.Attribute("value")).Equals("Closing"))
+                                if ((string)preconditionElement.Attribute("variable") == "StateDocument" && (string)preconditionElement.Attribute("value") == "Closing")
                                 {
                                     actionSuspendAfter = commandElement;
                                     break;
@@ -541,11 +541,11 @@ namespace Orange.UpdateConfiguration
                     {
                         element.Name = defaultNamespace + element.Name.LocalName;
                     }
-                    var documentControllerElement = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentController"));
+                    var documentControllerElement = root.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentController");
                     Console.Write("  |- Add property TicketMealValidatorMap ...");
                     if (documentControllerElement.Count() == 1)
                     {
-                        var docconelement = documentControllerElement.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TicketMealValidatorMap"));
+                        var docconelement = documentControllerElement.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "TicketMealValidatorMap");
                         if (docconelement.Count() == 0)
                         {
                             documentControllerElement.ElementAt(0).Add(propertyvalidatorElement);
@@ -572,14 +572,14 @@ namespace Orange.UpdateConfiguration
                         element.Name = defaultNamespace + element.Name.LocalName;
                     }
 
-                    var applicationStateValueDictionaryElement = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("ApplicationState"));
+                    var applicationStateValueDictionaryElement = root.Elements().Where(obj => (string)obj.Attribute("name") == "ApplicationState");
                     Console.Write("  |- Add value ClosingErrorGetData ...");
                     if (applicationStateValueDictionaryElement.Count() == 1)
                     {
-                        var localVariablesDictionaryElement = applicationStateValueDictionaryElement.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LocalVariablesDictionary"));
+                        var localVariablesDictionaryElement = applicationStateValueDictionaryElement.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "LocalVariablesDictionary");
                         if (localVariablesDictionaryElement.Count() == 1)
                         {
-                            var stateDocumentElement = localVariablesDictionaryElement.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("StateDocument"));
+                            var stateDocumentElement = localVariablesDictionaryElement.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "StateDocument");
                             if (stateDocumentElement.Count() == 1)
                             {
                                 var stateDocumentValue = stateDocumentElement.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => obj.Value.Equals("ClosingErrorGetData"));

@@ -56,7 +56,7 @@ namespace Orange.UpdateConfiguration
 
           var targetElement1 =
             from obj in root.Elements().ElementAt(1).Elements()
-            where ((string)obj.Attribute("name")).Equals("DocumentDetail_DeleteLastLine")
+            where (string)obj.Attribute("name") == "DocumentDetail_DeleteLastLine"
             select obj;
 
           Console.Write("  |- Update DocumentDetail_DeleteLastLine Action ...");
@@ -118,7 +118,7 @@ namespace Orange.UpdateConfiguration
           //----[ 02 ]------------------------------------------------------
           var targetElement2 =
             from obj in root.Elements().ElementAt(1).Elements()
-            where ((string)obj.Attribute("name")).Equals("DocumentDetail_DeleteCurrentLine")
+            where (string)obj.Attribute("name") == "DocumentDetail_DeleteCurrentLine"
             select obj;
 
           Console.Write("  |- Update DocumentDetail_DeleteCurrentLine Action ...");
@@ -188,7 +188,7 @@ namespace Orange.UpdateConfiguration
 
           var targetElement3 =
             from obj in root.Elements().ElementAt(1).Elements()
-            where ((string)obj.Attribute("name")).Equals("Item_Code")
+            where (string)obj.Attribute("name") == "Item_Code"
             select obj;
 
           Console.Write("  |- Update Item_Code Action ...");
@@ -255,7 +255,7 @@ namespace Orange.UpdateConfiguration
           
           var targetElement4 =
             from obj in root.Elements().ElementAt(2).Elements()
-            where ((string)obj.Attribute("name")).Equals("reinitialize") & ((string)obj.Attribute("action-name")).Equals("Reinitialize")
+            where (string)obj.Attribute("name") == "reinitialize" & (string)obj.Attribute("action-name") == "Reinitialize"
             select obj;
 
           Console.Write("  |- Update Reinitialize validation-pattern ...");
@@ -326,7 +326,7 @@ namespace Orange.UpdateConfiguration
 
           var item_target_08 =
             from obj in root.Elements()
-            where ((string)obj.Attribute("key")).Equals("SaveItemAborted")
+            where (string)obj.Attribute("key") == "SaveItemAborted"
             select obj;
           
           Console.Write("  |- Add key SaveItemAborted ...");
@@ -357,7 +357,7 @@ namespace Orange.UpdateConfiguration
 
           var item_target_09 =
             from obj in root.Elements()
-            where ((string)obj.Attribute("key")).Equals("DepartmentItemNotRecognized")
+            where (string)obj.Attribute("key") == "DepartmentItemNotRecognized"
             select obj;
 
           Console.Write("  |- Add key DepartmentItemNotRecognized ...");
@@ -423,7 +423,7 @@ namespace Orange.UpdateConfiguration
 
           var targetElement =
             from obj in xel.Elements()
-            where ((string)obj.Attribute("name")).Equals("DocumentLogContainer")
+            where (string)obj.Attribute("name") == "DocumentLogContainer"
             select obj;
 
           Console.Write("  |- Add entry SelectedItemRowAmount on StateObjects ...");
@@ -433,14 +433,14 @@ namespace Orange.UpdateConfiguration
           {
             var elementStatusObjects =
               from obj in targetElement.ElementAt(0).Elements()
-              where ((string)obj.Attribute("name")).Equals("StateObjects")
+              where (string)obj.Attribute("name") == "StateObjects"
               select obj;
 
             if (elementStatusObjects.Count() == 1)
             {
               var element_entry_SelectedItemRowAmount =
                 from obj in elementStatusObjects.ElementAt(0).Elements().ElementAt(0).Elements()
-                where ((string)obj.Attribute("key")).Equals("SelectedItemRowAmount")
+                where (string)obj.Attribute("key") == "SelectedItemRowAmount"
                 select obj;
 
               if (element_entry_SelectedItemRowAmount.Count() == 0)
@@ -484,7 +484,7 @@ namespace Orange.UpdateConfiguration
 
           targetElement =
             from obj in xel.Elements()
-            where ((string)obj.Attribute("name")).Equals("DocumentLogContainer")
+            where (string)obj.Attribute("name") == "DocumentLogContainer"
             select obj;
 
           Console.Write("  |- Add entry SelectedItemFiscalQuantity on StateObjects ...");
@@ -494,14 +494,14 @@ namespace Orange.UpdateConfiguration
           {
             var elementStatusObjects =
               from obj in targetElement.ElementAt(0).Elements()
-              where ((string)obj.Attribute("name")).Equals("StateObjects")
+              where (string)obj.Attribute("name") == "StateObjects"
               select obj;
 
             if (elementStatusObjects.Count() == 1)
             {
               var element_entry_SelectedItemRowAmount =
                 from obj in elementStatusObjects.ElementAt(0).Elements().ElementAt(0).Elements()
-                where ((string)obj.Attribute("key")).Equals("SelectedItemFiscalQuantity")
+                where (string)obj.Attribute("key") == "SelectedItemFiscalQuantity"
                 select obj;
 
               if (element_entry_SelectedItemRowAmount.Count() == 0)
@@ -535,7 +535,7 @@ namespace Orange.UpdateConfiguration
           Console.Write("  |- Update command of CommandButton 'Reso' ...");
           var element_command_Orange_Base_Engine_GUI_Buttons_CommandButton =
             from obj in xel.Descendants(ns + "object")
-            where ((string)obj.Attribute("type")).Equals("Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine")
+            where (string)obj.Attribute("type") == "Orange.Base.Engine.GUI.Buttons.CommandButton, Orange.Base.Engine"
             select obj;
 
           XElement from_edit_09 = null;
@@ -635,7 +635,7 @@ namespace Orange.UpdateConfiguration
 
           var node_where_to_insert_10 =
             from obj in root.Elements()
-            where ((string)obj.Attribute("name")).Equals("ServiceShipper")
+            where (string)obj.Attribute("name") == "ServiceShipper"
             select obj;
           
           Console.Write("  |- Add property Senders to ServiceShipper ...");
@@ -645,7 +645,7 @@ namespace Orange.UpdateConfiguration
 
             var prop_source_10 =
             from obj in node_where_to_insert_10.ElementAt(0).Elements()
-            where ((string)obj.Attribute("name")).Equals("Senders")
+            where (string)obj.Attribute("name") == "Senders"
             select obj;
 
             if (prop_source_10.Count() == 0)

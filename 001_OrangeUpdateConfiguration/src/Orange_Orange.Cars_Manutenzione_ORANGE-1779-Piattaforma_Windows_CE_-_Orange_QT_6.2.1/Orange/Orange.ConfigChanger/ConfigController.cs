@@ -45,9 +45,9 @@ namespace Orange.UpdateConfiguration
                     elements =
                         from el in XDocumentRoot.Elements().ElementAt(2).Elements()
                         where
-                            ((string)el.Attribute("name")).Equals("bpe") &&
-                            ((string)el.Attribute("action-name")).Equals("BuonoPastoElettronico") &&
-                            ((string)el.Attribute("action-parameter")).Equals("")
+                            (string)el.Attribute("name") == "bpe" &&
+                            (string)el.Attribute("action-name") == "BuonoPastoElettronico" &&
+                            (string)el.Attribute("action-parameter") == ""
                         select el;
 
                     Console.Write("  |- Update BuonoPastoElettronico validation-pattern ...");
@@ -98,9 +98,9 @@ namespace Orange.UpdateConfiguration
                     elements2 =
                         from el in XDocumentRoot.Elements().ElementAt(2).Elements()
                         where
-                            ((string)el.Attribute("name")).Equals("bpe") &&
-                            ((string)el.Attribute("action-name")).Equals("BuonoPastoElettronico") &&
-                            ((string)el.Attribute("action-parameter")).Equals("p1")
+                            (string)el.Attribute("name") == "bpe" &&
+                            (string)el.Attribute("action-name") == "BuonoPastoElettronico" &&
+                            (string)el.Attribute("action-parameter") == "p1"
                         select el;
 
                     Console.Write("  |- Add 'BPE2' Command ...");
@@ -154,7 +154,7 @@ namespace Orange.UpdateConfiguration
 
                     newObject = new XElement(defaultNamespace + "entry", new XAttribute("key", "PremiumDetails"), new XAttribute("value-ref", "FSCounterDAO"));
                     elements = from el in XDocumentRoot.Elements()
-                               where ((string)el.Attribute("name")).Equals("CounterService")
+                               where (string)el.Attribute("name") == "CounterService"
                                select el;
 
                     Console.Write("  |- Add entry PremiumDetails ...");
@@ -162,14 +162,14 @@ namespace Orange.UpdateConfiguration
                     if (elements.Count() == 1)
                     {
                         elements2 = from el in elements.ElementAt(0).Elements()
-                                    where ((string)el.Attribute("name")).Equals("DaoTable")
+                                    where (string)el.Attribute("name") == "DaoTable"
                                     select el;
 
                         if (elements2.Count() == 1)
                         {
                             IEnumerable<XElement> elements3 =
                                 from el in elements2.ElementAt(0).Elements().ElementAt(0).Elements()
-                                where ((string)el.Attribute("key")).Equals("PremiumDetails")
+                                where (string)el.Attribute("key") == "PremiumDetails"
                                 select el;
 
                             if (elements3.Count() == 0)
@@ -210,14 +210,14 @@ namespace Orange.UpdateConfiguration
                     {
                         IEnumerable<XElement> elements3 =
                             from el in elements.ElementAt(0).Elements()
-                            where ((string)el.Attribute("name")).Equals("DaoTable")
+                            where (string)el.Attribute("name") == "DaoTable"
                             select el;
 
                         if (elements3.Count() == 1)
                         {
                             IEnumerable<XElement> elements4 =
                                 from el in elements3.ElementAt(0).Elements().ElementAt(0).Elements()
-                                where ((string)el.Attribute("key")).Equals("AMoneyBPEProgressiveNumber")
+                                where (string)el.Attribute("key") == "AMoneyBPEProgressiveNumber"
                                 select el;
 
                             if (elements4.Count() == 0)
@@ -278,7 +278,7 @@ namespace Orange.UpdateConfiguration
 
                     elements =
                         from el in XDocumentRoot.Elements()
-                        where ((string)el.Attribute("name")).Equals("DocumentController")
+                        where (string)el.Attribute("name") == "DocumentController"
                         select el;
 
                     Console.Write("  |- Add object GiftCardEMVServiceEmitter ...");
@@ -288,7 +288,7 @@ namespace Orange.UpdateConfiguration
                         elements2 =
                             from el in elements.ElementAt(0).Elements()
                             where
-                                ((string)el.Attribute("name")).Equals("DocumentTypeEmitterMap")
+                                (string)el.Attribute("name") == "DocumentTypeEmitterMap"
                             select el;
 
                         if (elements2.Count() == 1)
@@ -296,7 +296,7 @@ namespace Orange.UpdateConfiguration
                             elements3 =
                                 from el in elements2.ElementAt(0).Elements().ElementAt(0).Elements()
                                 where
-                                    ((string)el.Attribute("key")).Equals("Receipt")
+                                    (string)el.Attribute("key") == "Receipt"
                                 select el;
 
                             if (elements3.Count() == 1)
@@ -304,7 +304,7 @@ namespace Orange.UpdateConfiguration
                                 IEnumerable<XElement> elements4 =
                                     from el in elements3.ElementAt(0).Elements().ElementAt(0).Elements()
                                     where
-                                        ((string)el.Attribute("name")).Equals("GiftCardEMVServiceEmitter")
+                                        (string)el.Attribute("name") == "GiftCardEMVServiceEmitter"
                                     select el;
 
                                 if (elements4.Count() == 0)
@@ -338,7 +338,7 @@ namespace Orange.UpdateConfiguration
 
                     newObject = new XElement(defaultNamespace + "entry", new XAttribute("key", "GiftCardEMVService"), new XAttribute("value-ref", "GiftCardEMVService"));
                     elements = from el in XDocumentRoot.Elements()
-                               where ((string)el.Attribute("name")).Equals("DocumentController")
+                               where (string)el.Attribute("name") == "DocumentController"
                                select el;
 
                     Console.Write("  |- Add object GiftCardEMVService ...");
@@ -346,13 +346,13 @@ namespace Orange.UpdateConfiguration
                     if (elements.Count() == 1)
                     {
                         elements2 = from el in elements.ElementAt(0).Elements()
-                                    where ((string)el.Attribute("name")).Equals("RequesterMap")
+                                    where (string)el.Attribute("name") == "RequesterMap"
                                     select el;
 
                         if (elements2.Count() == 1)
                         {
                             elements3 = from el in elements2.ElementAt(0).Elements().ElementAt(0).Elements()
-                                        where ((string)el.Attribute("key")).Equals("GiftCardEMVService")
+                                        where (string)el.Attribute("key") == "GiftCardEMVService"
                                         select el;
 
                             if (elements3.Count() == 0)
@@ -399,7 +399,7 @@ namespace Orange.UpdateConfiguration
                         IEnumerable<XElement> elements5 =
                             from el in XDocumentRoot.Elements()
                             where
-                                ((string)el.Attribute("name")).Equals("GiftCardEMVService")
+                                (string)el.Attribute("name") == "GiftCardEMVService"
                             select el;
 
                         Console.Write("  |- Add object GiftCardEMVService ...");
@@ -410,7 +410,7 @@ namespace Orange.UpdateConfiguration
 
                             foreach (var el in XDocumentRoot.Elements())
                             {
-                                if (((string)el.Attribute("name")).Equals("GiftCardEMVService"))
+                                if ((string)el.Attribute("name") == "GiftCardEMVService")
                                 {
                                     elementFound = el;
                                     break;

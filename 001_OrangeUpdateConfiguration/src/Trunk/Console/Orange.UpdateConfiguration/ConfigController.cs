@@ -56,16 +56,16 @@ namespace Orange.UpdateConfiguration
                     }
 
                     Console.Write("  |- Add DocumentInProgressRefund LED ...");
-                    var iccs = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FormDisplayDevice"));
+                    var iccs = root.Elements().Where(obj => (string)obj.Attribute("name") == "FormDisplayDevice");
                     if (iccs.Count() == 1)
                     {
-                        var ElementsIcc = iccs.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Leds"));
+                        var ElementsIcc = iccs.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "Leds");
                         if (ElementsIcc.Count() == 1)
                         {
                             XElement currentLedDocument = null;
                             foreach (XElement el in ElementsIcc.ElementAt(0).Elements().ElementAt(0).Elements())
                             {
-                                var ElementsIccFound = el.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("OffImagePath") && ((string)obj.Attribute("value")).Equals("GUIRes\\DisplayLight\\MesDocumentInProgressOFF.png"));
+                                var ElementsIccFound = el.Elements().Where(obj => (string)obj.Attribute("name") == "OffImagePath" && (string)obj.Attribute("value") == "GUIRes\\DisplayLight\\MesDocumentInProgressOFF.png");
                                 if (ElementsIccFound.Count() == 1)
                                 {
                                     currentLedDocument = el;
@@ -76,14 +76,14 @@ namespace Orange.UpdateConfiguration
                             if (currentLedDocument != null)
                             {
                                 //CONTROLLO SE VA AGGIUNTO O AGGIORNATO
-                                var stateList = currentLedDocument.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("StateList"));
+                                var stateList = currentLedDocument.Elements().Where(obj => (string)obj.Attribute("name") == "StateList");
                                 if (stateList.Count() == 1)
                                 {
                                     XElement ledDocumentInProgressRefundFound = null;
                                     int indexDocumentInProgress = 0;
                                     foreach (XElement el in stateList.ElementAt(0).Elements().ElementAt(0).Elements())
                                     {
-                                        var ledDocInProgRefund = el.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("activeImgPath") && ((string)obj.Attribute("value")).Equals(@"GUIRes\DisplayLight\MesDocumentInProgressRefund.png"));
+                                        var ledDocInProgRefund = el.Elements().Where(obj => (string)obj.Attribute("name") == "activeImgPath" && (string)obj.Attribute("value") == @"GUIRes\DisplayLight\MesDocumentInProgressRefund.png");
                                         if (ledDocInProgRefund.Count() == 1)
                                         {
                                             ledDocumentInProgressRefundFound = el;
@@ -98,7 +98,7 @@ namespace Orange.UpdateConfiguration
                                         int indexledDocumentInProgress = 0;
                                         foreach (XElement el in stateList.ElementAt(0).Elements().ElementAt(0).Elements())
                                         {
-                                            var ledDocInProg = el.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("activeImgPath") && ((string)obj.Attribute("value")).Equals(@"GUIRes\DisplayLight\MesDocumentInProgressON.png"));
+                                            var ledDocInProg = el.Elements().Where(obj => (string)obj.Attribute("name") == "activeImgPath" && (string)obj.Attribute("value") == @"GUIRes\DisplayLight\MesDocumentInProgressON.png");
                                             if (ledDocInProg.Count() == 1)
                                             {
                                                 ledDocumentInProgressFound = el;
@@ -128,7 +128,7 @@ namespace Orange.UpdateConfiguration
                                         int indexledDocumentInProgress = 0;
                                         foreach (XElement el in stateList.ElementAt(0).Elements().ElementAt(0).Elements())
                                         {
-                                            var ledDocInProg = el.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("activeImgPath") && ((string)obj.Attribute("value")).Equals(@"GUIRes\DisplayLight\MesDocumentInProgressON.png"));
+                                            var ledDocInProg = el.Elements().Where(obj => (string)obj.Attribute("name") == "activeImgPath" && (string)obj.Attribute("value") == @"GUIRes\DisplayLight\MesDocumentInProgressON.png");
                                             if (ledDocInProg.Count() == 1)
                                             {
                                                 ledDocumentInProgressFound = el;
@@ -208,12 +208,12 @@ namespace Orange.UpdateConfiguration
                     {
                         d.Name = nms + d.Name.LocalName;
                     }
-                    var dataProviders = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentController"));
+                    var dataProviders = root.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentController");
                     Console.Write("  |- Add property RefundValidatorMap ...");
                     var dataProvidersList = dataProviders.ToList();
                     if (dataProvidersList.Count() == 1)
                     {
-                        var elRv = dataProvidersList.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RefundValidatorMap"));
+                        var elRv = dataProvidersList.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "RefundValidatorMap");
                         if (!elRv.Any())
                         {
                             //ADD
@@ -243,7 +243,7 @@ namespace Orange.UpdateConfiguration
                     {
                         d.Name = nms + d.Name.LocalName;
                     }
-                    var pmnr = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RefundPaymentRequester"));
+                    var pmnr = root.Elements().Where(obj => (string)obj.Attribute("name") == "RefundPaymentRequester");
                     Console.Write("  |- Add object RefundPaymentRequester ...");
                     if (!pmnr.Any())
                     {
@@ -303,7 +303,7 @@ namespace Orange.UpdateConfiguration
     </action>
 ";
                     XElement zRT = XElement.Parse(xmlString1);
-                    var zpRT = root.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PaymentDocumentRTRefund"));
+                    var zpRT = root.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "PaymentDocumentRTRefund");
                     Console.Write("  |- Add action PaymentDocumentRTRefund ...");
                     if (zpRT.Count() == 0)
                     {
@@ -336,7 +336,7 @@ namespace Orange.UpdateConfiguration
     </command>
 ";
                     XElement zRTC = XElement.Parse(xmlString2);
-                    var zpRTC = root.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("action-name")).Equals("PaymentDocumentRTRefund"));
+                    var zpRTC = root.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("action-name") == "PaymentDocumentRTRefund");
                     Console.Write("  |- Add PaymentDocumentRTRefund Command ...");
                     if (zpRTC.Count() == 0)
                     {
@@ -387,15 +387,15 @@ namespace Orange.UpdateConfiguration
                     {
                         d.Name = nms + d.Name.LocalName;
                     }
-                    var EntriesStateObjects = root.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentLogContainer"));
+                    var EntriesStateObjects = root.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentLogContainer");
                     Console.Write("  |- Add entry SelectedDHRTFiscalNumber on StateObjects ...");
                     if (EntriesStateObjects.Count() == 1)
                     {
-                        var stateObjectsFound = EntriesStateObjects.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("StateObjects"));
+                        var stateObjectsFound = EntriesStateObjects.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "StateObjects");
                         if (stateObjectsFound.Count() == 1)
                         {
                             var elAc = stateObjectsFound.ElementAt(0).Elements().ElementAt(0).Elements()
-                                .Where(obj => ((string)obj.Attribute("key")).Equals("SelectedDHRTFiscalNumber"));
+                                .Where(obj => (string)obj.Attribute("key") == "SelectedDHRTFiscalNumber");
                             if (elAc.Count() == 0)
                             {
                                 //ADD

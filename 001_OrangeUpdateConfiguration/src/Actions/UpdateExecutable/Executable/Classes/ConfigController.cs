@@ -87,18 +87,18 @@ namespace Orange.UpdateConfiguration
           #endregion
 
           IEnumerable<XElement> cfg_ApplicationController_Section = from obj in xroot.Elements()
-                                                                    where ((String)obj.Attribute((XName)"name")).Equals("WindowsFormLineDisplayDevice")
+                                                                    where (String)obj.Attribute((XName)"name") == "WindowsFormLineDisplayDevice"
                                                                     select obj;
           Console.Write("  |- Update entry ItemDocumentDetail Pattern ...");
           if (cfg_ApplicationController_Section.Count() == 1)
           {
             IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_ApplicationController_Section.ElementAt(0).Elements()
-                                                                        where ((String)obj.Attribute((XName)"name")).Equals("DisplayPatterns")
+                                                                        where (String)obj.Attribute((XName)"name") == "DisplayPatterns"
                                                                         select obj;
             if (cfg_DisplayPatterns.Count() == 1)
             {
               IEnumerable<XElement> cfg_ItemDocumentDetail = from obj in cfg_DisplayPatterns.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                      where ((String)obj.Attribute((XName)"key")).Equals("ItemDocumentDetail")
+                                                                      where (String)obj.Attribute((XName)"key") == "ItemDocumentDetail"
                                                                       select obj;
               if (cfg_ItemDocumentDetail.Count() > 0)
               {
@@ -133,12 +133,12 @@ namespace Orange.UpdateConfiguration
           if (cfg_ApplicationController_Section.Count() == 1)
           {
             IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_ApplicationController_Section.ElementAt(0).Elements()
-                                                        where ((String)obj.Attribute((XName)"name")).Equals("DisplayPatterns")
+                                                        where (String)obj.Attribute((XName)"name") == "DisplayPatterns"
                                                         select obj;
             if (cfg_DisplayPatterns.Count() == 1)
             {
               IEnumerable<XElement> cfg_ItemDocumentDetailDeleted = from obj in cfg_DisplayPatterns.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where ((String)obj.Attribute((XName)"key")).Equals("ItemDocumentDetailDeleted")
+                                                             where (String)obj.Attribute((XName)"key") == "ItemDocumentDetailDeleted"
                                                              select obj;
               if (cfg_ItemDocumentDetailDeleted.Count() > 0)
               {
@@ -182,18 +182,18 @@ namespace Orange.UpdateConfiguration
           #endregion
 
           IEnumerable<XElement> cfg_Working_Document = from obj in xroot.Elements()
-                                                       where ((String)obj.Attribute((XName)"name")).Equals("ApplicationController")
+                                                       where (String)obj.Attribute((XName)"name") == "ApplicationController"
                                                        select obj;
           Console.Write("  |- Add entry WorkingDocument ...");
           if (cfg_Working_Document.Count() == 1)
           {
             IEnumerable<XElement> cfg_ReportTypePrinterMap = from obj in cfg_Working_Document.ElementAt(0).Elements()
-                                                             where ((String)obj.Attribute((XName)"name")).Equals("ReportTypePrinterMap")
+                                                             where (String)obj.Attribute((XName)"name") == "ReportTypePrinterMap"
                                                              select obj;
             if (cfg_ReportTypePrinterMap.Count() == 1)
             {
               IEnumerable<XElement> cfg_entry = from obj in cfg_ReportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                where ((String)obj.Attribute((XName)"key")).Equals("WorkingDocument")
+                                                where (String)obj.Attribute((XName)"key") == "WorkingDocument"
                                                 select obj;
               if (cfg_entry.Count() == 0)
               {
@@ -246,18 +246,18 @@ namespace Orange.UpdateConfiguration
           #endregion
 
           IEnumerable<XElement> cfg_TestFiscalPrinterDevice = from obj in xroot.Elements()
-                                                              where ((String)obj.Attribute((XName)"name")).Equals("LineDisplayDevice")
+                                                              where (String)obj.Attribute((XName)"name") == "LineDisplayDevice"
                                                               select obj;
           Console.Write("  |- Update entry ItemDocumentDetail Pattern on LineDisplayDevice ...");
           if (cfg_TestFiscalPrinterDevice.Count() == 1)
           {
             IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_TestFiscalPrinterDevice.ElementAt(0).Elements()
-                                                        where ((String)obj.Attribute((XName)"name")).Equals("DisplayPatterns")
+                                                        where (String)obj.Attribute((XName)"name") == "DisplayPatterns"
                                                         select obj;
             if (cfg_DisplayPatterns.Count() == 1)
             {
               IEnumerable<XElement> cfg_ItemDocumentDetail = from obj in cfg_DisplayPatterns.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where ((String)obj.Attribute((XName)"key")).Equals("ItemDocumentDetail")
+                                                             where (String)obj.Attribute((XName)"key") == "ItemDocumentDetail"
                                                              select obj;
               if (cfg_ItemDocumentDetail.Count() > 0)
               {
@@ -322,18 +322,18 @@ namespace Orange.UpdateConfiguration
           #endregion
 
           cfg_TestFiscalPrinterDevice = from obj in xroot.Elements()
-                                                              where ((String)obj.Attribute((XName)"name")).Equals("TestFiscalPrinterDevice")
+                                                              where (String)obj.Attribute((XName)"name") == "TestFiscalPrinterDevice"
                                                               select obj;
           Console.Write("  |- Add entry WorkingDocument on TestFiscalPrinterDevice ...");
           if (cfg_TestFiscalPrinterDevice.Count() == 1)
           {
             IEnumerable<XElement> cfg_DocumentTypeTemplateMap = from obj in cfg_TestFiscalPrinterDevice.ElementAt(0).Elements()
-                                                                where ((String)obj.Attribute((XName)"name")).Equals("DocumentTypeTemplateMap")
+                                                                where (String)obj.Attribute((XName)"name") == "DocumentTypeTemplateMap"
                                                                 select obj;
             if (cfg_DocumentTypeTemplateMap.Count() == 1)
             {
               IEnumerable<XElement> cfg_entry = from obj in cfg_DocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                where ((String)obj.Attribute((XName)"key")).Equals("WorkingDocument")
+                                                where (String)obj.Attribute((XName)"key") == "WorkingDocument"
                                                 select obj;
               if (!cfg_entry.Any())
               {
@@ -413,12 +413,12 @@ namespace Orange.UpdateConfiguration
 
           Console.Write("  |- Add object DefaultFont10bold ...");
           IEnumerable<XElement> cfg_DefaultFont = from obj in xroot.Elements()
-                                              where ((String)obj.Attribute((XName)"name")).Equals("DefaultFont10bold")
+                                              where (String)obj.Attribute((XName)"name") == "DefaultFont10bold"
                                               select obj;
           if (cfg_DefaultFont.Count() == 0)
           {
             IEnumerable<XElement> cfg_DefaultFontBoldpos = from obj in xroot.Elements()
-                                               where ((String)obj.Attribute((XName)"name")).Equals("DefaultFont11bold")
+                                               where (String)obj.Attribute((XName)"name") == "DefaultFont11bold"
                                                select obj;
             if (cfg_DefaultFontBoldpos.Count() > 0)
               cfg_DefaultFontBoldpos.ElementAt(0).AddAfterSelf(xmlDefaultFont10bold);
@@ -437,12 +437,12 @@ namespace Orange.UpdateConfiguration
           #region 1.1.0.5 - Add object DefaultFont10
           Console.Write("  |- Add object DefaultFont10 ...");
           IEnumerable<XElement> cfg_DefaultFont10 = from obj in xroot.Elements()
-                                              where ((String)obj.Attribute((XName)"name")).Equals("DefaultFont10")
+                                              where (String)obj.Attribute((XName)"name") == "DefaultFont10"
                                               select obj;
           if (cfg_DefaultFont10.Count() == 0)
           {
             IEnumerable<XElement> cfg_DefaultFontBoldpos = from obj in xroot.Elements()
-                                              where ((String)obj.Attribute((XName)"name")).Equals("DefaultFont11bold")
+                                              where (String)obj.Attribute((XName)"name") == "DefaultFont11bold"
                                               select obj;
             if (cfg_DefaultFontBoldpos.Count() > 0)
               cfg_DefaultFontBoldpos.ElementAt(0).AddAfterSelf(xmlDefaultFont10);
@@ -462,12 +462,12 @@ namespace Orange.UpdateConfiguration
           #region <object name="RowTemplate_ItemDocumentDetail">
           Boolean isBlackmove = false; 
           IEnumerable<XElement> cfg_BaseButton = from obj in xroot.Elements()
-                                                 where ((String)obj.Attribute((XName)"name")).Equals("BaseButton")
+                                                 where (String)obj.Attribute((XName)"name") == "BaseButton"
                                                  select obj;
           if (cfg_BaseButton.Count() > 0)
           {
             IEnumerable<XElement> cfg_ForeColor = from obj in cfg_BaseButton.Elements()
-                                                  where ((String)obj.Attribute((XName)"name")).Equals("ForeColor")
+                                                  where (String)obj.Attribute((XName)"name") == "ForeColor"
                                                   select obj;
 
             if (cfg_ForeColor.Count() > 0 && cfg_ForeColor.ElementAt(0).Attribute("value").Value.Trim().ToUpper() == "BLACK")
@@ -874,7 +874,7 @@ namespace Orange.UpdateConfiguration
 
           Console.Write("  |- Update object RowTemplate_ItemDocumentDetail [" + (isBlackmove ? "BLACK" : "BLUE") + " livery] ...");
           IEnumerable<XElement> cfg_obj_Row_ItemDocumentDetail = from obj in xroot.Elements()
-                                                                 where ((String)obj.Attribute((XName)"name")).Equals("RowTemplate_ItemDocumentDetail")
+                                                                 where (String)obj.Attribute((XName)"name") == "RowTemplate_ItemDocumentDetail"
                                                                  select obj;
           if (cfg_obj_Row_ItemDocumentDetail.Count() > 0)
           {
@@ -933,7 +933,7 @@ namespace Orange.UpdateConfiguration
           XElement parkRange = new XElement((XName)"add", new XAttribute((XName)"key", "ParkRange"), new XAttribute((XName)"value", "200|100-300"));
           
           var cfg_ParkRange = from obj in xroot.Elements()
-                               where ((String)obj.Attribute((XName)"key")).Equals("ParkRange")
+                               where (String)obj.Attribute((XName)"key") == "ParkRange"
                                select obj;
           Console.Write("  |- Add key ParkRange ...");
           if (cfg_ParkRange.Count() == 0)
@@ -992,7 +992,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigDocumentParkAction = XElement.Parse(configDocumentParkAction);
           var cfg_DocumentPark = from obj in xroot.Elements().ElementAt(1).Elements()
-                                 where ((String)obj.Attribute((XName)"name")).Equals("Document_Park")
+                                 where (String)obj.Attribute((XName)"name") == "Document_Park"
                                  select obj;
           Console.Write("  |- Add action Document_Park ...");
           if (cfg_DocumentPark.Count() == 0)
@@ -1028,7 +1028,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigWorkingDocumentRecallAction = XElement.Parse(configWorkingDocumentRecallAction);
           var cfg_PWorkingDocumentRecall = from obj in xroot.Elements().ElementAt(1).Elements()
-                                           where ((String)obj.Attribute((XName)"name")).Equals("WorkingDocument_Recall")
+                                           where (String)obj.Attribute((XName)"name") == "WorkingDocument_Recall"
                                            select obj;
           Console.Write("  |- Add action WorkingDocument_Recall ...");
           if (cfg_PWorkingDocumentRecall.Count() == 0)
@@ -1060,7 +1060,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigCommandPark = XElement.Parse(configCommandPark);
           var cfg_CPark = from obj in xroot.Elements().ElementAt(2).Elements()
-                          where ((String)obj.Attribute((XName)"name")).Equals("park") && ((String)obj.Attribute((XName)"action-name")).Equals("Document_Park")
+                          where (String)obj.Attribute((XName)"name") == "park" && (String)obj.Attribute((XName)"action-name") == "Document_Park"
                           select obj;
           Console.Write("  |- Add [park] Document_Park Command ...");
           if (cfg_CPark.Count() == 0)
@@ -1068,7 +1068,7 @@ namespace Orange.UpdateConfiguration
             XElement suspend_command = null;
             foreach (XElement el in xroot.Elements().ElementAt(2).Elements())
             {
-              if (((String)el.Attribute((XName)"name")).Equals("suspend") && ((String)el.Attribute((XName)"action-name")).Equals("Document_Suspend"))
+              if ((String)el.Attribute((XName)"name") == "suspend" && (String)el.Attribute((XName)"action-name") == "Document_Suspend")
               {
                 suspend_command = el;
                 break;
@@ -1104,7 +1104,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigCommandPluEnter = XElement.Parse(configCommandPluEnter);
           var cfg_CPluEnter = from obj in xroot.Elements().ElementAt(2).Elements()
-                          where ((String)obj.Attribute((XName)"name")).Equals("plu, enter") && ((String)obj.Attribute((XName)"action-name")).Equals("WorkingDocument_Recall")
+                          where (String)obj.Attribute((XName)"name") == "plu, enter" && (String)obj.Attribute((XName)"action-name") == "WorkingDocument_Recall"
                           select obj;
           Console.Write("  |- Add [plu, enter] WorkingDocument_Recall Command ...");
           if (cfg_CPluEnter.Count() == 0)
@@ -1112,7 +1112,7 @@ namespace Orange.UpdateConfiguration
             XElement wked_command = null;
             foreach (XElement el in xroot.Elements().ElementAt(2).Elements())
             {
-              if (((String)el.Attribute((XName)"name")).Equals("plu, enter") && ((String)el.Attribute((XName)"action-name")).Equals("Foreign_Document"))
+              if ((String)el.Attribute((XName)"name") == "plu, enter" && (String)el.Attribute((XName)"action-name") == "Foreign_Document")
               {
                 wked_command = el;
                 break;
@@ -1138,7 +1138,7 @@ namespace Orange.UpdateConfiguration
                                                     new XCData(@"^((\w+)?(\[number\]))?(\d{0,3})(\[subtype\])?(\[doctype\])$"));
 
           IEnumerable<XElement> cfg_DocType = from obj in xroot.Elements().ElementAt(2).Elements()
-                                              where ((String)obj.Attribute((XName)"name")).Equals("doctype") & ((String)obj.Attribute((XName)"action-name")).Equals("DocumentType")
+                                              where (String)obj.Attribute((XName)"name") == "doctype" & (String)obj.Attribute((XName)"action-name") == "DocumentType"
                                               select obj;
           Console.Write("  |- Update DocumentType validation-pattern ...");
           if (cfg_DocType.Count() == 1)

@@ -43,7 +43,7 @@ namespace Orange.UpdateConfiguration
                                 new XAttribute("value", "None"));
 
 
-                    var _Attribute_PrintPaymentDocTypeReport = from aAttribute in _xml.Elements() where ((string)aAttribute.Attribute("key")).Equals("CloseDrawer.PrintPaymentDocTypeReport") select aAttribute;
+                    var _Attribute_PrintPaymentDocTypeReport = from aAttribute in _xml.Elements() where (string)aAttribute.Attribute("key") == "CloseDrawer.PrintPaymentDocTypeReport" select aAttribute;
 
                     Console.Write("  |- Add/Modify key CloseDrawer.PrintPaymentDocTypeReport ...");
                     if (_Attribute_PrintPaymentDocTypeReport.Count() == 0)
@@ -51,7 +51,7 @@ namespace Orange.UpdateConfiguration
                         XElement beforeAdd = null;
                         foreach (XElement yement in _xml.Elements())
                         {
-                            if (((string)yement.Attribute("key")).Equals("CloseDrawer.PrintPaymentDocTypeReport"))
+                            if ((string)yement.Attribute("key") == "CloseDrawer.PrintPaymentDocTypeReport")
                             {
                                 beforeAdd = yement;
                                 break;
@@ -80,7 +80,7 @@ namespace Orange.UpdateConfiguration
 
 
                     /* Get storecode */
-                    var _Attribute_StoreCode = from aAttribute in _xml.Elements() where ((string)aAttribute.Attribute("key")).Equals("StoreCode") select aAttribute;
+                    var _Attribute_StoreCode = from aAttribute in _xml.Elements() where (string)aAttribute.Attribute("key") == "StoreCode" select aAttribute;
                     if (_Attribute_StoreCode.Count() == 1)
                     {
                         foreach (XAttribute itemAttribute in _Attribute_StoreCode.Attributes())
@@ -96,7 +96,7 @@ namespace Orange.UpdateConfiguration
                     }
 
 
-                    var _Attribute_WorkstationCode = from aAttribute in _xml.Elements() where ((string)aAttribute.Attribute("key")).Equals("WorkstationCode") select aAttribute;
+                    var _Attribute_WorkstationCode = from aAttribute in _xml.Elements() where (string)aAttribute.Attribute("key") == "WorkstationCode" select aAttribute;
                     if (_Attribute_WorkstationCode.Count() == 1)
                     {
                         foreach (XAttribute itemAttribute in _Attribute_WorkstationCode.Attributes())
@@ -140,15 +140,15 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("value-ref", "#{ReportPrinter}"));
 
 
-                    var ApplicationController = from obj in _xml.Elements() where ((string)obj.Attribute("name")).Equals("ApplicationController") select obj;
+                    var ApplicationController = from obj in _xml.Elements() where (string)obj.Attribute("name") == "ApplicationController" select obj;
                     Console.Write("  |- Add entry PaymentDocType ...");
                     if (ApplicationController.Count() == 1)
                     {
-                        var ReportTypePrinterMap = from obj in ApplicationController.ElementAt(0).Elements() where ((string)obj.Attribute("name")).Equals("ReportTypePrinterMap") select obj;
+                        var ReportTypePrinterMap = from obj in ApplicationController.ElementAt(0).Elements() where (string)obj.Attribute("name") == "ReportTypePrinterMap" select obj;
                         if (ReportTypePrinterMap.Count() == 1)
                         {
 
-                            var _Attribute_key_PaymentDocType = from aAttribute in ReportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Elements() where ((string)aAttribute.Attribute("key")).Equals("PaymentDocType") select aAttribute;
+                            var _Attribute_key_PaymentDocType = from aAttribute in ReportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Elements() where (string)aAttribute.Attribute("key") == "PaymentDocType" select aAttribute;
                             if (_Attribute_key_PaymentDocType.Count() == 0)
                             {
                                 ReportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Add(xmlEntry_PaymentDocType);
@@ -207,7 +207,7 @@ namespace Orange.UpdateConfiguration
 
 
 
-                    IEnumerable<XElement> ClientReport_ActionProperty = from obj in _xml.Elements().ElementAt(1).Elements() where ((string)obj.Attribute("name")).Equals("ClientReport") select obj;                    
+                    IEnumerable<XElement> ClientReport_ActionProperty = from obj in _xml.Elements().ElementAt(1).Elements() where (string)obj.Attribute("name") == "ClientReport" select obj;                    
                     Console.Write("  |- Update ClientReport Action ...");
                     if (ClientReport_ActionProperty.Count() == 1)
                     {
@@ -255,7 +255,7 @@ namespace Orange.UpdateConfiguration
 
                     IEnumerable<XElement> ClientReport_clientreport = 
                         from obj in _xml.Elements().ElementAt(2).Elements() 
-                        where ((string)obj.Attribute("name")).Equals("clientreport") & ((string)obj.Attribute("action-name")).Equals("ClientReport") 
+                        where (string)obj.Attribute("name") == "clientreport" & (string)obj.Attribute("action-name") == "ClientReport" 
                         select obj;
 
                     Console.Write("  |- Update ClientReport validation-pattern ...");
@@ -290,7 +290,7 @@ namespace Orange.UpdateConfiguration
 
                     IEnumerable<XElement> xml_DocumentReport_documentreport = 
                         from obj in _xml.Elements().ElementAt(2).Elements() 
-                        where ((string)obj.Attribute("name")).Equals("documentreport") & ((string)obj.Attribute("action-name")).Equals("DocumentReport") 
+                        where (string)obj.Attribute("name") == "documentreport" & (string)obj.Attribute("action-name") == "DocumentReport" 
                         select obj;
 
                     Console.Write("  |- Update documentReport validation-pattern ...");
@@ -329,7 +329,7 @@ namespace Orange.UpdateConfiguration
     ";
                     XElement xmlActionRunElement = XElement.Parse(xmlActionRun);
 
-                    var xmlActionRun_Attribute = from aAttribute in _xml.Elements().ElementAt(1).Elements() where ((string)aAttribute.Attribute("name")).Equals("Run") select aAttribute;                    
+                    var xmlActionRun_Attribute = from aAttribute in _xml.Elements().ElementAt(1).Elements() where (string)aAttribute.Attribute("name") == "Run" select aAttribute;                    
                     Console.Write("  |- Add action Run Action ...");
                     if (xmlActionRun_Attribute.Count() == 0)
                     {
@@ -356,7 +356,7 @@ namespace Orange.UpdateConfiguration
 ";
                     XElement xmlCommandRunElement = XElement.Parse(xmlCommandRun);
 
-                    var xmlCommandRunAttribute = from aAttribute in _xml.Elements().ElementAt(2).Elements() where ((string)aAttribute.Attribute("action-name")).Equals("Run") select aAttribute;
+                    var xmlCommandRunAttribute = from aAttribute in _xml.Elements().ElementAt(2).Elements() where (string)aAttribute.Attribute("action-name") == "Run" select aAttribute;
                     Console.Write("  |- Add 'Run' Command ...");
                     if (xmlCommandRunAttribute.Count() == 0)
                     {
@@ -378,7 +378,7 @@ namespace Orange.UpdateConfiguration
      <action name=""ForceUpdate"" type=""Orange.Base.Engine.Action.ForceUpdateAction, Orange.Base.Engine, Version = 1.0.0.0, Culture = neutral, PublicKeyToken = null"" roles=""*"" permissions=""*""/>";
                     XElement xmlActionForceUpdateElement = XElement.Parse(xmlActionForceUpdate);
 
-                    var ForceUpdate_Attribute = from aAttribute in _xml.Elements().ElementAt(1).Elements() where ((string)aAttribute.Attribute("name")).Equals("ForceUpdate") select aAttribute;                    
+                    var ForceUpdate_Attribute = from aAttribute in _xml.Elements().ElementAt(1).Elements() where (string)aAttribute.Attribute("name") == "ForceUpdate" select aAttribute;                    
                     Console.Write("  |- Add action ForceUpdate Action ...");
                     if (ForceUpdate_Attribute.Count() == 0)
                     {
@@ -399,7 +399,7 @@ namespace Orange.UpdateConfiguration
     </command>
       ";
                     XElement xmlCommandForceUpdateElement = XElement.Parse(xmlCommandForceUpdate);
-                    var xmlCommandForceUpdateAttribute = from aAttribute in _xml.Elements().ElementAt(2).Elements() where ((string)aAttribute.Attribute("action-name")).Equals("ForceUpdate") select aAttribute;
+                    var xmlCommandForceUpdateAttribute = from aAttribute in _xml.Elements().ElementAt(2).Elements() where (string)aAttribute.Attribute("action-name") == "ForceUpdate" select aAttribute;
                     Console.Write("  |- Add 'ForceUpdate' Command ...");
                     if (xmlCommandForceUpdateAttribute.Count() == 0)
                     {

@@ -175,7 +175,7 @@ namespace Orange.UpdateConfiguration
                     }
                     Console.Write("  |- Add template RowTemplate_ItemFullText_StockPlace ...");
                     var results = from obj in element.Elements()
-                                  where ((string)obj.Attribute("name")).Equals("RowTemplate_ItemFullText_StockPlace")
+                                  where (string)obj.Attribute("name") == "RowTemplate_ItemFullText_StockPlace"
                                   select obj;
                     if (results.Count() == 0)
                     {
@@ -208,13 +208,13 @@ namespace Orange.UpdateConfiguration
                     XNamespace ns = element.GetDefaultNamespace();
                     XElement textToAddXelement = new XElement(ns + "property", new XAttribute("name", "StockServiceUrl"), new XAttribute("value", "http://#{ServerAddress}/OrangeBox/api/custom/"));
                     var results = from obj in element.Elements()
-                                  where ((string)obj.Attribute("name")).Equals("ItemService")
+                                  where (string)obj.Attribute("name") == "ItemService"
                                   select obj;
                     Console.Write("  |- Add entry StockServiceUrl ...");
                     if (results.Count() == 1)
                     {
                         var results2 = from obj in results.Elements()
-                                       where ((string)obj.Attribute("name")).Equals("StockServiceUrl")
+                                       where (string)obj.Attribute("name") == "StockServiceUrl"
                                        select obj;
                         if (results2.Count() == 0)
                         {
@@ -289,18 +289,18 @@ namespace Orange.UpdateConfiguration
                         el.Name = ns + el.Name.LocalName;
                     }
                     IList<XElement> fiscalPrintersDevices = (from obj in element.Elements()
-                                                             where ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice")
+                                                             where (string)obj.Attribute("name") == "FiscalPrinterDevice"
                                                              select obj).ToList();
                     if (fiscalPrintersDevices.Count() == 1)
                     {
                         var results = from obj in fiscalPrintersDevices.ElementAt(0).Elements()
-                                      where ((string)obj.Attribute("name")).Equals("VatTable")
+                                      where (string)obj.Attribute("name") == "VatTable"
                                       select obj;
                         Console.Write("  |- Update VatTable ...");
                         if (results.Count() == 0)
                         {
                             var resultSendVat = from obj in fiscalPrintersDevices.ElementAt(0).Elements()
-                                                where ((string)obj.Attribute("name")).Equals("SendVat")
+                                                where (string)obj.Attribute("name") == "SendVat"
                                                 select obj;
                             if (resultSendVat.Count() == 1)
                             {
@@ -320,7 +320,7 @@ namespace Orange.UpdateConfiguration
                             Log.WriteLog("Remove VatTable - OK");
                             Console.Write(" REMOVE,");
                             var resultSendVat = from obj in fiscalPrintersDevices.ElementAt(0).Elements()
-                                                where ((string)obj.Attribute("name")).Equals("SendVat")
+                                                where (string)obj.Attribute("name") == "SendVat"
                                                 select obj;
                             if (resultSendVat.Count() == 1)
                             {

@@ -42,7 +42,7 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("key", "SelfReciptCodeRegex"),
                         new XAttribute("value", "^@"));
 
-                    var selfReciptCodeRegex = xml.Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfReciptCodeRegex"));
+                    var selfReciptCodeRegex = xml.Elements().Where(obj => (string)obj.Attribute("key") == "SelfReciptCodeRegex");
                     Console.Write("  |- Add key SelfReciptCodeRegex ...");
                     if (selfReciptCodeRegex.Count() == 0)
                     {
@@ -50,7 +50,7 @@ namespace Orange.UpdateConfiguration
 
                         foreach (XElement item in xml.Elements())
                         {
-                            if (((string)item.Attribute("key")).Equals("ScaleReciptCodeRegex"))
+                            if ((string)item.Attribute("key") == "ScaleReciptCodeRegex")
                             {
                                 child = item;
                                 break;
@@ -121,14 +121,14 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("variable", "StateDeleteDetail"),
                         new XAttribute("value", "None"))));
 
-                    var action = xml.Elements().ElementAt(1).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("SelfReceipt"));
+                    var action = xml.Elements().ElementAt(1).Elements().Where(obj => (string)obj.Attribute("name") == "SelfReceipt");
                     Console.Write("  |- Add action SelfReceipt ...");
                     if (action.Count() == 0)
                     {
                         XElement child = null;
                         foreach (XElement item in xml.Elements().ElementAt(1).Elements())
                         {
-                            if (((string)item.Attribute("name")).Equals("ScaleReceipt"))
+                            if ((string)item.Attribute("name") == "ScaleReceipt")
                             {
                                 child = item;
                                 break;
@@ -174,8 +174,8 @@ namespace Orange.UpdateConfiguration
                                 new XAttribute("variable", "StateDocumentPayment"),
                                 new XAttribute("value", "Append")))));
 
-                    var elements = xml.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("enter, plu")
-                        & ((string)obj.Attribute("action-name")).Equals("SelfReceipt"));
+                    var elements = xml.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "enter, plu"
+                        & (string)obj.Attribute("action-name") == "SelfReceipt");
 
                     Console.Write("  |- Add command [enter, plu] SelfReceipt ...");
                     if (elements.Count() == 0)
@@ -183,8 +183,8 @@ namespace Orange.UpdateConfiguration
                         XElement child = null;
                         foreach (XElement item in xml.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)item.Attribute("name")).Equals("enter, plu")
-                                && ((string)item.Attribute("action-name")).Equals("ScaleReceipt"))
+                            if ((string)item.Attribute("name") == "enter, plu"
+                                && (string)item.Attribute("action-name") == "ScaleReceipt")
                             {
                                 child = item;
                                 break;
@@ -230,16 +230,16 @@ namespace Orange.UpdateConfiguration
                                 new XAttribute("variable", "StateDocumentPayment"),
                                 new XAttribute("value", "Append")))));
 
-                    elements = xml.Elements().ElementAt(2).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("selfReceipt")
-                        & ((string)obj.Attribute("action-name")).Equals("SelfReceipt"));
+                    elements = xml.Elements().ElementAt(2).Elements().Where(obj => (string)obj.Attribute("name") == "selfReceipt"
+                        & (string)obj.Attribute("action-name") == "SelfReceipt");
                     Console.Write("  |- Add command [selfReceipt] SelfReceipt ...");
                     if (elements.Count() == 0)
                     {
                         XElement child = null;
                         foreach (XElement item in xml.Elements().ElementAt(2).Elements())
                         {
-                            if (((string)item.Attribute("name")).Equals("scaleReceipt")
-                                && ((string)item.Attribute("action-name")).Equals("ScaleReceipt"))
+                            if ((string)item.Attribute("name") == "scaleReceipt"
+                                && (string)item.Attribute("action-name") == "ScaleReceipt")
                             {
                                 child = item;
                                 break;
@@ -298,14 +298,14 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("key", "[selfreceipt]"),
                         new XAttribute("value", "${resource.commandSelfReceipt}"));
 
-                    var entry = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CommandLineBuffer"));
+                    var entry = xml.Elements().Where(obj => (string)obj.Attribute("name") == "CommandLineBuffer");
                     Console.Write("  |- Add entry SelfReceipt ...");
                     if (entry.Count() == 1)
                     {
-                        var commands = entry.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("TextMapper"));
+                        var commands = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "TextMapper");
                         if (commands.Count() == 1)
                         {
-                            var commandLineBuffer = commands.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("[selfreceipt]"));
+                            var commandLineBuffer = commands.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "[selfreceipt]");
                             if (commandLineBuffer.Count() == 0)
                             {
                                 commands.ElementAt(0).Elements().ElementAt(0).Add(SelfReceiptEntry);
@@ -339,14 +339,14 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("key", "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail"),
                         new XAttribute("value", "SelfDocumentDetailDeleted"));
 
-                    entry = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("WindowsFormLineDisplayDevice"));
+                    entry = xml.Elements().Where(obj => (string)obj.Attribute("name") == "WindowsFormLineDisplayDevice");
                     Console.Write("  |- Add entry SelfDocumentDetail ...");
                     if (entry.Count() == 1)
                     {
-                        var command = entry.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PatternsKey"));
+                        var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail:*"));
+                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailEntry);
@@ -372,10 +372,10 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add entry SelfDocumentDetailDeleted ...");
                     if (entry.Count() == 1)
                     {
-                        var command = entry.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PatternsKey"));
+                        var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail"));
+                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailDeletedEntry);
@@ -425,14 +425,14 @@ namespace Orange.UpdateConfiguration
 
                     #region " %SelfDocumentDetail% | Pattern
 
-                    entry = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("WindowsFormLineDisplayDevice"));
+                    entry = xml.Elements().Where(obj => (string)obj.Attribute("name") == "WindowsFormLineDisplayDevice");
                     Console.Write("  |- Add entry SelfDocumentDetail Pattern ...");
                     if (entry.Count() == 1)
                     {
-                        var command = entry.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DisplayPatterns"));
+                        var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfDocumentDetail"));
+                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailEntry);
@@ -458,10 +458,10 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add entry SelfDocumentDetailDeleted Pattern ...");
                     if (entry.Count() == 1)
                     {
-                        var command = entry.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DisplayPatterns"));
+                        var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfDocumentDetailDeleted"));
+                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailDeletedEntry);
@@ -524,14 +524,14 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("value", "SelfDocumentDetailDeleted"));
                     #endregion
 
-                    var lineDisplayDevice = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LineDisplayDevice"));
+                    var lineDisplayDevice = xml.Elements().Where(obj => (string)obj.Attribute("name") == "LineDisplayDevice");
                     Console.Write("  |- Add entry SelfDocumentDetail on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PatternsKey"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail:*"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailEntry);
@@ -557,10 +557,10 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add entry SelfDocumentDetailDeleted on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PatternsKey"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailDeletedEntry);
@@ -595,14 +595,14 @@ namespace Orange.UpdateConfiguration
                         new XElement(ns + "value", new XCData(@"| > > ANNULLATO < <  ${PosDescription.PadRight(20).Substring(0, 20)}")));
                     #endregion
 
-                    lineDisplayDevice = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LineDisplayDevice"));
+                    lineDisplayDevice = xml.Elements().Where(obj => (string)obj.Attribute("name") == "LineDisplayDevice");
                     Console.Write("  |- Add entry SelfDocumentDetail Pattern on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DisplayPatterns"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfDocumentDetail"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailEntry);
@@ -628,10 +628,10 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add entry SelfDocumentDetailDeleted Pattern on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DisplayPatterns"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfDocumentDetailDeleted"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailDeletedEntry);
@@ -693,14 +693,14 @@ namespace Orange.UpdateConfiguration
                         new XAttribute("value", "SelfDocumentDetailDeleted"));
                     #endregion
 
-                    var lineDisplayDevice = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LineDisplayDevice"));
+                    var lineDisplayDevice = xml.Elements().Where(obj => (string)obj.Attribute("name") == "LineDisplayDevice");
                     Console.Write("  |- Add entry SelfDocumentDetail on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PatternsKey"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail:*"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailEntry);
@@ -726,10 +726,10 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add entry SelfDocumentDetailDeleted on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("PatternsKey"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailDeletedEntry);
@@ -764,14 +764,14 @@ namespace Orange.UpdateConfiguration
                         new XElement(ns + "value", new XCData(@"| > > ANNULLATO < <  ${PosDescription.PadRight(20).Substring(0, 20)}")));
                     #endregion
 
-                    lineDisplayDevice = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("LineDisplayDevice"));
+                    lineDisplayDevice = xml.Elements().Where(obj => (string)obj.Attribute("name") == "LineDisplayDevice");
                     Console.Write("  |- Add entry SelfDocumentDetail Pattern on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DisplayPatterns"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfDocumentDetail"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailEntry);
@@ -797,10 +797,10 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Add entry SelfDocumentDetailDeleted Pattern on LineDisplayDevice ...");
                     if (lineDisplayDevice.Count() == 1)
                     {
-                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DisplayPatterns"));
+                        var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("SelfDocumentDetailDeleted"));
+                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
                             if (commadPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailDeletedEntry);
@@ -941,14 +941,14 @@ namespace Orange.UpdateConfiguration
                         elem.Name = ns + elem.Name.LocalName;
                     }
 
-                    var element = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RowTemplate_DocumentLog_SelfDocumentDetail"));
+                    var element = xml.Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplate_DocumentLog_SelfDocumentDetail");
                     Console.Write("  |- Add object RowTemplate_DocumentLog_SelfDocumentDetail ...");
                     if (element.Count() == 0)
                     {
                         XElement child = null;
                         foreach (XElement item in xml.Elements())
                         {
-                            if (((string)item.Attribute("name")).Equals("RowTemplate_DocumentLog_ScaleDocumentDetail"))
+                            if ((string)item.Attribute("name") == "RowTemplate_DocumentLog_ScaleDocumentDetail")
                             {
                                 child = item;
                                 break;
@@ -1113,14 +1113,14 @@ namespace Orange.UpdateConfiguration
                         elem.Name = ns + elem.Name.LocalName;
                     }
 
-                    element = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RowTemplate_SelfDocumentDetail"));
+                    element = xml.Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplate_SelfDocumentDetail");
                     Console.Write("  |- Add object RowTemplate_SelfDocumentDetail ...");
                     if (element.Count() == 0)
                     {
                         XElement child = null;
                         foreach (XElement item in xml.Elements())
                         {
-                            if (((string)item.Attribute("name")).Equals("RowTemplate_ScaleDocumentDetail"))
+                            if ((string)item.Attribute("name") == "RowTemplate_ScaleDocumentDetail")
                             {
                                 child = item;
                                 break;
@@ -1184,20 +1184,20 @@ namespace Orange.UpdateConfiguration
                         item.Name = ns + item.Name.LocalName;
                     }
 
-                    var command = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentLogContainer"));
+                    var command = xml.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentLogContainer");
                     Console.Write("  |- Add entry SelfDocumentDetail ...");
                     if (command.Count() == 1)
                     {
-                        var detailGrid = command.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DetailGrid"));
+                        var detailGrid = command.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DetailGrid");
                         if (detailGrid.Count() == 1)
                         {
-                            var documentLogDetailGrid = detailGrid.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentLogDetailGrid"));
+                            var documentLogDetailGrid = detailGrid.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentLogDetailGrid");
                             if (documentLogDetailGrid.Count() == 1)
                             {
-                                var rowTemplates = documentLogDetailGrid.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RowTemplates"));
+                                var rowTemplates = documentLogDetailGrid.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplates");
                                 if (rowTemplates.Count() == 1)
                                 {
-                                    var commadPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail"));
+                                    var commadPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail");
                                     if (commadPatternsKey.Count() == 0)
                                     {
                                         rowTemplates.ElementAt(0).Elements().ElementAt(0).Add(entry);
@@ -1269,20 +1269,20 @@ namespace Orange.UpdateConfiguration
                         item.Name = ns + item.Name.LocalName;
                     }
 
-                    var command = xml.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentGridContainer"));
+                    var command = xml.Elements().Where(obj => (string)obj.Attribute("name") == "DocumentGridContainer");
                     Console.Write("  |- Add entry SelfDocumentDetail ...");
                     if (command.Count() == 1)
                     {
-                        var grid = command.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("Grid"));
+                        var grid = command.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "Grid");
                         if (grid.Count() == 1)
                         {
-                            var documentGrid = grid.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentGrid"));
+                            var documentGrid = grid.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentGrid");
                             if (documentGrid.Count() == 1)
                             {
-                                var rowTemplates = documentGrid.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("RowTemplates"));
+                                var rowTemplates = documentGrid.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplates");
                                 if (rowTemplates.Count() == 1)
                                 {
-                                    var commadPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("Orange.Core.Data.Document.SelfDocumentDetail"));
+                                    var commadPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail");
                                     if (commadPatternsKey.Count() == 0)
                                     {
                                         rowTemplates.ElementAt(0).Elements().ElementAt(0).Add(entry);

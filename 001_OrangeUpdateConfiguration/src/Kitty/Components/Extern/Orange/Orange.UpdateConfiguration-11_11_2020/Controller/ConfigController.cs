@@ -45,14 +45,14 @@ namespace Orange.UpdateConfiguration
                           new XAttribute(("value-ref"), "FSCounterDAO"));
 
 
-                        var queryCounterService = rootWithNamespace.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CounterService"));
+                        var queryCounterService = rootWithNamespace.Elements().Where(obj => (string)obj.Attribute("name") == "CounterService");
                         System.Console.Write("  |- Add entry PromoShopProgressiveNumber ...");
                         if (queryCounterService.Count() == 1)
                         {
-                            var queryDaoTable = queryCounterService.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DaoTable"));
+                            var queryDaoTable = queryCounterService.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DaoTable");
                             if (queryDaoTable.Count() == 1)
                             {
-                                var queryEntryKey = queryDaoTable.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("PromoShopProgressiveNumber"));
+                                var queryEntryKey = queryDaoTable.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "PromoShopProgressiveNumber");
                                 if (queryEntryKey.Count() == 0)
                                 {
                                     queryDaoTable.ElementAt(0).Elements().ElementAt(0).Add(entryElement);
@@ -170,14 +170,14 @@ namespace Orange.UpdateConfiguration
 
 
                         // Add or replace entry EftPosReceipt on DocumentTypeTemplateMap
-                        var queryFiscalPrinterDevice = rootWithNamespace.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("FiscalPrinterDevice"));
+                        var queryFiscalPrinterDevice = rootWithNamespace.Elements().Where(obj => (string)obj.Attribute("name") == "FiscalPrinterDevice");
                         System.Console.Write("  |- Modify entry EftPosReceipt on FiscalPrinterDevice ...");
                         if (queryFiscalPrinterDevice.ToList().Count() == 1)
                         {
-                            var queryDocumentTypeTemplateMap = queryFiscalPrinterDevice.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("DocumentTypeTemplateMap")).ToList();
+                            var queryDocumentTypeTemplateMap = queryFiscalPrinterDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DocumentTypeTemplateMap").ToList();
                             if (queryDocumentTypeTemplateMap.ToList().Count() == 1)
                             {
-                                var queryEntryKey = queryDocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("key")).Equals("EftPosReceipt"));
+                                var queryEntryKey = queryDocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "EftPosReceipt");
                                 if (!queryEntryKey.Any())
                                 {
                                     queryDocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Add(e1);
@@ -279,10 +279,10 @@ namespace Orange.UpdateConfiguration
 
 
 
-                        var queryCustomerFullText = rootWithNamespace.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("CustomerFullTextContainer")).ToList();
+                        var queryCustomerFullText = rootWithNamespace.Elements().Where(obj => (string)obj.Attribute("name") == "CustomerFullTextContainer").ToList();
                         if (queryCustomerFullText.Count() == 1)
                         {
-                            var queryPropertyStateObjects = queryCustomerFullText.ElementAt(0).Elements().Where(obj => ((string)obj.Attribute("name")).Equals("StateObjects")).ToList();
+                            var queryPropertyStateObjects = queryCustomerFullText.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "StateObjects").ToList();
                             if (queryPropertyStateObjects.Any())
                             {
                                 queryPropertyStateObjects.ElementAt(0).ReplaceWith(e1);
@@ -539,7 +539,7 @@ namespace Orange.UpdateConfiguration
                             e2.Name = ns1 + e2.Name.LocalName;
                         }
 
-                        var queryPanelSearch = rootWithNamespace.Elements().Where(obj => ((string)obj.Attribute("name")).Equals("pnlSearchCustomers"));
+                        var queryPanelSearch = rootWithNamespace.Elements().Where(obj => (string)obj.Attribute("name") == "pnlSearchCustomers");
                         System.Console.Write("  |- Modify form on PnlSearchCustomers ...");
                         if (queryPanelSearch.ToList().Count() == 1)
                         {
