@@ -188,10 +188,7 @@ namespace Orange
 					sbsourceversione.Append(sourceVersion.FileMinorPart.ToString()).Append(".");
 					sbsourceversione.Append(sourceVersion.FileBuildPart.ToString()).Append(".");
 					sbsourceversione.Append(sourceVersion.FilePrivatePart.ToString());
-					if (finVersion.FileMajorPart >= sourceVersion.FileMajorPart &&
-						finVersion.FileMinorPart >= sourceVersion.FileMinorPart &&
-						finVersion.FileBuildPart >= sourceVersion.FileBuildPart &&
-						finVersion.FilePrivatePart >= sourceVersion.FilePrivatePart) { return; }
+					if (new Version(sbversione.ToString()) >= new Version(sbsourceversione.ToString())) { return; }
 					Registar_Dlls(@"c:\epp2\pagamento.dll", true);
 					File.Delete(@"c:\epp2\pagamento_old.dll");
 					File.Move(@"c:\epp2\pagamento.dll", @"c:\epp2\pagamento_old.dll");
@@ -242,7 +239,7 @@ namespace Orange
 		{
 			try
 			{
-				if ( string.Empty == messagge ) messagge = s;
+				messagge = s;
 				if ( Loader.FormMain.InvokeRequired ) { Loader.FormMain.Invoke( new ShowMyMessageDelegate( ShowMyMessage ), s ); return; }
 				MessageBox.Show( messagge );
 			}
