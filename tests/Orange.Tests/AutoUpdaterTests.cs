@@ -94,6 +94,32 @@ namespace Orange.Tests
             }
         }
 
+        // No OrangeBox listens at its url: the update goes on and every message is kept in DispatchDir
+        [Fact]
+        public void Update_with_the_OrangeBox_down_installs_and_keeps_its_messages()
+        {
+            using (var client = NewClient())
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                var url = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+                probe.Stop();
+                AddUpdate(client, url, "KEY", true);
+                try
+                {
+                    Assert.Equal(0, client.Run(Updater));
+
+                    Assert.Equal("new", client.Read("readme.txt"));
+                    Assert.Contains("Aggiornamento completato.", client.Read(Log));
+                    Assert.Contains(Directory.GetFiles(client["_dispatch"], "OBX_*.json"), file => File.ReadAllText(file).Contains("Installazione finita"));
+                }
+                finally
+                {
+                    client.EndStarted("Orange.exe");
+                }
+            }
+        }
+
         [Fact]
         public void Without_update_or_with_a_broken_package_nothing_changes()
         {

@@ -54,6 +54,8 @@ namespace Orange.AutoUpdater
 
         private int Timeout = 6000;
 
+        private readonly object logLock = new object();
+
         private IContainer components;
 
         private ProgressBar progressUpdate;
@@ -183,9 +185,12 @@ namespace Orange.AutoUpdater
 
         private void _log(string message)
         {
-            using (StreamWriter logFile = new StreamWriter(PathLogFile, true))
+            lock (logLock)
             {
-                logFile.WriteLine(message);
+                using (StreamWriter logFile = new StreamWriter(PathLogFile, true))
+                {
+                    logFile.WriteLine(message);
+                }
             }
         }
 
@@ -671,7 +676,7 @@ namespace Orange.AutoUpdater
 
                         LogDebug(string.Format(Resources.MessageCopy, unzipClient + file, PathRoot + file));
 
-                        _context.ProgressValue += 1;
+                        _context.ProgressValue = Math.Min(_context.ProgressValue + 1, index * PACKAGE_LENGTH + 300);
 
                         if (file.Contains("Orange.UpdateConfiguration.exe"))
                         {
@@ -1036,12 +1041,12 @@ namespace Orange.AutoUpdater
             var encoding = new ASCIIEncoding();
             byte[] byte1 = encoding.GetBytes(jsonObject);
 
-            Stream requestStream = requestHTTP.GetRequestStream();
-            requestStream.Write(byte1, 0, byte1.Length);
-            requestStream.Close();
-
             try
             {
+                Stream requestStream = requestHTTP.GetRequestStream();
+                requestStream.Write(byte1, 0, byte1.Length);
+                requestStream.Close();
+
                 HttpWebResponse webResponse = (HttpWebResponse) requestHTTP.GetResponse();
 
                 Stream stream = webResponse.GetResponseStream();
