@@ -27,14 +27,21 @@ namespace Orange.Tests
             return client;
         }
 
-        // Starts the OrangeBox stand-in in the client folder, on a free localhost port; returns its url
-        private static Process StartBox(ClientFolder client, string key, out string url)
+        // A localhost port that nothing listens on
+        private static int FreePort()
         {
-            client.CopyBuilt(client.Dir, "OrangeBox.exe", "OrangeBox.exe.config");
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            return port;
+        }
+
+        // Starts the OrangeBox stand-in in the client folder, on a free localhost port; returns its url
+        private static Process StartBox(ClientFolder client, string key, out string url)
+        {
+            client.CopyBuilt(client.Dir, "OrangeBox.exe", "OrangeBox.exe.config");
+            var port = FreePort();
             url = "http://localhost:" + port + "/";
             var box = client.Start("OrangeBox.exe", url + " " + key);
             Assert.True(ClientFolder.WaitFor(() => { try { using (new TcpClient("localhost", port)) { return true; } } catch (SocketException) { return false; } }, 20));
@@ -100,11 +107,7 @@ namespace Orange.Tests
         {
             using (var client = NewClient())
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                var url = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-                probe.Stop();
-                AddUpdate(client, url, "KEY", true);
+                AddUpdate(client, "http://localhost:" + FreePort() + "/", "KEY", true);
                 try
                 {
                     Assert.Equal(0, client.Run(Updater));
