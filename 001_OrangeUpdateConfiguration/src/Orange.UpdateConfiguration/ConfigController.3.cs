@@ -426,11 +426,11 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.2 "L"FIDELITY
-                    XElement templatePropertyNode1384 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "Advance"), new XAttribute("value-ref", "#{ReportPrinter}"));
-                    XElement templatePropertyNode1390 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "AdvanceNotRedempted"), new XAttribute("value-ref", "#{ReportPrinter}"));
+                    XElement templatePropertyNode1384 = new XElement(xNamespace + "entry", new XAttribute("key", "Advance"), new XAttribute("value-ref", "#{ReportPrinter}"));
+                    XElement templatePropertyNode1390 = new XElement(xNamespace + "entry", new XAttribute("key", "AdvanceNotRedempted"), new XAttribute("value-ref", "#{ReportPrinter}"));
 
                     var Check_ApplicationController_ReportPrinter_Exist = from command in mydocument.Elements()
                                                                           where (string)command.Attribute("name") == "ApplicationController"
@@ -508,7 +508,7 @@ namespace Orange.UpdateConfiguration
 
                     //UPD 1.0.9.5 QUERY REST
                     //Advance->AdvanceEmitter
-                    XElement templateObjectDANode1454 = new XElement(xzNamespace2 + "object", new XAttribute("name", "AdvanceEmitter"), new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.AdvanceEmitter, Orange.Base.Engine"));
+                    XElement templateObjectDANode1454 = new XElement(xNamespace + "object", new XAttribute("name", "AdvanceEmitter"), new XAttribute("type", "Orange.Base.Engine.Documents.Emitter.AdvanceEmitter, Orange.Base.Engine"));
 
                     var Check_AdvanceEmitter_Exist = from command in mydocument.Elements()
                                                      where (string)command.Attribute("name") == "DocumentController"
@@ -567,7 +567,7 @@ namespace Orange.UpdateConfiguration
                     XElement element_state_documenttype_xml2 = XElement.Parse(XmlStatedocument2);
                     foreach (XElement e in element_state_documenttype_xml2.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     var Check_ApplicationState_Exist = from command in mydocument.Elements()
@@ -626,7 +626,7 @@ namespace Orange.UpdateConfiguration
                     XElement XmlPropertyServiceRequesterMap_Element = XElement.Parse(XmlPropertyServiceRequesterMap);
                     foreach (XElement e in XmlPropertyServiceRequesterMap_Element.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     var Check_DocumentController_Exist = from command in mydocument.Elements()
@@ -733,7 +733,7 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //ADD ADVANCE REPORT TEMPLATE NAMES
                     string XmlPropertyReceiptTemplate = "\r\n<entry key=\"Advance\">\r\n    <dictionary key-type=\"string\" value-type=\"string\">\r\n        <entry key=\"TemplateFileName\">\r\n            <value>AdvanceReport.vm</value>\r\n        </entry>\r\n        <entry key=\"TemplateType\">\r\n            <value>xml</value>\r\n        </entry>\r\n        <entry key=\"PreviewTemplateFileName\">\r\n            <value>AdvanceReportPreview.vm</value>\r\n        </entry>\r\n        <entry key=\"StyleSheet\">\r\n            <value>Template\\CSS\\ReportTemplate.css</value>\r\n        </entry>\r\n        <entry key=\"Preview\">\r\n            <value>true</value>\r\n        </entry>\r\n        <entry key=\"NumberOfCopies\">\r\n            <value>1</value>\r\n        </entry>\r\n    </dictionary>\r\n</entry>\r\n    ";
@@ -742,11 +742,11 @@ namespace Orange.UpdateConfiguration
                     XElement element_property_printer_template_xml_no_preview = XElement.Parse(XmlPropertyReceiptTemplateNoPreview);
                     foreach (XElement e in element_property_printer_template_xml.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
                     foreach (XElement e in element_property_printer_template_xml_no_preview.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     var Check_TestFiscalPrinterDevice_Exist = from command in mydocument.Elements()
@@ -883,10 +883,10 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.4 RETAILER V2
-                    XElement templatePropertyNode1384 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "Advance"), new XAttribute("value-ref", "WSDocumentCounterDAO"));
+                    XElement templatePropertyNode1384 = new XElement(xNamespace + "entry", new XAttribute("key", "Advance"), new XAttribute("value-ref", "WSDocumentCounterDAO"));
 
                     var Check_CounterService_Exist = from command in mydocument.Elements()
                                                      where (string)command.Attribute("name") == "CounterService"
@@ -945,14 +945,14 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.5 QUERY REST
                     XElement templatePropertyNode1465 = XElement.Parse("\r\n  <object name=\"ServiceShipper\" type=\"Orange.Base.Engine.Shipper.ServiceShipper, Orange.Base.Engine.Shipper\">\r\n    <property name=\"ShipperPath\" value =\"C:\\Orange\\Documents\\ServiceDispatch\"/>\r\n    <property name=\"Requesters\">\r\n      <list element-type=\"Orange.Core.Engine.IServiceRequester, Orange.Core\">\r\n      </list>\r\n    </property>\r\n    <property name=\"XmlSerialization\" value=\"true\" />\r\n  </object>\r\n                    ");
 
                     foreach (XElement e in templatePropertyNode1465.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     var Check_ServiceShipper = from command in mydocument.Elements()
@@ -990,14 +990,14 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.8 PRINT WRAP
                     string MyWrapProp = "\r\n  <property name=\"WrapMe\" value=\"true\"/>\r\n";
                     XElement MyWrapProp_XElement = XElement.Load(new StringReader(MyWrapProp));
                     foreach (XElement e in MyWrapProp_XElement.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     Console.WriteLine("  |- Update RowTemplate_LogEntry:");
@@ -1116,10 +1116,10 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.7 TPI BALANCE [7119]
-                    XElement templatePropertyNode1364 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "TpiScanBalance"), new XAttribute("value-ref", "#{ReportPrinter}"));
+                    XElement templatePropertyNode1364 = new XElement(xNamespace + "entry", new XAttribute("key", "TpiScanBalance"), new XAttribute("value-ref", "#{ReportPrinter}"));
 
                     var Check_ReportPrinter_Exist = from command in mydocument.Elements()
                                                     where (string)command.Attribute("name") == "ApplicationController"
@@ -1442,10 +1442,10 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.4 RETAILERV2
-                    XElement templatePropertyNode1279 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "#{ReportPrinter}"));
+                    XElement templatePropertyNode1279 = new XElement(xNamespace + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "#{ReportPrinter}"));
 
                     var Check_ReportPrinter_Exist = from command in mydocument.Elements()
                                                     where (string)command.Attribute("name") == "ApplicationController"
@@ -1504,10 +1504,10 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.4 RETAILER BACKEND V2
-                    XElement templatePropertyNode1279 = new XElement(xzNamespace2 + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "FSCounterDAO"));
+                    XElement templatePropertyNode1279 = new XElement(xNamespace + "entry", new XAttribute("key", "RestForAdvance"), new XAttribute("value-ref", "FSCounterDAO"));
 
                     var Check_CounterService_Exist = from command in mydocument.Elements()
                                                      where (string)command.Attribute("name") == "CounterService"
@@ -1567,14 +1567,14 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.4 RETAILERV2
                     string XmlStatedocument2 = "<value>RestForAdvance</value>";
                     XElement element_state_documenttype_xml2 = XElement.Parse(XmlStatedocument2);
                     foreach (XElement e in element_state_documenttype_xml2.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     var Check_DocumentShipper_Exist = from command in mydocument.Elements()
@@ -1634,14 +1634,14 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.3 RETAILER V2
                     string XmlPropertyReceiptTemplateNoPreview = "\r\n                            <entry key=\"RestForAdvance\">\r\n                                <dictionary key-type=\"string\" value-type=\"string\">\r\n                                <entry key=\"TemplateFileName\">\r\n                                    <value>RestForAdvance.vm</value>\r\n                                </entry>\r\n                                <entry key=\"TemplateType\">\r\n                                    <value>xml</value>\r\n                                </entry>\r\n                                <entry key=\"Preview\">\r\n                                    <value>false</value>\r\n                                </entry>\r\n                                <entry key=\"NumberOfCopies\">\r\n                                    <value>1</value>\r\n                                </entry>\r\n                                <entry key=\"AddContext\">\r\n                                    <value>HighContext</value>\r\n                                </entry>\r\n                                </dictionary>\r\n                            </entry>";
                     XElement element_property_printer_template_xml_no_preview = XElement.Parse(XmlPropertyReceiptTemplateNoPreview);
                     foreach (XElement e in element_property_printer_template_xml_no_preview.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     var Check_FiscalPrinterDevice_Exist = from command in mydocument.Elements()
@@ -1784,14 +1784,14 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.9 FULLIMAGE [7413]
-                    string Newtempalte = "\r\n            <entry key=\"Orange.Core.Data.Store.Item.PLULine\">\r\n              <value>RowTemplate_ItemFullText_PLULine</value>\r\n            </entry>\r\n";
-                    XElement Newtempalte_node = XElement.Parse(Newtempalte);
-                    foreach (XElement e in Newtempalte_node.DescendantsAndSelf())
+                    string Newtemplate = "\r\n            <entry key=\"Orange.Core.Data.Store.Item.PLULine\">\r\n              <value>RowTemplate_ItemFullText_PLULine</value>\r\n            </entry>\r\n";
+                    XElement Newtemplate_node = XElement.Parse(Newtemplate);
+                    foreach (XElement e in Newtemplate_node.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     Console.Write("  |- Add entry template PLULine ...");
@@ -1819,14 +1819,14 @@ namespace Orange.UpdateConfiguration
 
                                 if (Check_RowTemplates_Exist.Count() == 1)
                                 {
-                                    var Check_Newtempalte_Exist = from admin in Check_RowTemplates_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
+                                    var Check_Newtemplate_Exist = from admin in Check_RowTemplates_Exist.ElementAt(0).Elements().ElementAt(0).Elements()
                                                                   where (string)admin.Attribute("key") == "Orange.Core.Data.Store.Item.PLULine"
                                                                   select admin;
 
-                                    if (Check_Newtempalte_Exist.Count() == 0)
+                                    if (Check_Newtemplate_Exist.Count() == 0)
                                     {
                                         Check_RowTemplates_Exist.ElementAt(0).Elements().ElementAt(0).RemoveAll();
-                                        Check_RowTemplates_Exist.ElementAt(0).Elements().ElementAt(0).Add(Newtempalte_node);
+                                        Check_RowTemplates_Exist.ElementAt(0).Elements().ElementAt(0).Add(Newtemplate_node);
                                         Log.WriteLog("Add entry PLULine - OK");
                                         Console.Write(" DONE" + Environment.NewLine);
                                         SaveConfiguration = true;
@@ -1875,25 +1875,25 @@ namespace Orange.UpdateConfiguration
                     BackUpConfiguration(configuration, "1.0.8.15", file);
                     XDocument element = XDocument.Load(configuration + file);
                     XElement mydocument = XElement.Parse(element.ToString());
-                    XNamespace xzNamespace2 = mydocument.GetDefaultNamespace();
+                    XNamespace xNamespace = mydocument.GetDefaultNamespace();
 
                     //UPD 1.0.9.9 FULLIMAGE [7413]
-                    string Newtempalte = "\r\n  <!-- ItemFullText -->\r\n  <object name=\"RowTemplate_ItemFullText_PLULine\" type=\"Orange.Base.Engine.GUI.Grids.Row, Orange.Base.Engine\" singleton=\"false\">\r\n    <property name=\"Dock\" value=\"Bottom\"/>\r\n    <property name=\"BackColor\" value=\"Transparent\"/>\r\n    <property name=\"Height\" value=\"36\"/>\r\n    <property name=\"Width\" value=\"633\"/>\r\n    <property name=\"Padding\">\r\n      <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n        <constructor-arg name=\"all\" value=\"0\"/>\r\n      </object>\r\n    </property>\r\n    <property name=\"Margin\">\r\n      <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n        <constructor-arg name=\"all\" value=\"0\"/>\r\n      </object>\r\n    </property>\r\n    <property name=\"ColumnCount\" value=\"3\"/>\r\n    <property name=\"RowCount\" value=\"1\"/>\r\n    <property name=\"ColumnStyles\">\r\n      <list>\r\n        <object type=\"System.Windows.Forms.ColumnStyle, System.Windows.Forms\" singleton=\"false\">\r\n          <constructor-arg name=\"sizeType\" value=\"Percent\"/>\r\n          <constructor-arg name=\"width\" type=\"float\" value=\"50\"/>\r\n        </object>\r\n        <object type=\"System.Windows.Forms.ColumnStyle, System.Windows.Forms\" singleton=\"false\">\r\n          <constructor-arg name=\"sizeType\" value=\"Percent\"/>\r\n          <constructor-arg name=\"width\" type=\"float\" value=\"35\"/>\r\n        </object>\r\n        <object type=\"System.Windows.Forms.ColumnStyle, System.Windows.Forms\" singleton=\"false\">\r\n          <constructor-arg name=\"sizeType\" value=\"Percent\"/>\r\n          <constructor-arg name=\"width\" type=\"float\" value=\"15\"/>\r\n        </object>\r\n      </list>\r\n    </property>\r\n    <property name=\"RowStyles\">\r\n      <list>\r\n        <object type=\"System.Windows.Forms.RowStyle, System.Windows.Forms\" singleton=\"false\">\r\n        </object>\r\n      </list>\r\n    </property>\r\n    <property name=\"Columns\">\r\n      <list>\r\n        <object type=\"Orange.Base.Engine.GUI.Grids.Column, Orange.Base.Engine\" singleton=\"false\">\r\n          <property name=\"Padding\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"Margin\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"BackColor\" value=\"Transparent\"/>\r\n          <property name=\"Height\" value=\"36\"/>\r\n          <property name=\"Dock\" value=\"Fill\"/>\r\n          <property name=\"TextAlign\" value=\"MiddleLeft\"/>\r\n          <property name=\"TemplateText\">\r\n            <value>${Description}</value>\r\n          </property>\r\n          <property name=\"Font\" ref=\"DefaultFont12\"/>\r\n          <property name=\"ForeColor\" value=\"DarkBlue\"/>\r\n        </object>\r\n        <object type=\"Orange.Base.Engine.GUI.Grids.Column, Orange.Base.Engine\" singleton=\"false\">\r\n          <property name=\"Padding\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"Margin\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"BackColor\" value=\"Transparent\"/>\r\n          <property name=\"Height\" value=\"36\"/>\r\n          <property name=\"Dock\" value=\"Fill\"/>\r\n          <property name=\"TextAlign\" value=\"MiddleLeft\"/>\r\n          <property name=\"TemplateText\">\r\n            <value>Cod. ${CodeItem} ${CodePlu != null ? ' - PLU ' + CodePlu : ''}</value>\r\n          </property>\r\n          <property name=\"Font\" ref=\"DefaultFont12\"/>\r\n          <property name=\"ForeColor\" value=\"DarkBlue\"/>\r\n        </object>\r\n        <object type=\"Orange.Base.Engine.GUI.Grids.Column, Orange.Base.Engine\" singleton=\"false\">\r\n          <property name=\"Padding\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"Margin\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"BackColor\" value=\"Transparent\"/>\r\n          <property name=\"Height\" value=\"36\"/>\r\n          <property name=\"Dock\" value=\"Fill\"/>\r\n          <property name=\"TextAlign\" value=\"MiddleRight\"/>\r\n          <property name=\"TemplateText\">\r\n            <value>${Price[[{0:€ 0.00}]]}</value>\r\n          </property>\r\n          <property name=\"Font\" ref=\"DefaultFont12\"/>\r\n          <property name=\"ForeColor\" value=\"DarkBlue\"/>\r\n        </object>\r\n      </list>\r\n    </property>\r\n  </object>\r\n";
-                    XElement Newtempalte_node = XElement.Load(new StringReader(Newtempalte));
-                    foreach (XElement e in Newtempalte_node.DescendantsAndSelf())
+                    string Newtemplate = "\r\n  <!-- ItemFullText -->\r\n  <object name=\"RowTemplate_ItemFullText_PLULine\" type=\"Orange.Base.Engine.GUI.Grids.Row, Orange.Base.Engine\" singleton=\"false\">\r\n    <property name=\"Dock\" value=\"Bottom\"/>\r\n    <property name=\"BackColor\" value=\"Transparent\"/>\r\n    <property name=\"Height\" value=\"36\"/>\r\n    <property name=\"Width\" value=\"633\"/>\r\n    <property name=\"Padding\">\r\n      <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n        <constructor-arg name=\"all\" value=\"0\"/>\r\n      </object>\r\n    </property>\r\n    <property name=\"Margin\">\r\n      <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n        <constructor-arg name=\"all\" value=\"0\"/>\r\n      </object>\r\n    </property>\r\n    <property name=\"ColumnCount\" value=\"3\"/>\r\n    <property name=\"RowCount\" value=\"1\"/>\r\n    <property name=\"ColumnStyles\">\r\n      <list>\r\n        <object type=\"System.Windows.Forms.ColumnStyle, System.Windows.Forms\" singleton=\"false\">\r\n          <constructor-arg name=\"sizeType\" value=\"Percent\"/>\r\n          <constructor-arg name=\"width\" type=\"float\" value=\"50\"/>\r\n        </object>\r\n        <object type=\"System.Windows.Forms.ColumnStyle, System.Windows.Forms\" singleton=\"false\">\r\n          <constructor-arg name=\"sizeType\" value=\"Percent\"/>\r\n          <constructor-arg name=\"width\" type=\"float\" value=\"35\"/>\r\n        </object>\r\n        <object type=\"System.Windows.Forms.ColumnStyle, System.Windows.Forms\" singleton=\"false\">\r\n          <constructor-arg name=\"sizeType\" value=\"Percent\"/>\r\n          <constructor-arg name=\"width\" type=\"float\" value=\"15\"/>\r\n        </object>\r\n      </list>\r\n    </property>\r\n    <property name=\"RowStyles\">\r\n      <list>\r\n        <object type=\"System.Windows.Forms.RowStyle, System.Windows.Forms\" singleton=\"false\">\r\n        </object>\r\n      </list>\r\n    </property>\r\n    <property name=\"Columns\">\r\n      <list>\r\n        <object type=\"Orange.Base.Engine.GUI.Grids.Column, Orange.Base.Engine\" singleton=\"false\">\r\n          <property name=\"Padding\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"Margin\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"BackColor\" value=\"Transparent\"/>\r\n          <property name=\"Height\" value=\"36\"/>\r\n          <property name=\"Dock\" value=\"Fill\"/>\r\n          <property name=\"TextAlign\" value=\"MiddleLeft\"/>\r\n          <property name=\"TemplateText\">\r\n            <value>${Description}</value>\r\n          </property>\r\n          <property name=\"Font\" ref=\"DefaultFont12\"/>\r\n          <property name=\"ForeColor\" value=\"DarkBlue\"/>\r\n        </object>\r\n        <object type=\"Orange.Base.Engine.GUI.Grids.Column, Orange.Base.Engine\" singleton=\"false\">\r\n          <property name=\"Padding\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"Margin\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"BackColor\" value=\"Transparent\"/>\r\n          <property name=\"Height\" value=\"36\"/>\r\n          <property name=\"Dock\" value=\"Fill\"/>\r\n          <property name=\"TextAlign\" value=\"MiddleLeft\"/>\r\n          <property name=\"TemplateText\">\r\n            <value>Cod. ${CodeItem} ${CodePlu != null ? ' - PLU ' + CodePlu : ''}</value>\r\n          </property>\r\n          <property name=\"Font\" ref=\"DefaultFont12\"/>\r\n          <property name=\"ForeColor\" value=\"DarkBlue\"/>\r\n        </object>\r\n        <object type=\"Orange.Base.Engine.GUI.Grids.Column, Orange.Base.Engine\" singleton=\"false\">\r\n          <property name=\"Padding\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"Margin\">\r\n            <object type=\"System.Windows.Forms.Padding, System.Windows.Forms\" singleton=\"false\">\r\n              <constructor-arg name=\"all\" value=\"0\"/>\r\n            </object>\r\n          </property>\r\n          <property name=\"BackColor\" value=\"Transparent\"/>\r\n          <property name=\"Height\" value=\"36\"/>\r\n          <property name=\"Dock\" value=\"Fill\"/>\r\n          <property name=\"TextAlign\" value=\"MiddleRight\"/>\r\n          <property name=\"TemplateText\">\r\n            <value>${Price[[{0:€ 0.00}]]}</value>\r\n          </property>\r\n          <property name=\"Font\" ref=\"DefaultFont12\"/>\r\n          <property name=\"ForeColor\" value=\"DarkBlue\"/>\r\n        </object>\r\n      </list>\r\n    </property>\r\n  </object>\r\n";
+                    XElement Newtemplate_node = XElement.Load(new StringReader(Newtemplate));
+                    foreach (XElement e in Newtemplate_node.DescendantsAndSelf())
                     {
-                        e.Name = xzNamespace2 + e.Name.LocalName;
+                        e.Name = xNamespace + e.Name.LocalName;
                     }
 
                     //Check add node.
                     Console.Write("  |- Add template RowTemplate_ItemFullText_PLULine ...");
-                    var Newtempalte_check_node = from admin in mydocument.Elements()
+                    var Newtemplate_check_node = from admin in mydocument.Elements()
                                                  where (string)admin.Attribute("name") == "RowTemplate_ItemFullText_PLULine"
                                                  select admin;
 
-                    if (Newtempalte_check_node.Count() == 0)
+                    if (Newtemplate_check_node.Count() == 0)
                     {
-                        mydocument.Add(Newtempalte_node);
+                        mydocument.Add(Newtemplate_node);
                         Log.WriteLog("Add template RowTemplate_ItemFullText_PLULine - OK");
                         Console.Write(" DONE" + Environment.NewLine);
                         SaveConfiguration = true;

@@ -252,12 +252,12 @@ namespace Orange.UpdateConfiguration
 					if (InObjs5.Count() == 1)
 					{
 						bool found = false;
-						XElement firstPropety = null;
+						XElement firstException = null;
 						foreach (var childNode in InObjs5.DescendantsAndSelf("exception"))
 						{
-							if (firstPropety == null)
+							if (firstException == null)
 							{
-								firstPropety = childNode;
+								firstException = childNode;
 							}
 							if (childNode.Element("type").Value.Contains("Orange.Core.Engine.Exceptions.CashChargerDispenseRestException"))
 							{
@@ -266,9 +266,9 @@ namespace Orange.UpdateConfiguration
 						}
 						if (!found)
 						{
-							if (firstPropety != null)
+							if (firstException != null)
 							{
-								firstPropety.AddBeforeSelf(exceptionElement);
+								firstException.AddBeforeSelf(exceptionElement);
 								Log.WriteLog("Update Document_Close Action - OK");							
 								Console.Write(" DONE" + Environment.NewLine);
 								needToBeSaved = true;
@@ -293,12 +293,12 @@ namespace Orange.UpdateConfiguration
 					if (InObjs6.Count() == 1)
 					{
 						bool found = false;
-						XElement firstPropety = null;
+						XElement firstException = null;
 						foreach (var childNode in InObjs6.DescendantsAndSelf("exception"))
 						{
-							if (firstPropety == null)
+							if (firstException == null)
 							{
-								firstPropety = childNode;
+								firstException = childNode;
 							}
 							if (childNode.Element("type").Value.Contains("Orange.Core.Engine.Exceptions.CashChargerDispenseRestException"))
 							{
@@ -307,9 +307,9 @@ namespace Orange.UpdateConfiguration
 						}
 						if (!found)
 						{
-							if (firstPropety != null)
+							if (firstException != null)
 							{
-								firstPropety.AddBeforeSelf(exceptionElement);
+								firstException.AddBeforeSelf(exceptionElement);
 								Log.WriteLog("Update Document_AutoClose Action - OK");							
 								Console.Write(" DONE" + Environment.NewLine);
 								needToBeSaved = true;

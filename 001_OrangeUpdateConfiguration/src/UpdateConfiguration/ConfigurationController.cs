@@ -285,11 +285,11 @@ namespace Orange.UpdateConfiguration
 
                         if (Dictionary.Count() == 1)
                         {
-                            var FocumentType = from obj in Dictionary.ElementAt(0).Elements().ElementAt(0).Elements()
+                            var DocumentType = from obj in Dictionary.ElementAt(0).Elements().ElementAt(0).Elements()
                                                where (string)obj.Attribute("key") == "SaleInvoiceReferredReceipt"
                                                select obj;
 
-                            if (FocumentType.Count() == 0)
+                            if (DocumentType.Count() == 0)
                             {
                                 Dictionary.ElementAt(0).Elements().ElementAt(0).Add(entrySaleInvoiceReferredReceipt);
 

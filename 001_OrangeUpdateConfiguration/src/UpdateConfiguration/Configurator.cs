@@ -51,14 +51,14 @@ namespace Orange.UpdateConfiguration
                     /// ACTION EXTRACARD
                     string actionconfig = @"
                                <action name=""ExtraCard"" type=""Orange.Base.Engine.Action.SimpleExtraCardAction, Orange.Base.Engine, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"" roles=""*"" permissions=""*""/>";
-                    XElement DaoTableEntries = XElement.Parse(actionconfig);
+                    XElement extraCardAction = XElement.Parse(actionconfig);
                     var SSS = from obj in xml2.Elements().ElementAt(1).Elements()
                               where (string)obj.Attribute("name") == "ExtraCard"
                               select obj;
                     Console.Write("  |- Add action ExtraCard Action ...");
                     if (SSS.Count() == 0)
                     {
-                        xml2.Elements().ElementAt(1).Add(DaoTableEntries);
+                        xml2.Elements().ElementAt(1).Add(extraCardAction);
                         Log.WriteLog("Add action ExtraCard - OK");
                         Console.Write(" DONE" + Environment.NewLine);
                         save = true;
@@ -88,14 +88,14 @@ namespace Orange.UpdateConfiguration
                               </preconditions>
                             </command>
                     ";
-                    XElement TableEntries = XElement.Parse(commandconfig);
+                    XElement extraCardCommand = XElement.Parse(commandconfig);
                     var SS = from obj in xml2.Elements().ElementAt(2).Elements()
                              where (string)obj.Attribute("name") == "enter" && (string)obj.Attribute("action-name") == "ExtraCard"
                              select obj;
                     Console.Write("  |- Add 'ExtraCard' Command ...");
                     if (SS.Count() == 0)
                     {
-                        xml2.Elements().ElementAt(2).Add(TableEntries);
+                        xml2.Elements().ElementAt(2).Add(extraCardCommand);
                         Log.WriteLog("Add command ExtraCard - OK");
                         Console.Write(" DONE" + Environment.NewLine);
                         save = true;
@@ -137,7 +137,7 @@ namespace Orange.UpdateConfiguration
                     {
                         if (el.Attribute("name") != null && el.Attribute("name").Value != null)
                         {
-                            string sName = el.Attribute("name").Value.ToString();
+                            string sName = el.Attribute("name").Value;
                             if (sName == "InitOnError")
                             {
                                 checkKeyExists = true;
@@ -150,20 +150,20 @@ namespace Orange.UpdateConfiguration
                     if (!checkKeyExists)
                     {
                         string tableEntries = "<property name=\"InitOnError\" value=\"true\"/>";
-                        XElement DaoTableEntries = XElement.Parse(tableEntries);
-                        foreach (XElement sub in DaoTableEntries.DescendantsAndSelf())
+                        XElement initOnErrorProperty = XElement.Parse(tableEntries);
+                        foreach (XElement sub in initOnErrorProperty.DescendantsAndSelf())
                         {
                             sub.Name = commonNamespaced + sub.Name.LocalName;
                         }
 
-                        var daoTable = from obj in xml2.Elements()
+                        var synchronizerShipper = from obj in xml2.Elements()
                                        where (string)obj.Attribute("name") == "SynchronizerShipper"
                                        select obj;
 
                         Console.Write("  |- Add 'InitOnError' Param ...");
-                        if (daoTable.Count() == 1)
+                        if (synchronizerShipper.Count() == 1)
                         {
-                            daoTable.ElementAt(0).Add(DaoTableEntries);
+                            synchronizerShipper.ElementAt(0).Add(initOnErrorProperty);
                             Log.WriteLog("Add initonerror - OK");
                             Console.Write(" DONE" + Environment.NewLine);
                             save = true;
@@ -310,14 +310,14 @@ namespace Orange.UpdateConfiguration
                     /// ACTION EXTRACARD
                     string actionconfig = @"
                                <action name=""ExtraCard"" type=""Orange.Base.Engine.Action.SimpleExtraCardAction, Orange.Base.Engine, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"" roles=""*"" permissions=""*""/>";
-                    XElement DaoTableEntries = XElement.Parse(actionconfig);
+                    XElement extraCardAction = XElement.Parse(actionconfig);
                     var action_extracard = from obj in xml2.Elements().ElementAt(1).Elements()
                                            where (string)obj.Attribute("name") == "ExtraCard"
                                            select obj;
                     Console.Write("  |- Add action ExtraCard Action ...");
                     if (action_extracard.Count() == 0)
                     {
-                        xml2.Elements().ElementAt(1).Add(DaoTableEntries);
+                        xml2.Elements().ElementAt(1).Add(extraCardAction);
                         Log.WriteLog("Add action ExtraCard - OK");
                         Console.Write(" DONE" + Environment.NewLine);
                         save = true;
@@ -347,14 +347,14 @@ namespace Orange.UpdateConfiguration
                               </preconditions>
                             </command>
                     ";
-                    XElement TableEntries = XElement.Parse(commandconfig);
+                    XElement extraCardCommand = XElement.Parse(commandconfig);
                     var command_extracard = from obj in xml2.Elements().ElementAt(2).Elements()
                                             where (string)obj.Attribute("name") == "enter" && (string)obj.Attribute("action-name") == "ExtraCard"
                                             select obj;
                     Console.Write("  |- Add 'ExtraCard' Command ...");
                     if (command_extracard.Count() == 0)
                     {
-                        xml2.Elements().ElementAt(2).Add(TableEntries);
+                        xml2.Elements().ElementAt(2).Add(extraCardCommand);
                         Log.WriteLog("Add command ExtraCard - OK");
                         Console.Write(" DONE" + Environment.NewLine);
                         save = true;
@@ -392,7 +392,7 @@ namespace Orange.UpdateConfiguration
                     XElement xml2 = XElement.Parse(xml.ToString());
                     XNamespace commonNamespaced = xml2.GetDefaultNamespace();
                     // DaoTable->CounterService
-                    XElement DaoTableEntriesd = new XElement(("{" + commonNamespaced.NamespaceName + "}entry"),
+                    XElement DaoTableEntry = new XElement(("{" + commonNamespaced.NamespaceName + "}entry"),
                                                         new XAttribute("key", "PremiumDetails"), new XAttribute("value-ref", "FSCounterDAO"));
 
                     var AA = from obj in xml2.Elements()
@@ -411,7 +411,7 @@ namespace Orange.UpdateConfiguration
                                     select obj;
                             if (p.Count() == 0)
                             {
-                                BB.ElementAt(0).Elements().ElementAt(0).Add(DaoTableEntriesd);
+                                BB.ElementAt(0).Elements().ElementAt(0).Add(DaoTableEntry);
                                 Log.WriteLog("Add entry PremiumDetails - OK");
                                 Console.Write(" DONE" + Environment.NewLine);
                                 save = true;

@@ -371,7 +371,7 @@ namespace Orange.UpdateConfiguration
                             {
                                 if (tmp.Attribute("name").Value.Equals("Name") && tmp.Attribute("value").Value.Equals("txtNoteField"))
                                 {
-                                    mydoc = (XElement)tmp.Parent;
+                                    mydoc = tmp.Parent;
                                     break;
                                 }
                             }

@@ -59,13 +59,13 @@ namespace Orange.UpdateConfiguration
 
                     Console.Write("  |- Add DocumentInProgressRefund LED ...");
 
-                    var FormDoumentDisplayDevice = from FormDisplayDevice in xdSkinNS.Elements()
+                    var FormDocumentDisplayDevice = from FormDisplayDevice in xdSkinNS.Elements()
                                                    where (string)FormDisplayDevice.Attribute("name") == "FormDisplayDevice"
                                                    select FormDisplayDevice;
 
-                    if (FormDoumentDisplayDevice.Count() == 1)
+                    if (FormDocumentDisplayDevice.Count() == 1)
                     {
-                        var Leds = from leds in FormDoumentDisplayDevice.ElementAt(0).Elements()
+                        var Leds = from leds in FormDocumentDisplayDevice.ElementAt(0).Elements()
                                    where (string)leds.Attribute("name") == "Leds"
                                    select leds;
 

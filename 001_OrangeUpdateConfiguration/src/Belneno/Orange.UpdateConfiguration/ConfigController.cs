@@ -109,7 +109,7 @@ namespace Orange.UpdateConfiguration
                         {
                              last_exc_element = exception;
 
-                            XElement type_from_exception = exception.Element("type") as XElement;
+                            XElement type_from_exception = exception.Element("type");
                             if(type_from_exception != null && type_from_exception.Value.Contains("Orange.Core.Engine.Exceptions.ADGException"))
                             {
                                 adg_exc_is_present = true;

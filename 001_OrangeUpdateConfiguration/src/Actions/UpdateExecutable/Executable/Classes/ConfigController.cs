@@ -33,10 +33,10 @@ namespace Orange.UpdateConfiguration
           XNamespace ns = xroot.GetDefaultNamespace();
 
           #region <entry key="ItemDocumentDetail">
-          XName entry_name = ((XName)("{" + ns.NamespaceName + "}entry"));
+          XName entry_name = "{" + ns.NamespaceName + "}entry";
           XElement entry_node = new XElement(entry_name,
-                                             new XAttribute((XName)"key", "ItemDocumentDetail"),
-                                                            new XElement((XName)("{" + ns.NamespaceName + "}value"), new XCData(String.Format(@"
+                                             new XAttribute("key", "ItemDocumentDetail"),
+                                                            new XElement("{" + ns.NamespaceName + "}value", new XCData(String.Format(@"
                 <div class=""Descrizione"">
                   ${{(PromotionType=='ContextualPremiumPickUpPromotion' or PromotionType=='BookingOrContextualPremiumPickUpPromotion') ? '<img src=""' + ResourceFactory.GetAbsoluteImagePath('GUIRes\Flags\premium.gif') + '"" border=""0"" width=""16"" height=""16"">' : (SaleType=='Gift' ? '<img src=""' + ResourceFactory.GetAbsoluteImagePath('GUIRes\Flags\gift.gif') + '"" border=""0"" width=""16"" height=""16"">' : (HasPromotionPrice==true ? '<img src=""' + ResourceFactory.GetAbsoluteImagePath('GUIRes\Flags\newpricepromotion.gif') + '"" border=""0"" width=""16"" height=""16"">' : ''))}}
                   ${{Description}}
@@ -60,10 +60,10 @@ namespace Orange.UpdateConfiguration
           #endregion
 
           #region <entry key="ItemDocumentDetailDeleted">
-          XName entry_name_deleted = ((XName)("{" + ns.NamespaceName + "}entry"));
+          XName entry_name_deleted = "{" + ns.NamespaceName + "}entry";
           XElement entry_node_deleted = new XElement(entry_name_deleted,
-                                             new XAttribute((XName)"key", "ItemDocumentDetailDeleted"),
-                                                            new XElement((XName)("{" + ns.NamespaceName + "}value"), new XCData(String.Format(@"
+                                             new XAttribute("key", "ItemDocumentDetailDeleted"),
+                                                            new XElement("{" + ns.NamespaceName + "}value", new XCData(String.Format(@"
                 <div class=""Descrizione"" style=""text-decoration: line-through"">
                   ${{(PromotionType=='ContextualPremiumPickUpPromotion' or PromotionType=='BookingOrContextualPremiumPickUpPromotion') ? '<img src=""' + ResourceFactory.GetAbsoluteImagePath('GUIRes\Flags\premium.gif') + '"" border=""0"" width=""16"" height=""16"">' : (SaleType=='Gift' ? '<img src=""' + ResourceFactory.GetAbsoluteImagePath('GUIRes\Flags\gift.gif') + '"" border=""0"" width=""16"" height=""16"">' : (HasPromotionPrice==true ? '<img src=""' + ResourceFactory.GetAbsoluteImagePath('GUIRes\Flags\newpricepromotion.gif') + '"" border=""0"" width=""16"" height=""16"">' : ''))}}
                   ${{Description}}
@@ -86,19 +86,19 @@ namespace Orange.UpdateConfiguration
                                 "))));
           #endregion
 
-          IEnumerable<XElement> cfg_ApplicationController_Section = from obj in xroot.Elements()
-                                                                    where (String)obj.Attribute((XName)"name") == "WindowsFormLineDisplayDevice"
+          IEnumerable<XElement> cfg_WindowsFormLineDisplayDevice = from obj in xroot.Elements()
+                                                                    where (String)obj.Attribute("name") == "WindowsFormLineDisplayDevice"
                                                                     select obj;
           Console.Write("  |- Update entry ItemDocumentDetail Pattern ...");
-          if (cfg_ApplicationController_Section.Count() == 1)
+          if (cfg_WindowsFormLineDisplayDevice.Count() == 1)
           {
-            IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_ApplicationController_Section.ElementAt(0).Elements()
-                                                                        where (String)obj.Attribute((XName)"name") == "DisplayPatterns"
+            IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_WindowsFormLineDisplayDevice.ElementAt(0).Elements()
+                                                                        where (String)obj.Attribute("name") == "DisplayPatterns"
                                                                         select obj;
             if (cfg_DisplayPatterns.Count() == 1)
             {
               IEnumerable<XElement> cfg_ItemDocumentDetail = from obj in cfg_DisplayPatterns.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                                      where (String)obj.Attribute((XName)"key") == "ItemDocumentDetail"
+                                                                      where (String)obj.Attribute("key") == "ItemDocumentDetail"
                                                                       select obj;
               if (cfg_ItemDocumentDetail.Count() > 0)
               {
@@ -130,15 +130,15 @@ namespace Orange.UpdateConfiguration
             Console.Write(" NO WindowsFormLineDisplayDevice WAS FOUND" + Environment.NewLine);
           }
           Console.Write("  |- Update entry ItemDocumentDetailDeleted Pattern ...");
-          if (cfg_ApplicationController_Section.Count() == 1)
+          if (cfg_WindowsFormLineDisplayDevice.Count() == 1)
           {
-            IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_ApplicationController_Section.ElementAt(0).Elements()
-                                                        where (String)obj.Attribute((XName)"name") == "DisplayPatterns"
+            IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_WindowsFormLineDisplayDevice.ElementAt(0).Elements()
+                                                        where (String)obj.Attribute("name") == "DisplayPatterns"
                                                         select obj;
             if (cfg_DisplayPatterns.Count() == 1)
             {
               IEnumerable<XElement> cfg_ItemDocumentDetailDeleted = from obj in cfg_DisplayPatterns.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where (String)obj.Attribute((XName)"key") == "ItemDocumentDetailDeleted"
+                                                             where (String)obj.Attribute("key") == "ItemDocumentDetailDeleted"
                                                              select obj;
               if (cfg_ItemDocumentDetailDeleted.Count() > 0)
               {
@@ -177,23 +177,23 @@ namespace Orange.UpdateConfiguration
           #region Add Working.Doc 
 
           #region <entry key="WorkingDocument">
-          XName entry_name_wd = ((XName)("{" + ns.NamespaceName + "}entry"));
-          XElement entry_node_wd = new XElement(entry_name_wd, new XAttribute((XName)"key", "WorkingDocument"), new XAttribute((XName)"value-ref", "TestFiscalPrinterDevice"));
+          XName entry_name_wd = "{" + ns.NamespaceName + "}entry";
+          XElement entry_node_wd = new XElement(entry_name_wd, new XAttribute("key", "WorkingDocument"), new XAttribute("value-ref", "TestFiscalPrinterDevice"));
           #endregion
 
-          IEnumerable<XElement> cfg_Working_Document = from obj in xroot.Elements()
-                                                       where (String)obj.Attribute((XName)"name") == "ApplicationController"
+          IEnumerable<XElement> cfg_ApplicationController = from obj in xroot.Elements()
+                                                       where (String)obj.Attribute("name") == "ApplicationController"
                                                        select obj;
           Console.Write("  |- Add entry WorkingDocument ...");
-          if (cfg_Working_Document.Count() == 1)
+          if (cfg_ApplicationController.Count() == 1)
           {
-            IEnumerable<XElement> cfg_ReportTypePrinterMap = from obj in cfg_Working_Document.ElementAt(0).Elements()
-                                                             where (String)obj.Attribute((XName)"name") == "ReportTypePrinterMap"
+            IEnumerable<XElement> cfg_ReportTypePrinterMap = from obj in cfg_ApplicationController.ElementAt(0).Elements()
+                                                             where (String)obj.Attribute("name") == "ReportTypePrinterMap"
                                                              select obj;
             if (cfg_ReportTypePrinterMap.Count() == 1)
             {
               IEnumerable<XElement> cfg_entry = from obj in cfg_ReportTypePrinterMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                where (String)obj.Attribute((XName)"key") == "WorkingDocument"
+                                                where (String)obj.Attribute("key") == "WorkingDocument"
                                                 select obj;
               if (cfg_entry.Count() == 0)
               {
@@ -238,26 +238,26 @@ namespace Orange.UpdateConfiguration
           XNamespace ns = xroot.GetDefaultNamespace();
 
           #region <entry key="ItemDocumentDetail">
-          XName entry_name = ((XName)("{" + ns.NamespaceName + "}entry"));
+          XName entry_name = "{" + ns.NamespaceName + "}entry";
           XElement entry_node = new XElement(entry_name,
-                                    new XAttribute((XName)"key", "ItemDocumentDetail"),
-                                    new XElement((XName)("{" + ns.NamespaceName + "}value"),
+                                    new XAttribute("key", "ItemDocumentDetail"),
+                                    new XElement("{" + ns.NamespaceName + "}value",
                                     new XCData(@"|${(SaleType == 'Scale' or SaleType == 'EAN2Weight' or SaleType == 'EAN2Price' ? Description.PadRight(12).Substring(0, 12) + (FiscalQuantity == 0 and StockQuantity != 0 ? StockAmount.ToString('€ 0.00').PadLeft(8).Substring(0, 8) : FiscalAmount.ToString('€ 0.00').PadLeft(8).Substring(0, 8)) + (FiscalQuantity == 0 ? StockQuantity.ToString('0.000') + (Unit != null ? '' + Unit.Unit : '') + ' X ' + Price.ToString('0.00') + (Unit != null ? '€/' + Unit.Unit : '') : FiscalQuantity.ToString('0.000') + (Unit != null ? '' + Unit.Unit : '') + ' X ' + Price.ToString('0.00') + (Unit != null ? '€/' + Unit.Unit : '')) : ((FiscalQuantity != 1 and FiscalQuantity != -1) or (FiscalQuantity == 0 and (StockQuantity != 0 and StockQuantity != 1 and StockQuantity != -1))) ? Description.PadRight(12).Substring(0, 12) + (FiscalQuantity == 0 and StockQuantity != 0 ? StockAmount.ToString('€ 0.00').PadLeft(8).Substring(0, 8) : FiscalAmount.ToString('€ 0.00').PadLeft(8).Substring(0, 8)) + (FiscalQuantity == 0 ? StockQuantity.ToString('0.###') + (Unit != null ? '' + Unit.Unit : '') + ' X ' + Price.ToString('0.00') + (Unit != null ? '€/' + Unit.Unit : '') : FiscalQuantity.ToString('0.###') + (Unit != null ? '' + Unit.Unit : '') + ' X ' + Price.ToString('0.00') + (Unit != null ? '€/' + Unit.Unit : '')) : Description.PadRight(20).Substring(0, 20) + ('').PadRight(10).Substring(0, 10) + (FiscalQuantity == 0 and StockQuantity != 0 ? StockAmount.ToString('€ 0.00').PadLeft(10).Substring(0, 10) : FiscalAmount.ToString('€ 0.00').PadLeft(10).Substring(0, 10)))}")));
           #endregion
 
           IEnumerable<XElement> cfg_TestFiscalPrinterDevice = from obj in xroot.Elements()
-                                                              where (String)obj.Attribute((XName)"name") == "LineDisplayDevice"
+                                                              where (String)obj.Attribute("name") == "LineDisplayDevice"
                                                               select obj;
           Console.Write("  |- Update entry ItemDocumentDetail Pattern on LineDisplayDevice ...");
           if (cfg_TestFiscalPrinterDevice.Count() == 1)
           {
             IEnumerable<XElement> cfg_DisplayPatterns = from obj in cfg_TestFiscalPrinterDevice.ElementAt(0).Elements()
-                                                        where (String)obj.Attribute((XName)"name") == "DisplayPatterns"
+                                                        where (String)obj.Attribute("name") == "DisplayPatterns"
                                                         select obj;
             if (cfg_DisplayPatterns.Count() == 1)
             {
               IEnumerable<XElement> cfg_ItemDocumentDetail = from obj in cfg_DisplayPatterns.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                             where (String)obj.Attribute((XName)"key") == "ItemDocumentDetail"
+                                                             where (String)obj.Attribute("key") == "ItemDocumentDetail"
                                                              select obj;
               if (cfg_ItemDocumentDetail.Count() > 0)
               {
@@ -322,18 +322,18 @@ namespace Orange.UpdateConfiguration
           #endregion
 
           cfg_TestFiscalPrinterDevice = from obj in xroot.Elements()
-                                                              where (String)obj.Attribute((XName)"name") == "TestFiscalPrinterDevice"
+                                                              where (String)obj.Attribute("name") == "TestFiscalPrinterDevice"
                                                               select obj;
           Console.Write("  |- Add entry WorkingDocument on TestFiscalPrinterDevice ...");
           if (cfg_TestFiscalPrinterDevice.Count() == 1)
           {
             IEnumerable<XElement> cfg_DocumentTypeTemplateMap = from obj in cfg_TestFiscalPrinterDevice.ElementAt(0).Elements()
-                                                                where (String)obj.Attribute((XName)"name") == "DocumentTypeTemplateMap"
+                                                                where (String)obj.Attribute("name") == "DocumentTypeTemplateMap"
                                                                 select obj;
             if (cfg_DocumentTypeTemplateMap.Count() == 1)
             {
               IEnumerable<XElement> cfg_entry = from obj in cfg_DocumentTypeTemplateMap.ElementAt(0).Elements().ElementAt(0).Elements()
-                                                where (String)obj.Attribute((XName)"key") == "WorkingDocument"
+                                                where (String)obj.Attribute("key") == "WorkingDocument"
                                                 select obj;
               if (!cfg_entry.Any())
               {
@@ -413,12 +413,12 @@ namespace Orange.UpdateConfiguration
 
           Console.Write("  |- Add object DefaultFont10bold ...");
           IEnumerable<XElement> cfg_DefaultFont = from obj in xroot.Elements()
-                                              where (String)obj.Attribute((XName)"name") == "DefaultFont10bold"
+                                              where (String)obj.Attribute("name") == "DefaultFont10bold"
                                               select obj;
           if (cfg_DefaultFont.Count() == 0)
           {
             IEnumerable<XElement> cfg_DefaultFontBoldpos = from obj in xroot.Elements()
-                                               where (String)obj.Attribute((XName)"name") == "DefaultFont11bold"
+                                               where (String)obj.Attribute("name") == "DefaultFont11bold"
                                                select obj;
             if (cfg_DefaultFontBoldpos.Count() > 0)
               cfg_DefaultFontBoldpos.ElementAt(0).AddAfterSelf(xmlDefaultFont10bold);
@@ -437,12 +437,12 @@ namespace Orange.UpdateConfiguration
           #region 1.1.0.5 - Add object DefaultFont10
           Console.Write("  |- Add object DefaultFont10 ...");
           IEnumerable<XElement> cfg_DefaultFont10 = from obj in xroot.Elements()
-                                              where (String)obj.Attribute((XName)"name") == "DefaultFont10"
+                                              where (String)obj.Attribute("name") == "DefaultFont10"
                                               select obj;
           if (cfg_DefaultFont10.Count() == 0)
           {
             IEnumerable<XElement> cfg_DefaultFontBoldpos = from obj in xroot.Elements()
-                                              where (String)obj.Attribute((XName)"name") == "DefaultFont11bold"
+                                              where (String)obj.Attribute("name") == "DefaultFont11bold"
                                               select obj;
             if (cfg_DefaultFontBoldpos.Count() > 0)
               cfg_DefaultFontBoldpos.ElementAt(0).AddAfterSelf(xmlDefaultFont10);
@@ -462,12 +462,12 @@ namespace Orange.UpdateConfiguration
           #region <object name="RowTemplate_ItemDocumentDetail">
           Boolean isBlackmove = false; 
           IEnumerable<XElement> cfg_BaseButton = from obj in xroot.Elements()
-                                                 where (String)obj.Attribute((XName)"name") == "BaseButton"
+                                                 where (String)obj.Attribute("name") == "BaseButton"
                                                  select obj;
           if (cfg_BaseButton.Count() > 0)
           {
             IEnumerable<XElement> cfg_ForeColor = from obj in cfg_BaseButton.Elements()
-                                                  where (String)obj.Attribute((XName)"name") == "ForeColor"
+                                                  where (String)obj.Attribute("name") == "ForeColor"
                                                   select obj;
 
             if (cfg_ForeColor.Count() > 0 && cfg_ForeColor.ElementAt(0).Attribute("value").Value.Trim().ToUpper() == "BLACK")
@@ -874,7 +874,7 @@ namespace Orange.UpdateConfiguration
 
           Console.Write("  |- Update object RowTemplate_ItemDocumentDetail [" + (isBlackmove ? "BLACK" : "BLUE") + " livery] ...");
           IEnumerable<XElement> cfg_obj_Row_ItemDocumentDetail = from obj in xroot.Elements()
-                                                                 where (String)obj.Attribute((XName)"name") == "RowTemplate_ItemDocumentDetail"
+                                                                 where (String)obj.Attribute("name") == "RowTemplate_ItemDocumentDetail"
                                                                  select obj;
           if (cfg_obj_Row_ItemDocumentDetail.Count() > 0)
           {
@@ -930,10 +930,10 @@ namespace Orange.UpdateConfiguration
           XDocument xdoc = XDocument.Load(configFile + SupportFilename);
           XElement xroot = XElement.Parse(xdoc.ToString());
           XNamespace ns = xroot.GetDefaultNamespace();
-          XElement parkRange = new XElement((XName)"add", new XAttribute((XName)"key", "ParkRange"), new XAttribute((XName)"value", "200|100-300"));
+          XElement parkRange = new XElement("add", new XAttribute("key", "ParkRange"), new XAttribute("value", "200|100-300"));
           
           var cfg_ParkRange = from obj in xroot.Elements()
-                               where (String)obj.Attribute((XName)"key") == "ParkRange"
+                               where (String)obj.Attribute("key") == "ParkRange"
                                select obj;
           Console.Write("  |- Add key ParkRange ...");
           if (cfg_ParkRange.Count() == 0)
@@ -992,7 +992,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigDocumentParkAction = XElement.Parse(configDocumentParkAction);
           var cfg_DocumentPark = from obj in xroot.Elements().ElementAt(1).Elements()
-                                 where (String)obj.Attribute((XName)"name") == "Document_Park"
+                                 where (String)obj.Attribute("name") == "Document_Park"
                                  select obj;
           Console.Write("  |- Add action Document_Park ...");
           if (cfg_DocumentPark.Count() == 0)
@@ -1028,7 +1028,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigWorkingDocumentRecallAction = XElement.Parse(configWorkingDocumentRecallAction);
           var cfg_PWorkingDocumentRecall = from obj in xroot.Elements().ElementAt(1).Elements()
-                                           where (String)obj.Attribute((XName)"name") == "WorkingDocument_Recall"
+                                           where (String)obj.Attribute("name") == "WorkingDocument_Recall"
                                            select obj;
           Console.Write("  |- Add action WorkingDocument_Recall ...");
           if (cfg_PWorkingDocumentRecall.Count() == 0)
@@ -1060,7 +1060,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigCommandPark = XElement.Parse(configCommandPark);
           var cfg_CPark = from obj in xroot.Elements().ElementAt(2).Elements()
-                          where (String)obj.Attribute((XName)"name") == "park" && (String)obj.Attribute((XName)"action-name") == "Document_Park"
+                          where (String)obj.Attribute("name") == "park" && (String)obj.Attribute("action-name") == "Document_Park"
                           select obj;
           Console.Write("  |- Add [park] Document_Park Command ...");
           if (cfg_CPark.Count() == 0)
@@ -1068,7 +1068,7 @@ namespace Orange.UpdateConfiguration
             XElement suspend_command = null;
             foreach (XElement el in xroot.Elements().ElementAt(2).Elements())
             {
-              if ((String)el.Attribute((XName)"name") == "suspend" && (String)el.Attribute((XName)"action-name") == "Document_Suspend")
+              if ((String)el.Attribute("name") == "suspend" && (String)el.Attribute("action-name") == "Document_Suspend")
               {
                 suspend_command = el;
                 break;
@@ -1104,7 +1104,7 @@ namespace Orange.UpdateConfiguration
 ";
           XElement xmlConfigCommandPluEnter = XElement.Parse(configCommandPluEnter);
           var cfg_CPluEnter = from obj in xroot.Elements().ElementAt(2).Elements()
-                          where (String)obj.Attribute((XName)"name") == "plu, enter" && (String)obj.Attribute((XName)"action-name") == "WorkingDocument_Recall"
+                          where (String)obj.Attribute("name") == "plu, enter" && (String)obj.Attribute("action-name") == "WorkingDocument_Recall"
                           select obj;
           Console.Write("  |- Add [plu, enter] WorkingDocument_Recall Command ...");
           if (cfg_CPluEnter.Count() == 0)
@@ -1112,7 +1112,7 @@ namespace Orange.UpdateConfiguration
             XElement wked_command = null;
             foreach (XElement el in xroot.Elements().ElementAt(2).Elements())
             {
-              if ((String)el.Attribute((XName)"name") == "plu, enter" && (String)el.Attribute((XName)"action-name") == "Foreign_Document")
+              if ((String)el.Attribute("name") == "plu, enter" && (String)el.Attribute("action-name") == "Foreign_Document")
               {
                 wked_command = el;
                 break;
@@ -1138,7 +1138,7 @@ namespace Orange.UpdateConfiguration
                                                     new XCData(@"^((\w+)?(\[number\]))?(\d{0,3})(\[subtype\])?(\[doctype\])$"));
 
           IEnumerable<XElement> cfg_DocType = from obj in xroot.Elements().ElementAt(2).Elements()
-                                              where (String)obj.Attribute((XName)"name") == "doctype" & (String)obj.Attribute((XName)"action-name") == "DocumentType"
+                                              where (String)obj.Attribute("name") == "doctype" & (String)obj.Attribute("action-name") == "DocumentType"
                                               select obj;
           Console.Write("  |- Update DocumentType validation-pattern ...");
           if (cfg_DocType.Count() == 1)

@@ -49,11 +49,11 @@ namespace Orange.UpdateConfiguration
                     if (_Attribute_PrintPaymentDocTypeReport.Count() == 0)
                     {
                         XElement beforeAdd = null;
-                        foreach (XElement yement in _xml.Elements())
+                        foreach (XElement element in _xml.Elements())
                         {
-                            if ((string)yement.Attribute("key") == "CloseDrawer.PrintPaymentDocTypeReport")
+                            if ((string)element.Attribute("key") == "CloseDrawer.PrintPaymentDocTypeReport")
                             {
-                                beforeAdd = yement;
+                                beforeAdd = element;
                                 break;
                             }
                         }
@@ -261,7 +261,7 @@ namespace Orange.UpdateConfiguration
                     Console.Write("  |- Update ClientReport validation-pattern ...");
                     if (ClientReport_clientreport.Count() == 1)
                     {
-                        if (((XElement)(ClientReport_clientreport.ElementAt(0).Element("validation-pattern"))).Value.Equals(xmlValidation_ClientReport.Value) == false)
+                        if (ClientReport_clientreport.ElementAt(0).Element("validation-pattern").Value.Equals(xmlValidation_ClientReport.Value) == false)
                         {
                             ClientReport_clientreport.ElementAt(0).Element("validation-pattern").Remove();
                             Log.WriteLog("Remove ClientReport/validation-pattern - OK");
@@ -297,7 +297,7 @@ namespace Orange.UpdateConfiguration
                     if (xml_DocumentReport_documentreport.Count() == 1)
                     {
 
-                        if (((XElement)(xml_DocumentReport_documentreport.ElementAt(0).Element("validation-pattern"))).Value.Equals(xml_DocumentReport_validationpattern.Value) == false)
+                        if (xml_DocumentReport_documentreport.ElementAt(0).Element("validation-pattern").Value.Equals(xml_DocumentReport_validationpattern.Value) == false)
                         {
                             xml_DocumentReport_documentreport.ElementAt(0).Element("validation-pattern").Remove();
                             Log.WriteLog("Remove documentReport/validation-pattern - OK");

@@ -19,10 +19,10 @@ namespace Orange.UpdateConfiguration
                 string basepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
                 string path = basepath;
                 string file = "";
-                bool dedificato = false;
+                bool modificato = false;
                 path = basepath;
                 file = "GUI\\skin.config";
-                dedificato = false;
+                modificato = false;
                 if (File.Exists(path + file))
                 {
                     Console.WriteLine("");
@@ -182,13 +182,13 @@ namespace Orange.UpdateConfiguration
                         element.Add(textToAddXelement);
                         Log.WriteLog("Add template RowTemplate_ItemFullText_StockPlace - OK");
                         Console.Write(" DONE" + Environment.NewLine);
-                        dedificato = true;
+                        modificato = true;
                     }
                     else
                     {
                         Console.Write(" NO CHANGE REQUIRED" + Environment.NewLine);
                     }
-                    if (dedificato)
+                    if (modificato)
                     {
                         element.Save(path + file);
                     }
@@ -197,7 +197,7 @@ namespace Orange.UpdateConfiguration
                 #region Devices
                 path = basepath;
                 file = "services.config";
-                dedificato = false;
+                modificato = false;
                 if (File.Exists(path + file))
                 {
                     Console.WriteLine("");
@@ -221,7 +221,7 @@ namespace Orange.UpdateConfiguration
                             results.ElementAt(0).Add(textToAddXelement);
                             Log.WriteLog("Add entry StockServiceUrl - OK");
                             Console.Write(" DONE" + Environment.NewLine);
-                            dedificato = true;
+                            modificato = true;
                         }
                         else
                         {
@@ -232,7 +232,7 @@ namespace Orange.UpdateConfiguration
                     {
                         Console.Write(" NO ItemService WAS FOUND" + Environment.NewLine);
                     }
-                    if (dedificato)
+                    if (modificato)
                     {
                         element.Save(path + file);
                     }
@@ -255,10 +255,10 @@ namespace Orange.UpdateConfiguration
                 string basepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
                 string path = basepath;
                 string file = "clientConfiguration.config";
-                bool dedificato = false;
+                bool modificato = false;
                 path = basepath;
                 file = "devices.config";
-                dedificato = false;
+                modificato = false;
                 if (File.Exists(path + file))
                 {
                     Console.WriteLine("");
@@ -312,7 +312,7 @@ namespace Orange.UpdateConfiguration
                             }
                             Log.WriteLog("Add VatTable - OK");
                             Console.Write(" DONE" + Environment.NewLine);
-                            dedificato = true;
+                            modificato = true;
                         }
                         else
                         {
@@ -333,14 +333,14 @@ namespace Orange.UpdateConfiguration
                             Log.WriteLog("Add VatTable - OK");
                             Console.Write(" ADD,");
                             Console.Write(" DONE" + Environment.NewLine);
-                            dedificato = true;
+                            modificato = true;
                         }
                     }
                     else
                     {
                         Console.WriteLine(" NO FiscalPrinterDevice WAS FOUND" + Environment.NewLine);
                     }
-                    if (dedificato)
+                    if (modificato)
                     {
                         element.Save(path + file);
                     }

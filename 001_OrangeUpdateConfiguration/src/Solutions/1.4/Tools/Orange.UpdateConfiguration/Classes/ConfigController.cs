@@ -346,8 +346,8 @@ namespace Orange.UpdateConfiguration
                         var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetail - OK");
@@ -375,8 +375,8 @@ namespace Orange.UpdateConfiguration
                         var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailDeletedEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetailDeleted - OK");
@@ -432,8 +432,8 @@ namespace Orange.UpdateConfiguration
                         var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetail Pattern - OK");
@@ -461,8 +461,8 @@ namespace Orange.UpdateConfiguration
                         var command = entry.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (command.Count() == 1)
                         {
-                            var commadPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = command.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 command.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailDeletedEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetailDeleted Pattern - OK");
@@ -531,8 +531,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetail on LineDisplayDevice - OK");
@@ -560,8 +560,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailDeletedEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetailDeleted on LineDisplayDevice - OK");
@@ -602,8 +602,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetail Pattern on LineDisplayDevice - OK");
@@ -631,8 +631,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailDeletedEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetailDeleted Pattern on LineDisplayDevice - OK");
@@ -700,8 +700,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:*");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetail on LineDisplayDevice - OK");
@@ -729,8 +729,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "PatternsKey");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail:DeleteDetail");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(patternSelfDocumentDetailDeletedEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetailDeleted on LineDisplayDevice - OK");
@@ -771,8 +771,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetail");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetail Pattern on LineDisplayDevice - OK");
@@ -800,8 +800,8 @@ namespace Orange.UpdateConfiguration
                         var patternsKey = lineDisplayDevice.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "DisplayPatterns");
                         if (patternsKey.Count() == 1)
                         {
-                            var commadPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
-                            if (commadPatternsKey.Count() == 0)
+                            var commandPatternsKey = patternsKey.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "SelfDocumentDetailDeleted");
+                            if (commandPatternsKey.Count() == 0)
                             {
                                 patternsKey.ElementAt(0).Elements().ElementAt(0).Add(selfDocumentDetailDeletedEntry);
                                 Log.WriteLog("Add entry SelfDocumentDetailDeleted Pattern on LineDisplayDevice - OK");
@@ -1197,8 +1197,8 @@ namespace Orange.UpdateConfiguration
                                 var rowTemplates = documentLogDetailGrid.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplates");
                                 if (rowTemplates.Count() == 1)
                                 {
-                                    var commadPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail");
-                                    if (commadPatternsKey.Count() == 0)
+                                    var commandPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail");
+                                    if (commandPatternsKey.Count() == 0)
                                     {
                                         rowTemplates.ElementAt(0).Elements().ElementAt(0).Add(entry);
                                         Log.WriteLog("Add entry SelfDocumentDetail - OK");
@@ -1282,8 +1282,8 @@ namespace Orange.UpdateConfiguration
                                 var rowTemplates = documentGrid.ElementAt(0).Elements().Where(obj => (string)obj.Attribute("name") == "RowTemplates");
                                 if (rowTemplates.Count() == 1)
                                 {
-                                    var commadPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail");
-                                    if (commadPatternsKey.Count() == 0)
+                                    var commandPatternsKey = rowTemplates.ElementAt(0).Elements().ElementAt(0).Elements().Where(obj => (string)obj.Attribute("key") == "Orange.Core.Data.Document.SelfDocumentDetail");
+                                    if (commandPatternsKey.Count() == 0)
                                     {
                                         rowTemplates.ElementAt(0).Elements().ElementAt(0).Add(entry);
                                         Log.WriteLog("Add entry SelfDocumentDetail - OK");
