@@ -175,14 +175,12 @@ namespace Orange
 					if (!File.Exists(@"c:\epp2\pagamento.dll")) { return; }
 					if (!File.Exists("pagamento.dll")) { return; }
 					var finVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(@"c:\epp2\pagamento.dll");
-					var finversiprod = finVersion.ProductVersion;
 					var sbversione = new System.Text.StringBuilder(); 
 					sbversione.Append(finVersion.FileMajorPart.ToString()).Append(".");
 					sbversione.Append(finVersion.FileMinorPart.ToString()).Append(".");
 					sbversione.Append(finVersion.FileBuildPart.ToString()).Append(".");
 					sbversione.Append(finVersion.FilePrivatePart.ToString());
 					var sourceVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo("pagamento.dll");
-					var sourceProdVersion = sourceVersion.ProductVersion;
 					var sbsourceversione = new System.Text.StringBuilder();
 					sbsourceversione.Append(sourceVersion.FileMajorPart.ToString()).Append(".");
 					sbsourceversione.Append(sourceVersion.FileMinorPart.ToString()).Append(".");
@@ -224,7 +222,6 @@ namespace Orange
 				cmd.RedirectStandardOutput = true;
 				var p = System.Diagnostics.Process.Start(cmd); 
 				p.WaitForExit();
-				var z = p.ExitCode;
 				p.Close();
 			}
 			catch (Exception)
@@ -243,9 +240,8 @@ namespace Orange
 				if ( Loader.FormMain.InvokeRequired ) { Loader.FormMain.Invoke( new ShowMyMessageDelegate( ShowMyMessage ), s ); return; }
 				MessageBox.Show( messagge );
 			}
-			catch ( Exception ex )
+			catch ( Exception )
 			{
-			    var error = ex.Message;
 			}
 		}
 

@@ -83,45 +83,39 @@ namespace Orange
 				var _serverAddress = Context.Parameters["serverAddress"];
 				var _targetDir = Context.Parameters["targetDir"];
 				var camminoFileConfigurazione = String.Empty;
-				var Path = String.Empty;
-				var newPath = String.Empty;
+				var contenutoFileConfigurazione = String.Empty;
 
 				if ( !( string.IsNullOrEmpty( _chainCode ) && string.IsNullOrEmpty( _storeCode ) && string.IsNullOrEmpty( _workstationCode ) && string.IsNullOrEmpty( _workstationName ) && string.IsNullOrEmpty( _serverAddress ) ) )
 				{
 					camminoFileConfigurazione = _targetDir + "\\" + "clientConfiguration.config";
-					Path = File.ReadAllText( camminoFileConfigurazione );
+					contenutoFileConfigurazione = File.ReadAllText( camminoFileConfigurazione );
 					if ( !string.IsNullOrEmpty( _chainCode ) )
 					{
-						newPath = Path.Replace( "CodiceCatena", _chainCode );
-						Path = newPath;
+						contenutoFileConfigurazione = contenutoFileConfigurazione.Replace( "CodiceCatena", _chainCode );
 					}
 					if ( !string.IsNullOrEmpty( _storeCode ) )
 					{
-						newPath = Path.Replace( "CodiceNegozio", _storeCode );
-						Path = newPath;
+						contenutoFileConfigurazione = contenutoFileConfigurazione.Replace( "CodiceNegozio", _storeCode );
 					}
 					if ( !string.IsNullOrEmpty( _workstationCode ) )
 					{
-						newPath = Path.Replace( "CodiceCassa", _workstationCode );
-						Path = newPath;
+						contenutoFileConfigurazione = contenutoFileConfigurazione.Replace( "CodiceCassa", _workstationCode );
 					}
 					if ( !string.IsNullOrEmpty( _workstationName ) )
 					{
-						newPath = Path.Replace( "NomeCassa", _workstationName );
-						Path = newPath;
+						contenutoFileConfigurazione = contenutoFileConfigurazione.Replace( "NomeCassa", _workstationName );
 					}
 					if ( !string.IsNullOrEmpty( _serverAddress ) )
 					{
-						newPath = Path.Replace( "IndirizzoServer", _serverAddress );
-						Path = newPath;
+						contenutoFileConfigurazione = contenutoFileConfigurazione.Replace( "IndirizzoServer", _serverAddress );
 					}
 
-					File.WriteAllText( camminoFileConfigurazione, Path );
+					File.WriteAllText( camminoFileConfigurazione, contenutoFileConfigurazione );
 				}
 			}
 			catch ( Exception ex )
 			{
-				var messaggio = "C'è stato un errore in fase di configurazione del client. Contattare l'assistenza.\r" + ex.Message.ToString();
+				var messaggio = "C'è stato un errore in fase di configurazione del client. Contattare l'assistenza.\r" + ex.Message;
 				Context.LogMessage( messaggio );
 				MessageBox.Show( messaggio );
 			}
