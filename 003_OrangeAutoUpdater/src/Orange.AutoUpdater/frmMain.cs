@@ -1039,12 +1039,12 @@ namespace Orange.AutoUpdater
 
             string jsonObject = JsonConvert.SerializeObject(boxMessage);
             var encoding = new ASCIIEncoding();
-            byte[] byte1 = encoding.GetBytes(jsonObject);
+            byte[] bytes = encoding.GetBytes(jsonObject);
 
             try
             {
                 Stream requestStream = requestHTTP.GetRequestStream();
-                requestStream.Write(byte1, 0, byte1.Length);
+                requestStream.Write(bytes, 0, bytes.Length);
                 requestStream.Close();
 
                 HttpWebResponse webResponse = (HttpWebResponse) requestHTTP.GetResponse();
